@@ -1,0 +1,15 @@
+using VELMELIX.Utility;
+using UnityEngine;
+
+namespace VELMELIX.Entity.Passables
+{
+    public class PassableColorChanger : ColorChanger
+    {
+        [SerializeField]
+        private Renderer[] renderers;
+
+        public override void ChangeColor(Color c)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Passables
+{
+    public class PassableHolder : MonoBehaviour
+    {
+        public IPassable[] Passables { get; private set; }
+
+        private void Awake()
+        {
+        }
+    }
+}

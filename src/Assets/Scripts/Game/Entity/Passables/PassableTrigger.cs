@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Passables
+{
+    public class PassableTrigger : MonoBehaviour, IPassableTrigger
+    {
+        public IPassable Passable { get; private set; }
+
+        private void Awake()
+        {
+        }
+    }
+}

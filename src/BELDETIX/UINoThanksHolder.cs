@@ -1,0 +1,28 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UINoThanksHolder : MonoBehaviour
+{
+    [SerializeField] private Button noThanksButton;
+    public bool showAutomatic;
+    private void OnEnable()
+    {
+        if (showAutomatic)
+        {
+            StartCoroutine(WaitForShow());
+        }
+    }
+
+    IEnumerator WaitForShow()
+    {
+        yield return new WaitForSeconds(UIManager.contoled.RvHolderCalltime);
+        noThanksButton.gameObject.SetActive(true);
+    }
+
+    private void OnDisable()
+    {
+        noThanksButton.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,41 @@
+using VELMELIX.Entity.Collectibles.Placers;
+using VELMELIX.Entity.Environment;
+using VELMELIX.Entity.Inputs;
+using VELMELIX.Managers;
+using UnityEngine;
+
+namespace VELMELIX.Entity.Collectibles.Collectors
+{
+    public class AICharacterCollectibleHandler : CharacterCollectibleHandler
+     {
+         public static event System.Action<AICharacterCollectibleHandler> OnLastPlaced;
+
+         protected override bool PlacerInteract(Component other)
+         {
+             var placer = other.GetComponent<CollectiblePlacer>();
+             if (placer != null && Stairs.Peek() == placer && MovementType != CharacterMovementType.BeingCarried)
+             {
+                 if (placer.Activate(MaterialsMainColor, Collectibles.Peek().Collider, transform.position,
+                     Transform.childCount))
+                 {                    
+                     foreach (var p in Stairs)
+                         p.IsLastOneBeforeGate = false;
+                     MovementType = CharacterMovementType.GettingIn;
+                     placer.IsLastOneBeforeGate = false;
+                     placer.SetCollisionWhileGoingBack(null, Transform.childCount, false);
+                     return true;
+                 }
+             }
+             
+             var s = other as ScoreTextBehaviour;
+             if(s == null)
+                 return false;
+             
+             var score = s.ScoreSelf(ActiveMaterials.DefaultMaterial.color);
+             HandleCollectibleScoring(score, s.transform.position, s);
+             UIScoreText.Instance.CreateScoreParticle(s.transform.position,
+                 score, MaterialsMainColor);
+             return true;
+         }
+     }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Environment
+{
+    [RequireComponent(typeof(Collider))]
+    public class BoundHolder : MonoBehaviour, IBoundHolder
+    {
+        public Bounds Bounds { get; private set; }
+
+        private void Awake()
+        {
+        }
+
+        public Bounds GenerateBounds()
+        {
+            return default(Bounds);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using VELMELIX.Controller.Stage;
+using VELMELIX.Data.Environment;
+using UnityEngine;
+
+namespace VELMELIX.Entity.Environment
+{
+    public class ThemeHandler : MonoBehaviour
+    {
+        private void Awake()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using Extentions;
+using Utility;
+using TMPro;
+
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public class ActivatableLastArea : ActivatableArea
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System;
+using TMPro;
+using VELMELIX.UI.InGame;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Utility;
+
+namespace VELMELIX.Entity.Environment.LevelEnd {
+    public class EndCube : MonoBehaviour, IColorChanger, IEndCube{
+        private SkinnedMeshRenderer r;
+
+        private TextMeshProUGUI[] multiplierTexts;
+
+        public int Index { get; private set; }
+        
+        // Start is called before the first frame update
+        void Start()
+        {
+            r = GetComponentInChildren<SkinnedMeshRenderer>();
+            multiplierTexts = GetComponentsInChildren<TextMeshProUGUI>();
+        }
+        
+        public void ChangeColor(Color c)
+        {
+            r.material.SetColor("_Color", c);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using Core;
+using VELMELIX.Entity.Environment.LevelEnd;
+using UnityEngine;
+using VELMELIX.Animations;
+using VELMELIX.Controller;
+using VELMELIX.Cooker.Cooking;
+using VELMELIX.Data;
+using VELMELIX.Data.ThirdParty.GameAnalytics;
+using VELMELIX.Entity.CharacterEntity.Runner;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Entity.Control;
+using SuperPupSystems.Helper;
+using VELMELIX.GoldenRush;
+using VELMELIX.Interactions;
+using VELMELIX.Managers;
+using VELMELIX.Sound;
+using VELMELIX.UI.InGame;
+using VELMELIX.UI.Stage;
+using VELMELIX.Utility;
+using UnityEngine.Serialization;
+using ColorSelector = VELMELIX.Entity.Environment.ColorSelector;
+using FloatUtility = VELMELIX.Extentions.FloatUtility;
+
+namespace VELMELIX.Entity.Environment.LevelEnd {
+    public class AILevelEndBehaviour : MainLevelEndBehaviour {
+        private IInteractable _interactable;
+        
+        public static event Action<Color, Color> OnDestroyFromFall;
+        public static event Action OnPlayerKickOut;
+
+        protected override void Awake()
+        {
+            base.Awake();
+        }
+        
+        protected override void OnTriggerEndPassable(bool standings)
+        {
+            VELMELIXUserData.CurrentStage++;
+            
+            if (standings)
+            {
+                if (VELMELIXUserData.CurrentStage == 1)
+                    ServiceLocator.Get<IInputManager>().SetEnabled(true);
+
+                OnPlayerKickOut?.Invoke();
+            }
+        }
+
+        protected override void End()
+        {
+            Debug.Log("AI end");
+            base.End();
+            InLevelEnd = true;
+            OnDestroyFromFall?.Invoke(color, mat.color);
+
+            GameAnalyticsManager.Instance.CompleteLevel(VELMELIXUserData.CurrentStage + 1);
+            VELMELIXUserData.CurrentStage++;
+        }
+        
+        protected override void OnFall()
+        {
+            OnDestroyFromFall?.Invoke(color, mat.color);
+        }
+
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using VELMELIX.Actions.Movement;
+using VELMELIX.Constants;
+using VELMELIX.DataHolders;
+using VELMELIX.Entity.Environment;
+using UnityEngine;
+
+namespace VELMELIX.Entity.Passables
+{
+    public class PlayerPassableHandler : CharacterPassableHandler
+    {
+        public static event Action<int> OnPlayerStageChange;
+        private CharacterControllerMovementBase _movementBase;
+        private IInputReceiver _inputReceiver;
+        private bool _forceForward;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            _movementBase = GetComponent<CharacterControllerMovementBase>();
+            _inputReceiver = GetComponent<IInputReceiver>();
+            _inputReceiver.OnInputCallback += (_) => _forceForward = false;
+        }
+
+        protected override void ChangeStage(IPassable passable)
+        {
+            stageIndex++;
+            OnPlayerStageChange?.Invoke(StageIndex);
+            _inputReceiver.IsFirstMove = false;
+            StartCoroutine(GoForwardUntilExitPassable());
+        }
+
+        private IEnumerator GoForwardUntilExitPassable()
+        {
+            _forceForward = true;
+            while (_forceForward)
+            {
+                _movementBase.MovePlayer(Vector2.up, true);
+                yield return null;
+            }
+        }
+    }
+}

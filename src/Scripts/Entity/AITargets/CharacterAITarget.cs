@@ -1,0 +1,9 @@
+namespace VELMELIX.Entity.AITargets
+{
+    public class CharacterAITarget : AITarget
+    {
+        protected void Awake()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace VELMELIX.Entity.AITargets
+{
+    public class CollectibleAITarget : AITarget
+    {
+        protected void Awake()
+        {
+        }
+    }
+}

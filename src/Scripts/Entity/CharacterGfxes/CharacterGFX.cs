@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.CharacterGfxes
+{
+    public class CharacterGFX : MonoBehaviour
+    {
+        public int Index => index;
+
+        public Transform Parent => parent;
+
+        [SerializeField] private int index;
+        [SerializeField] private Transform parent;
+
+        public void SetActive(int index)
+        {
+        }
+    }
+}

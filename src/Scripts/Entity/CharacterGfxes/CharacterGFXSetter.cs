@@ -1,0 +1,36 @@
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Utility;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace VELMELIX.Entity.CharacterGfxes
+{
+    public abstract class CharacterGFXSetter : MonoBehaviour
+    {
+        protected abstract void SkinObjectOnOnSkinChange(int obj, SkinType type);
+
+        protected abstract void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2, int arg3);
+
+        protected CharacterGFX[] Gfxes;
+
+        protected virtual void Awake()
+        {
+        }
+
+        private void OnDisable()
+        {
+            Gfxes[Random.Range(0, Gfxes.Length)].gameObject.SetActive(false);
+        }
+
+
+        protected void SetGfxes(int obj)
+        {
+            Gfxes[GetRandomGfxUpToType(obj)].gameObject.SetActive(true);
+        }
+
+        public int GetRandomGfxUpToType(int obj)
+        {
+            return Random.Range(0, Gfxes.Length);
+        }
+    }
+}

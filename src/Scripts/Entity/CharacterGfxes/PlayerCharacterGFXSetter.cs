@@ -1,0 +1,18 @@
+using System;
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Utility;
+using Random = UnityEngine.Random;
+
+namespace VELMELIX.Entity.CharacterGfxes
+{
+    public class PlayerCharacterGFXSetter : CharacterGFXSetter
+    {
+        protected override void SkinObjectOnOnSkinChange(int obj, SkinType type)
+        {
+        }
+
+        protected override void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2, int arg3)
+        {
+        }
+    }
+}

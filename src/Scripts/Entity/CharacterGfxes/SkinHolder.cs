@@ -1,0 +1,31 @@
+using VELMELIX.Controllers.Playables;
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.GraphicVisualEffects;
+using VELMELIX.Managers;
+using VELMELIX.Utility;
+using UnityEngine;
+
+namespace VELMELIX.Entity.CharacterGfxes
+{
+    public class SkinHolder : MonoBehaviour
+    {
+        [SerializeField] private SkinType holderType;
+        private AnimationController _controller;
+        private ICollectibleHolder _holder;
+        private ICharacterCollectibleHandler _characterCollectibleHandler;
+        private Animator _animator;
+
+        private void Awake()
+        {
+        }
+
+        private void OnDestroy()
+        {
+        }
+
+        private void SkinObjectOnOnSkinChange(int arg1, SkinType arg2)
+        {
+        }
+    }
+}

@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using DG.Tweening;
+using VELMELIX.Entity.Collectibles.Managers;
+using VELMELIX.Entity.Passables;
+using VELMELIX.Utility;
+using PathologicalGames;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace VELMELIX.Entity.Collectibles.Collectors
+{
+    public abstract class CharacterCollectibleHandler : MonoBehaviour, ICharacterCollectibleHandler, IColorReceiver
+    {
+        public List<ICollectible> _characterCollectibles { get; private set; } = new List<ICollectible>();
+        protected ICollectibleHolder _collectibleHolder;
+
+
+        private PlayerModelColorSetter _playerModelColorSetter;
+        protected ICollectibleSpawner _spawner;
+        public IColorSelector _colorSelector { get; private set; }
+        public ICharacterPassableHandler passableHandler;
+        public Material mat { get; private set; }
+        public Color color { get; private set; }
+        public AtlasHolderSO atlas;
+
+        public int ballCount => passableHandler.GetBallCount();
+
+        public bool IsTouchedLast { get; set; } = false;
+
+        public Color Color => _collectibleHolder.Color;
+
+        private Collider _collider;
+        private bool _destroyed;
+
+
+        protected virtual void Awake()
+        {
+            _collider = GetComponent<Collider>();
+            _playerModelColorSetter = new PlayerModelColorSetter(this);
+        }
+
+        public void SetHolder(ICollectibleHolder h)
+        {
+            _collectibleHolder = h;
+            _spawner = _collectibleHolder.Spawner;
+        }
+
+
+        public void ColorSelectorOnOnColorSet(AtlasHolderSO so)
+        {
+            mat = so.Mat;
+            color = so.Color;
+            DOTween.KillAll(true);
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            if (other.CompareTag(TagUtility.CollectibleTag))
+            {
+                if (other.TryGetComponent(typeof(PoolCarrier), out var carrier))
+                {
+                    Debug.Log("this could be an error");
+                    return;
+                }
+
+                if (!other.TryGetComponent(typeof(ICollectible), out var col))
+                {
+                    Debug.Log("Its not a collectible");
+                    return;
+                }
+
+                CollectibleInteract(other);
+            }
+            else if (other.CompareTag(TagUtility.PlacerTag))
+            {
+                PlacerInteract(other);
+            }
+            else if (other.CompareTag(TagUtility.ChasmForPoolableCarrierTag))
+            {
+                if (_characterCollectibles.Count == 0) return;
+                var first = _characterCollectibles[0];
+                RemoveCollectible(first);
+                first.OnRemoved();
+            }
+        }
+
+        private void OnTriggerStay(Collider other)
+        {
+            if (other.CompareTag(TagUtility.CollectibleTag))
+            {
+                if (other.TryGetComponent(typeof(PoolCarrier), out var carrier))
+                {
+                    Debug.Log("this could be an error");
+                    return;
+                }
+
+                if (!other.TryGetComponent(typeof(ICollectible), out var col))
+                {
+                    Debug.Log("Its not a collectible");
+                    return;
+                }
+
+                CollectibleInteract(other);
+            }
+        }
+
+        protected virtual bool PlacerInteract(Component other) => false;
+
+        protected virtual void ReleaseCollectibleToPlacer(ICollectible currentCollectible)
+        {
+        }
+
+        private bool CollectibleInteract(Component other)
+        {
+            if ((other.gameObject.layer == 15) & _collectibleHolder.CurrentForceNum != 2)
+            {
+                int num = _collectibleHolder.IsBull ? 7 : 0;
+                int num2 = 0;
+                for (int i = _characterCollectibles.Count - 1; i >= 0; i--)
+                {
+                    ICollectible collectible = _characterCollectibles[i];
+                    if (collectible.CollectibleType == CollectibleType.ColorBall && num2 < 7 - num)
+                    {
+                        ReleaseCollectibleToPlacer(collectible);
+                        RemoveCollectible(collectible);
+                        num2++;
+                    }
+                    else if (collectible.CollectibleType == CollectibleType.ColorBall && num2 >= 7 - num)
+                    {
+                        break;
+                    }
+                }
+
+                return false;
+            }
+
+            if (_collectibleHolder.Trigger) return false;
+
+            ICollectible collectibleComponent;
+            (collectibleComponent = other.GetComponent<ICollectible>()).layer = _collectibleHolder.Layer;
+
+
+            if (!IsTouchedLast)
+            {
+                IsTouchedLast = true;
+                return false;
+            }
+
+            if (!_characterCollectibles.Contains(collectibleComponent))
+            {
+                CollectibleInteractBehaviour(collectibleComponent);
+
+
+                IsTouchedLast = false;
+                return true;
+            }
+
+            return false;
+        }
+
+        protected void CollectibleInteractBehaviour(ICollectible collectible)
+        {
+            if (!collectible.AllowThisCollectible) return;
+
+            collectible.IsCollected = true;
+            collectible.OnDestroyed += CollectibleOnDestroyed;
+
+            _characterCollectibles.Add(collectible);
+            GrabCollectible(collectible, false);
+        }
+
+        protected virtual void GrabCollectible(ICollectible collectible, bool notr)
+        {
+        }
+
+        public void GetHitByAnother(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            for (var i = _characterCollectibles.Count - 1; i >= 0; i--)
+            {
+                var collectible = _characterCollectibles[i];
+                if (collectible.CollectibleType == CollectibleType.ColorBall)
+                {
+                    collectible.Explode(explosionForce, explosionPosition, explosionRadius, true);
+                    RemoveCollectible(collectible);
+                    break;
+                }
+
+                collectible.Explode(explosionForce, explosionPosition, explosionRadius, true);
+                RemoveCollectible(collectible);
+            }
+        }
+
+        public void JustExplodeCollectibles(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            for (var i = _characterCollectibles.Count - 1; i >= 0; i--)
+            {
+                ICollectible collectible = _characterCollectibles[i];
+                if (collectible.CollectibleType == CollectibleType.ColorBall)
+                {
+                    collectible.Explode(explosionForce, explosionPosition, explosionRadius, true);
+                    RemoveCollectible(collectible);
+                    break;
+                }
+                else
+                {
+                    collectible.Explode(explosionForce, explosionPosition, explosionRadius, true);
+                    RemoveCollectible(collectible);
+                }
+            }
+        }
+
+        public void GetHitByAnotherRandomDir(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            if (_characterCollectibles.Count == 0) return;
+            int value = Random.Range(0, _characterCollectibles.Count);
+            var collectible = _characterCollectibles[value];
+            collectible.Explode(explosionForce, explosionPosition, explosionRadius, true);
+            RemoveCollectible(collectible);
+        }
+
+        protected virtual void OnEnable()
+        {
+            _destroyed = false;
+        }
+
+        protected virtual void OnDisable()
+        {
+            _destroyed = true;
+            while (_characterCollectibles.Count > 0)
+            {
+                ICollectible collectible = _characterCollectibles[0];
+                collectible.OnDestroyed -= CollectibleOnDestroyed;
+                RemoveCollectible(collectible);
+                collectible.OnRemoved();
+            }
+        }
+
+        private void CollectibleOnDestroyed(ICollectible obj)
+        {
+            if (_destroyed) return;
+            if (_characterCollectibles.Remove(obj))
+            {
+                CollectibleOnDestroyedBehaviour();
+            }
+        }
+
+        private void RemoveCollectible(ICollectible collectible)
+        {
+            if (_destroyed) return;
+            _characterCollectibles.Remove(collectible);
+            collectible.OnDestroyed -= CollectibleOnDestroyed;
+        }
+
+
+        public void AddHackyCollectible(int count)
+        {
+            for (var i = 0; i < count; i++)
+            {
+                var gameObject = _spawner.SpawnCollectible();
+                gameObject.transform.parent = transform;
+                gameObject.transform.position = transform.position + new Vector3(0, 0.2f, 0);
+                gameObject.transform.localRotation = Quaternion.identity;
+
+
+                var comp = gameObject.GetComponent<ICollectible>();
+                comp.IsCollected = true;
+                comp.layer = _collectibleHolder.Layer;
+                comp.OnDestroyed += CollectibleOnDestroyed;
+                _characterCollectibles.Add(comp);
+
+                GrabCollectible(comp, true);
+            }
+        }
+    }
+}

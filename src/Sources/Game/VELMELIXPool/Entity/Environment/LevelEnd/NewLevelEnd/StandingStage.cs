@@ -1,0 +1,35 @@
+using System.Linq;
+using Dinero.IAP;
+using VELMELIX.Entity.Ground;
+using VELMELIX.Utility;
+using TMPro;
+using UnityEngine;
+using Utility;
+
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public class StandingStage :MonoBehaviour ,IColorChanger, IStandingStage
+    {
+        public Renderer renderer { get; private set;}
+        public Transform refTransform { get; private set;}
+        
+        [SerializeField] private TextMeshProUGUI standingText;
+
+        private void Start()
+        {
+            var index = transform.parent.GetComponentsInChildren<StandingStage>().OrderByDescending(s=>s.refTransform.position.z).ToList().IndexOf(this);
+            if (index == 2 && Dev.Stage.GetLevel[Dev.Ui.level%Dev.Stage.Count].stage.Count == 1)
+            {
+                standingText.text =$"{(int) ProductManager.Instance.Products[6].metadata.localizedPrice + 2} X";
+                return;
+            }
+            standingText.text = $"{index + 2} X";
+
+        }
+
+        public void ChangeColor(Color c)
+        {
+            renderer.material.color = c;
+        }
+    }
+}

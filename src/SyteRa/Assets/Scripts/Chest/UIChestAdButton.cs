@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public partial class UIChestAdButton : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        StartCoroutine(AdRoutine());
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class UIChestRewardPopup : MonoBehaviour
+{
+    [SerializeField] private Image collectableImage;
+    [SerializeField] private Transform rewardHolder;
+    
+    public void SetRewardIcon(Sprite rewardIcon)
+    {
+        collectableImage.sprite = rewardIcon;
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChestCanvas : MonoBehaviour
+{
+    public static event Action<bool> OnChestCanvasEnableOrDisable;
+
+    private void OnEnable()
+    {
+  
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GenericObstacle : MonoBehaviour
+{
+
+
+	private void Awake()
+	{
+
+
+	}
+
+
+
+}
