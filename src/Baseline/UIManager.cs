@@ -1,6 +1,3 @@
-using Baseline.Data;
-using Gameplay.Characters;
-using Homies;
 using SupersonicWisdomSDK;
 using UnityEngine;
 

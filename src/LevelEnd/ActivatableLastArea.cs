@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Extentions;
-using Utility;
 using TMPro;
 
 namespace VELMELIX.Entity.Environment.LevelEnd

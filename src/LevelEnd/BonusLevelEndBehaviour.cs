@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using VELMELIX.Cooker.Cooking;
 using SuperPupSystems.Helper;
 using VELMELIX.GoldenRush;
 using VELMELIX.Interactions;
 using VELMELIX.Sound;
-using VELMELIX.UI.InGame;
 using VELMELIX.UI.Stage.Visuals.UIAnim;
 using VELMELIX.Utility;
 using UnityEngine;

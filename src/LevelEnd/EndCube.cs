@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using TMPro;
-using VELMELIX.UI.InGame;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Utility;
 

@@ -1,13 +1,9 @@
 using System;
-using Core;
 using VELMELIX.Entity.Environment.LevelEnd;
 using UnityEngine;
 using VELMELIX.Animations;
-using VELMELIX.Controller;
-using VELMELIX.Cooker.Cooking;
 using VELMELIX.Data;
 using VELMELIX.Data.ThirdParty.GameAnalytics;
-using VELMELIX.Entity.CharacterEntity.Runner;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Control;
 using SuperPupSystems.Helper;
@@ -15,12 +11,9 @@ using VELMELIX.GoldenRush;
 using VELMELIX.Interactions;
 using VELMELIX.Managers;
 using VELMELIX.Sound;
-using VELMELIX.UI.InGame;
-using VELMELIX.UI.Stage;
 using VELMELIX.Utility;
 using UnityEngine.Serialization;
 using ColorSelector = VELMELIX.Entity.Environment.ColorSelector;
-using FloatUtility = VELMELIX.Extentions.FloatUtility;
 
 namespace VELMELIX.Entity.Environment.LevelEnd {
     public class AILevelEndBehaviour : MainLevelEndBehaviour {

@@ -1,6 +1,5 @@
 using System.Collections;
 using VELMELIX.Entity.Collectibles.Collectors;
-using Managers.ScreenBlur;
 using UnityEngine;
 
 namespace VELMELIX.Entity.Environment.LevelEnd

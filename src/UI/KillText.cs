@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using Constants = Homies.Constants;
 using Random = UnityEngine.Random;
 
 public class KillText : MonoBehaviour

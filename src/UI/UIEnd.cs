@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using VELMELIX.Entity.Ads;
-using VELMELIX.Management;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

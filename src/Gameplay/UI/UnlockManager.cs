@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts;
 using Assets.Scripts.Data;
-using Baseline.Data;
-using Gameplay.Characters;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

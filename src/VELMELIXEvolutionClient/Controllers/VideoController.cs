@@ -1,4 +1,3 @@
-using VELMELIX.Connection;
 using VELMELIX.Core;
 using TMPro;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using VELMELIX.Controller.Stage;
-using VELMELIX.Data.Environment;
 using UnityEngine;
 
 namespace VELMELIX.Entity.Environment

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using VELMELIX.Actions.Movement;
-using VELMELIX.Definitions;
 using VELMELIX.Entity.AITargets;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Utility;

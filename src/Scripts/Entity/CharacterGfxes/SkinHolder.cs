@@ -1,7 +1,6 @@
 using VELMELIX.Controllers.Playables;
 using VELMELIX.Entity.Collectibles;
 using VELMELIX.Entity.Collectibles.Collectors;
-using VELMELIX.GraphicVisualEffects;
 using VELMELIX.Managers;
 using VELMELIX.Utility;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GalleVex.Pooling;
 using VELMELIX.Controllers.Playables;
 using TMPro;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using VELMELIX.Entity.Environment;
-using VELMELIX.MainMenu;
 using VELMELIX.Managers;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -1,5 +1,4 @@
 using VELMELIX.Actions.Movement;
-using VELMELIX.Definitions;
 using VELMELIX.Interactions;
 using UnityEngine;
 

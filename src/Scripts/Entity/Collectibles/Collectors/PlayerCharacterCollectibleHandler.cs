@@ -1,7 +1,5 @@
 using System;
 using DG.Tweening;
-using VELMELIX.Entity.Collectibles.Spawners;
-using VELMELIX.Particles;
 using VELMELIX.Utility;
 using Lofelt.NiceVibrations;
 using MoreMountains.NiceVibrations;

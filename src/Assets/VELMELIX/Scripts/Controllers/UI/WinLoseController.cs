@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GalleVex.Pooling;
 using Facebook.Unity;
 using VELMELIX.Controllers.Playables;
 using VELMELIX.Entity.Passables;

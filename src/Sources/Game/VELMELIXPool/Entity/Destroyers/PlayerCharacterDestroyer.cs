@@ -2,10 +2,8 @@ using System;
 using VELMELIX.Actions.Events.Environment.LevelEnd;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Actions.Movement;
-using VELMELIX.Actions.Uis;
 using VELMELIX.UI;
 using UnityEngine;
-using Utility;
 
 namespace VELMELIX.Entity.Destroyers
 {

@@ -1,4 +1,3 @@
-using Data.Concrete;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

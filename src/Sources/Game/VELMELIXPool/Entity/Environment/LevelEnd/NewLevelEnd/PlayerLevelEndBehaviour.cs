@@ -1,24 +1,19 @@
-using Data.Concrete;
 using GameCore;
 using GameDevWare.Serialization;
 using Lofelt.NiceVibrations;
 using VELMELIX.Controllers.Playables;
-using GameCore.Actions;
 using VELMELIX.Actions.Currencies;
 using VELMELIX.Actions.Events.Environment.LevelEnd;
 using VELMELIX.Entity.Collectibles.Collectors;
-using VELMELIX.Entity.Ground;
 using VELMELIX.Core;
 using VELMELIX.Utility;
 using VELMELIX.Entity.Gravitational;
 using VELMELIX.UI.New;
 using UnityEngine;
 using Dinero.IAP;
-using VELMELIX.Path;
 using System;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Utility;
-using ScriptableObjects.Concrete;
 
 namespace VELMELIX.Entity.Environment.LevelEnd
 {

@@ -1,13 +1,11 @@
 using System.Collections;
 using System.Linq;
 using VELMELIX.Controllers.Playables;
-using Data.Concrete;
 using DG.Tweening;
 using GameCore;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Core;
 using UnityEngine;
-using Utility;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 

@@ -1,10 +1,8 @@
 using System.Linq;
 using Dinero.IAP;
-using VELMELIX.Entity.Ground;
 using VELMELIX.Utility;
 using TMPro;
 using UnityEngine;
-using Utility;
 
 namespace VELMELIX.Entity.Environment.LevelEnd
 {
