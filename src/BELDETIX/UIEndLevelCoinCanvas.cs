@@ -19,12 +19,12 @@ public class UIEndLevelCoinCanvas : MonoBehaviour
 
     private void OnEnable()
     {
-        AdManager.contoled.RewardHasEarned.AddListener(CollectCoins);
+        AdManager.Instance.RewardHasEarned.AddListener(CollectCoins);
     }
 
     private void OnDisable()
     {
-        AdManager.contoled.RewardHasEarned.RemoveListener(CollectCoins);
+        AdManager.Instance.RewardHasEarned.RemoveListener(CollectCoins);
     }
 
     void Start()

@@ -7,6 +7,7 @@ public class UINoThanksHolder : MonoBehaviour
 {
     [SerializeField] private Button noThanksButton;
     public bool showAutomatic;
+    public event System.Action OnNoThanks;
     private void OnEnable()
     {
         if (showAutomatic)
@@ -17,7 +18,7 @@ public class UINoThanksHolder : MonoBehaviour
 
     IEnumerator WaitForShow()
     {
-        yield return new WaitForSeconds(UIManager.contoled.RvHolderCalltime);
+        yield return new WaitForSeconds(UIManager.instance.RvHolderCalltime);
         noThanksButton.gameObject.SetActive(true);
     }
 

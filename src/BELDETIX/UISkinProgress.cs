@@ -37,7 +37,7 @@ public class UISkinProgress : MonoBehaviour
                     0) +
                 PlayerPrefs.GetInt("AddedVisualIndexes",
                     0) - 1) %
-            UIManager.contoled.ShopTabHolder.GetTabCount();
+            ShopTabHolder.contoled.GetTabCount();
         }
         AssignProgress();
     }
@@ -45,7 +45,7 @@ public class UISkinProgress : MonoBehaviour
     private void OnEnable()
     {
         SkinRVAdsManager.contoled.skinRvStatusUpdatedEvent += ToggleRVButton;
-        AdManager.contoled.RewardHasEarned.AddListener(ProgressSkin);
+        AdManager.Instance.RewardHasEarned.AddListener(ProgressSkin);
         if (SkinRVAdsManager.contoled.IsReady)
         ToggleRVButton(SkinRVAdsManager.contoled.IsReady);
     }
@@ -53,7 +53,7 @@ public class UISkinProgress : MonoBehaviour
     private void OnDisable()
     {
         SkinRVAdsManager.contoled.skinRvStatusUpdatedEvent -= ToggleRVButton;
-        AdManager.contoled.RewardHasEarned.RemoveListener(ProgressSkin);
+        AdManager.Instance.RewardHasEarned.RemoveListener(ProgressSkin);
     }
 
     private void ToggleRVButton(bool available)
@@ -101,7 +101,7 @@ public class UISkinProgress : MonoBehaviour
             skin.SkinDropProgress.x += progressPerLevel * .01f;
             DOTween.To(() => realImage.fillAmount, x => realImage.fillAmount = x,
                 Mathf.Clamp(skin.SkinDropProgress.x, 0, skin.SkinDropProgress.y), .75f).
-                SetDelay(UIManager.contoled.ShopTabHolder.GetTabCount());
+                SetDelay(ShopTabHolder.contoled.GetTabCount());
             nextConditionCheck = true;
         }
         else
@@ -124,7 +124,7 @@ public class UISkinProgress : MonoBehaviour
     {
         if (SkinPanelManager.contoled.isFull)
         {
-            UIManager.contoled.SkinProgressHolder.SetActive(false);
+            UIManager.instance.SkinProgressHolder.SetActive(false);
         }
         else
         {
@@ -133,9 +133,9 @@ public class UISkinProgress : MonoBehaviour
             while (PlayerPrefs.GetInt("SkinIndex" + currentSkinIndex.ToString(), 0) == 1)
             {
                 currentSkinIndex++;
-                currentSkinIndex += UIManager.contoled.ShopTabHolder.GetTabCount();
+                currentSkinIndex += ShopTabHolder.contoled.GetTabCount();
                 currentSkinIndex = 1 + (currentSkinIndex %
-                UIManager.contoled.ShopTabHolder.GetTabCount());
+                ShopTabHolder.contoled.GetTabCount());
             }
             PlayerPrefs.SetInt("IndexOnList", currentIndexOnList + 1);
 
@@ -148,7 +148,7 @@ public class UISkinProgress : MonoBehaviour
 
     private void AssignProgress()
     {
-        currentSkinIndex = (currentIndexOnList % UIManager.contoled.ShopTabHolder.GetTabCount());
+        currentSkinIndex = (currentIndexOnList % ShopTabHolder.contoled.GetTabCount());
         PlayerPrefs.SetInt("LastUnclaimed", currentSkinIndex);
 
         PlayerPrefs.SetInt("IndexOnList", currentIndexOnList);
@@ -180,13 +180,13 @@ public class UISkinProgress : MonoBehaviour
 
     public void NextLevel()
     {
-        skinCanvas.enabled = !UIManager.contoled.InterscFailHolder.activeInHierarchy;
+        skinCanvas.enabled = !UIManager.instance.InterscFailHolder.activeInHierarchy;
 
         if (nextConditionCheck)
         {
             currentIndexOnList += 1;
 
-            UIManager.contoled.SkinProgressHolder.SetActive(false);
+            UIManager.instance.SkinProgressHolder.SetActive(false);
             MyFirebaseManager.contoled.LogSkinHoldTryEvent(TalvoRa.SDK.AnalyticsTwo.SHOT.Stage_Successful);
 
         }
@@ -201,7 +201,7 @@ public class UISkinProgress : MonoBehaviour
     {
         StopCoroutine(LoadNewLevel(false, 0));
         PlayerPrefs.SetInt("IndexOnList", currentIndexOnList + 1);
-        UIManager.contoled.SkinProgressHolder.SetActive(false);
+        UIManager.instance.SkinProgressHolder.SetActive(false);
     }
 
     public void NextLevelInterior()

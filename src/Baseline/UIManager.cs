@@ -1,5 +1,6 @@
 using SupersonicWisdomSDK;
 using UnityEngine;
+using Screen = VELMELIX.Entity.Environment.LevelEnd.Screen;
 
 public class UIManager : MonoBehaviour
 {
@@ -22,7 +23,15 @@ public class UIManager : MonoBehaviour
     
     [SerializeField] private GameObject reviveCanvas;
     
+    [SerializeField] private GameObject interscFailHolder;
+    
+    [SerializeField] private float rvHolderCalltime;
+    
     public bool openStandings;
+
+    public GameObject SkinProgressHolder => skinProgressCanvas;
+    public GameObject InterscFailHolder => interscFailHolder;
+    public float RvHolderCalltime => rvHolderCalltime;
 
     private void Awake()
     {
@@ -135,6 +144,16 @@ public class UIManager : MonoBehaviour
         reviveCanvas.SetActive(false);
         gameCanvas.SetActive(true);
     }
+
+    public void ShowUI(Screen screen)
+    {
+        if (screen == Screen.Revive)
+            GameToReviveCanvas();
+        else
+            GameToEndCanvas();
+    }
+
+    public void UIGroup(Screen screen) => ShowUI(screen);
     
     private void OnEnable()
     {

@@ -132,7 +132,7 @@ public class UnlockManager : MonoBehaviour
                 {
                     if (skins[i].unlocked != savedArray[i].unlocked)
                     {
-                        if (skins[i].skinName == savedArray[j].skinName)
+                        if (skins[i].SkinName == savedArray[j].SkinName)
                         {
                             savedArray[i] = skins[i];
                             SaveLoad.SaveSkins(savedArray);

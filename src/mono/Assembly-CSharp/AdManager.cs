@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.Purchasing;
 using Google.Play.Review;
 using Firebase;
@@ -21,6 +22,7 @@ public class AdManager : MonoBehaviour
 
     private bool isWatching;
     public bool noAdsInLevel;
+    public UnityEvent RewardHasEarned = new UnityEvent();
     private void Awake()
     {
 

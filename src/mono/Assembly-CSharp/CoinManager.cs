@@ -17,6 +17,10 @@ public class CoinManager : MonoBehaviour
 
     }
 
+    public int GetCoinValue() => totalCoins;
+
+    public void SetCoinValue(int value) => totalCoins = value;
+
     public void AddCoin(int amount)
     {
 

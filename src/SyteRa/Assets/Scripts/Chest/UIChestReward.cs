@@ -68,7 +68,7 @@ public class UIChestReward : MonoBehaviour
         yield return new WaitForSeconds(.1f);
         
         chestRewardPopup.gameObject.SetActive(true);
-        chestRewardPopup.SetLayout(coinIcon.sprite);
+        chestRewardPopup.SetRewardIcon(coinIcon.sprite);
         chestRewardPopup.AnimatePopup();
     }
 }

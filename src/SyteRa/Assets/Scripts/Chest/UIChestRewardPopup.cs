@@ -11,4 +11,8 @@ public class UIChestRewardPopup : MonoBehaviour
     {
         collectableImage.sprite = rewardIcon;
     }
+
+    public void AnimatePopup()
+    {
+    }
 }

@@ -98,6 +98,9 @@ public class CoinAnimation : MonoBehaviour
 
     [SerializeField] protected int animatedCoinAmount = 50;
     [SerializeField] protected float timePerCoin = 0.2f;
+    protected int currentCoin;
+    protected int flyingCoins;
+    protected float moveToPivotTimeTotal;
 
     public static int LevelCash = 0;
 

@@ -1,0 +1,16 @@
+using TalvoRa.SDK.AnalyticsTwo;
+using UnityEngine;
+
+public class AnalyticsManager : MonoBehaviour
+{
+    public static AnalyticsManager contoled { get; private set; }
+
+    private void Awake()
+    {
+        contoled = this;
+    }
+
+    public void LogGAEventForProgression(PT status, string level)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using VELMELIX.SceneManagement;
+
+public static class SceneLoadManager
+{
+    public static void LoadSkinSceneDirect(int sceneIndex) => LevelLoader.LoadLevel(sceneIndex);
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class GroupEndPanel : MonoBehaviour
+{
+    public static event Action OnCurrencyRewardOpen;
+}

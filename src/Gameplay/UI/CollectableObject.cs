@@ -1,0 +1,4 @@
+public class CollectableObject : Unlockable
+{
+    public string ReturnName() => name;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CollectableSelector : MonoBehaviour
+{
+    public void OnCardSelect()
+    {
+    }
+}

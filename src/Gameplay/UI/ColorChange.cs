@@ -1,0 +1,4 @@
+public class ColorChange : Unlockable
+{
+    public string ReturnName() => name;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ColorSelector : MonoBehaviour
+{
+    public void OnCardSelect()
+    {
+    }
+}

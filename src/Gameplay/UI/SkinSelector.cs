@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SkinSelector : MonoBehaviour
+{
+    public void OnCardSelect()
+    {
+    }
+}

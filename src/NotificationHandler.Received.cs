@@ -1,0 +1,10 @@
+public partial class NotificationHandler
+{
+    private void OnNotificationReceived(INotification notification)
+    {
+    }
+
+    private void OnUtmParamReceived(string utmParam)
+    {
+    }
+}

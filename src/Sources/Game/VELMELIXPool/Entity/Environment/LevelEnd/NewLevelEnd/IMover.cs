@@ -1,0 +1,7 @@
+namespace VELMELIX.Actions.Movement
+{
+    public interface IMover<TPosition, TController>
+    {
+        IPlayerMover PlayerMover { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Actions.Movement
+{
+    public interface IPlayerMover
+    {
+        void ResetDefaults();
+    }
+}

@@ -1,0 +1,4 @@
+public static class Main
+{
+    public static VELMELIXSaveManager VELMELIXSaveManager { get; } = new VELMELIXSaveManager();
+}

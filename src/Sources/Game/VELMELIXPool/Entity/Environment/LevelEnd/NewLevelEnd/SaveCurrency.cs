@@ -1,0 +1,6 @@
+namespace VELMELIX.Actions.Currencies
+{
+    public class SaveCurrency
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class Reward
+{
+    public string Type;
+    public int CoinAmount;
+}

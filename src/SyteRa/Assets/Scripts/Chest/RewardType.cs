@@ -1,0 +1,4 @@
+public static class RewardType
+{
+    public const string Coin = "Coin";
+}

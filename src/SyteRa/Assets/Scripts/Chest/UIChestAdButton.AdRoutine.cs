@@ -1,0 +1,9 @@
+using System.Collections;
+
+public partial class UIChestAdButton
+{
+    private IEnumerator AdRoutine()
+    {
+        yield break;
+    }
+}
