@@ -91,8 +91,8 @@ namespace VELMELIX.Entity.Passables
 
         public void ColorSelectorOnOnColorSet(AtlasHolderSO so)
         {
-            color = so.color;
-            mat = so._matPro;
+            color = so.Color;
+            mat = so.Mat;
             atlas = so;
             atlas.SetMat(_holder.SkinnedMesh, false);
             OnCharacterStageChange?.Invoke(atlas, null, true, _holder.Collectibles, StageIndex);

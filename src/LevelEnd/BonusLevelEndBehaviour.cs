@@ -21,10 +21,10 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
             {
                 ServiceLocator.Get<ISoundManager>().PlayOneShot(SoundConstant.Success);
 
-                if (UIBonusTimer.instance != null)
+                if (UIBonusTimer.Instance != null)
                 {
-                    UIBonusTimer.instance.onTimerFinished += UIBonusTimerOnOnTimerFinished;
-                    UIBonusTimer.instance.Hidetimer(3f);
+                    UIBonusTimer.Instance.OnTimerFinished += UIBonusTimerOnOnTimerFinished;
+                    UIBonusTimer.Instance.Hidetimer(3f);
                     return;
                 }
                 
@@ -40,7 +40,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
 
         private void UIBonusTimerOnOnTimerFinished()
         {
-            UIBonusTimer.instance.onTimerFinished -= UIBonusTimerOnOnTimerFinished;
+            UIBonusTimer.Instance.OnTimerFinished -= UIBonusTimerOnOnTimerFinished;
             End();
         }
 

@@ -28,7 +28,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             CharacterCollectibleHandler = Camera.main.GetComponentInParent<ICharacurComponentHolder>().CharacterCollectibleHandler;
             _colorSelector = (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector;
             color = _colorSelector.CurrentColor.Color;
-            mat = _colorSelector.CurrentColor.glowVisionMaterial;
+            mat = _colorSelector.CurrentColor.Mat;
         }
 
         protected virtual void OnEnable()
@@ -81,7 +81,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         public void ColorSelectorOnOnColorSet(AtlasHolderSO so)
         {
             color = so.Color;
-            mat = so.glowVisionMaterial;
+            mat = so.Mat;
         }
     }
 }

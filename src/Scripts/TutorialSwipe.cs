@@ -1,3 +1,4 @@
+using VELMELIX.Core;
 using UnityEngine;
 
 namespace VELMELIX.Entity
@@ -10,7 +11,7 @@ namespace VELMELIX.Entity
         private void Awake()
         {
             anim = GetComponent<Animator>();
-            GameManager.OnPlayable += GameManagerOnPlayable;
+            GameManager.Playable += GameManagerOnPlayable;
         }
 
         private void OnDestroy()

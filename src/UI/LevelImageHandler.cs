@@ -1,3 +1,4 @@
+using VELMELIX.Controllers.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

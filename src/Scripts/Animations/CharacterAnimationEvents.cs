@@ -18,7 +18,7 @@ namespace VELMELIX.Animations
         [SerializeField]
         private void CancelAllActions()
         {
-            _actionController.CancelAllActions(true);
+            _actionController.CancellAllActions();
             _actionController.Last();
         }
         

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using VELMELIX.Controllers.Playables;
+using VELMELIX.Core;
 using VELMELIX.Entity;
 using VELMELIX.Entity.AITargets;
 using VELMELIX.Entity.Collectibles.Collectors;
@@ -63,7 +64,7 @@ namespace VELMELIX.Utility
 
         private void OnEnable()
         {
-            GameManager.OnPlayable += GameManagerOnPlayable;
+            GameManager.Playable += GameManagerOnPlayable;
             animationController = AnimationController.Instance;
             if(_characterPassableHandler != null)
                 _characterPassableHandler.StageChange += OnStageChange;
@@ -71,7 +72,7 @@ namespace VELMELIX.Utility
 
         private void OnDisable()
         {
-            GameManager.OnPlayable -= GameManagerOnPlayable;
+            GameManager.Playable -= GameManagerOnPlayable;
             if(_characterPassableHandler != null)
                 _characterPassableHandler.StageChange -= OnStageChange;
         }
@@ -282,8 +283,8 @@ namespace VELMELIX.Utility
         
         public void ColorSelectorOnOnColorSet(AtlasHolderSO so)
         {
-            mat = so.EnemyMaterial;
-            color = so.KingdomColor;
+            mat = so.Mat;
+            color = so.Color;
         }
         
         

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using VELMELIX.Core;
 using VELMELIX.Entity.Environment;
 using VELMELIX.Managers;
 using UnityEngine;
@@ -45,8 +46,8 @@ namespace VELMELIX.Entity.Collectibles
 
         protected virtual void OnEnable()
         {
-            GameManager.Instance.OnPlayable += GameManagerOnPlayable;
-            DataHandler.Instance.OnSaveDataHandled += OnSaveDataHandled;
+            GameManager.Playable += GameManagerOnPlayable;
+            UnlockManager.OnSaveDataHandled += OnSaveDataHandled;
         }
 
         private void GameManagerOnPlayable()
@@ -75,8 +76,8 @@ namespace VELMELIX.Entity.Collectibles
 
         protected virtual void OnDisable()
         {
-            GameManager.Instance.OnPlayable -= GameManagerOnPlayable;
-            DataHandler.Instance.OnSaveDataHandled -= OnSaveDataHandled;
+            GameManager.Playable -= GameManagerOnPlayable;
+            UnlockManager.OnSaveDataHandled -= OnSaveDataHandled;
 
             PoolEntity.Instance.OnCollectibleChange -= CollectableObjectOnOnCollectibleChange;
         }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Environment;
+using VELMELIX.Entity.Environment.LevelEnd;
 using VELMELIX.Entity.Inputs;
+using VELMELIX.Entity.Passables;
 using VELMELIX.Managers;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -42,7 +44,7 @@ namespace VELMELIX.Entity.Collectibles
         {
             base.OnEnable();
             AILevelEndBehaviour.OnDestroyFromFall += AILevelEndBehaviourOnOnDestroyFromFall;
-            CharacterCollectibleHandler.OnCharacterStageChange += CharacterCollectibleHandlerOnCharacterStageChange;
+            CharacterPassableHandler.OnCharacterStageChange += CharacterCollectibleHandlerOnCharacterStageChange;
         }
 
         private void AILevelEndBehaviourOnOnDestroyFromFall(Color arg1, Color arg2)
@@ -75,7 +77,7 @@ namespace VELMELIX.Entity.Collectibles
         {
             base.OnDisable();
             AILevelEndBehaviour.OnDestroyFromFall -= AILevelEndBehaviourOnOnDestroyFromFall;
-            CharacterCollectibleHandler.OnCharacterStageChange -= CharacterCollectibleHandlerOnCharacterStageChange;
+            CharacterPassableHandler.OnCharacterStageChange -= CharacterCollectibleHandlerOnCharacterStageChange;
         }
 
         private void CharacterCollectibleHandlerOnCharacterStageChange(AtlasHolderSO arg1, ICollectiblePositionHolder arg2, bool shouldSpawn,

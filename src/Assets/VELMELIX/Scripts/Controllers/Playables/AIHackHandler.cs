@@ -25,7 +25,7 @@ namespace VELMELIX.Controllers.Playables
                 var selectedMesh = passableHandler.transform.Find("mesh");
 
                 var characterData = new AIHackData(collectibleHandler, handler, passableHandler, mbase, selectedMesh.GetComponent<Renderer>().material.color);
-                var rubberBand = new VELMELIX.Utility.TargetFinder(passableHandler);
+                var rubberBand = passableHandler.GetComponent<VELMELIX.Utility.TargetFinder>();
                 characterData.Finder = rubberBand;
                 aiHackDatas.Add(characterData);
             }
@@ -86,7 +86,7 @@ namespace VELMELIX.Controllers.Playables
                     mat.mat.DOColor(c, d);
                 }
 
-                active.MovementBase.Speed += (0.3f + (active.Interactable.Speed * (LevelController.STAGE_LIST.Length - 1))) / (active.Finder.Target.Passable.Height / (holder.StageData.RequiredHeight * (stageIndex - active.CharacterPassableHandler.CurrentStageData.Stage))) - Random.Range(0.001f, 0.01f) * 2;
+                active.MovementBase.Speed += (0.3f + (active.Interactable.Speed * (LevelController.STAGE_LIST.Length - 1))) / (active.Finder._target.Passable.Height / (holder.StageData.RequiredHeight * (stageIndex - active.CharacterPassableHandler.CurrentStageData.Stage))) - Random.Range(0.001f, 0.01f) * 2;
             }
             while (
                 hackCount != diff &&

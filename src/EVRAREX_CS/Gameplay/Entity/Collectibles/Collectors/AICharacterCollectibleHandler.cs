@@ -15,14 +15,14 @@ namespace VELMELIX.Entity.Collectibles.Collectors
              var placer = other.GetComponent<CollectiblePlacer>();
              if (placer != null && Stairs.Peek() == placer && MovementType != CharacterMovementType.BeingCarried)
              {
-                 if (placer.Activate(MaterialsMainColor, Collectibles.Peek().Collider, transform.position,
-                     Transform.childCount))
+                 if (placer.Activate(MaterialsMainColor, Collectibles[^1].Collider, transform.position,
+                     transform.childCount))
                  {                    
                      foreach (var p in Stairs)
                          p.IsLastOneBeforeGate = false;
                      MovementType = CharacterMovementType.GettingIn;
                      placer.IsLastOneBeforeGate = false;
-                     placer.SetCollisionWhileGoingBack(null, Transform.childCount, false);
+                     placer.SetCollisionWhileGoingBack(null, transform.childCount, false);
                      return true;
                  }
              }

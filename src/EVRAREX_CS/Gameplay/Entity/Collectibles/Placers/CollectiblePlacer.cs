@@ -1,3 +1,4 @@
+using VELMELIX.Entity.Environment.LevelEnd;
 using VELMELIX.Utility;
 using UnityEngine;
 
@@ -97,7 +98,7 @@ namespace VELMELIX.Entity.Collectibles.Placers
 
         protected virtual bool OnSameColor(Color color, Collider c)
         {
-            return Color != c.GetComponent<ICollectible>().ThirdMaterialsMainColor;
+            return Color != c.GetComponent<ICollectible>().MaterialsMainColor;
         }
 
         public virtual bool SetCollisionWhileGoingBack(Collider collider, int playerCollectibleCount, bool shouldIgnore)

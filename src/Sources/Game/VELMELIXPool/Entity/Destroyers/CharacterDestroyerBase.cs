@@ -17,12 +17,12 @@ namespace VELMELIX.Entity.Destroyers
         
         private void OnEnable()
         {
-            if (_handler != null) _handler.OnStageDone += PassableCheckerOnOnStageDone;
+            if (_handler != null) PassableChecker.OnStageDone += PassableCheckerOnOnStageDone;
             
         }
         private void OnDisable()
         {
-            if (_handler != null) _handler.OnStageDone -= PassableCheckerOnOnStageDone;
+            if (_handler != null) PassableChecker.OnStageDone -= PassableCheckerOnOnStageDone;
         }
 
         private void PassableCheckerOnOnStageDone(int index)

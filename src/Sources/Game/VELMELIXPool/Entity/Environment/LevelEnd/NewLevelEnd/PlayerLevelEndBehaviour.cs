@@ -5,6 +5,7 @@ using VELMELIX.Controllers.Playables;
 using VELMELIX.Actions.Currencies;
 using VELMELIX.Actions.Events.Environment.LevelEnd;
 using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Entity.Destroyers;
 using VELMELIX.Core;
 using VELMELIX.Utility;
 using VELMELIX.Entity.Gravitational;
@@ -76,7 +77,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected override void OnTriggerEndPassable(bool standings)
         {
-            _actionController.StopAllActions();
+            ActionController.StopAllActions();
             OnEndGame?.Invoke();
             _spawnPoint.RevertClouds();
             
@@ -136,7 +137,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
                     print(tr);
                     
                     worked = false;
-                    UIManager.Instance.ShowUI(Screen.Revive);
+                    UIManager.instance.ShowUI(Screen.Revive);
                     OnReviveScreen?.Invoke(false);
 
                 } , () =>
@@ -155,7 +156,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         protected override void End()
         {
             level.VibrateEnd();
-            UIManager.Instance.UIGroup(Screen.Win);
+            UIManager.instance.UIGroup(Screen.Win);
             
             ps.gameObject.SetActive(true);
             crowdManager.FetchAll();
@@ -172,7 +173,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         private void OnRvAccept()
         {
             Rv = true;
-            UIManager.Instance.ShowUI(Screen.Win);
+            UIManager.instance.ShowUI(Screen.Win);
             ps.transform.SetParent(playerT);
             ps.transform.localPosition = Vector3.zero;
             ps.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
