@@ -7,6 +7,8 @@ namespace VELMELIX.Controllers.Playables
     {
         private IActionHandler actionSchduler;
         private static bool active = false;
+
+        public Transform target { get; set; }
         // Start is called before the first frame update
         private void Start()
         {
@@ -34,6 +36,14 @@ namespace VELMELIX.Controllers.Playables
         }
 
         public void CancellAllActions() { }
+
+        public void Last()
+        {
+        }
+
+        public void OnSpeedUpdate(bool boosted)
+        {
+        }
 
         public static void StopAllActions()
         {

@@ -11,6 +11,22 @@ namespace VELMELIX.Controllers.Playables
         private AnimationInfoHolder active;
         private int baseLayerIndex;
 
+        public const int IDLE_KEY = 0;
+
+        public static AnimationController Instance { get; private set; }
+
+        public ActionController actionController { get; private set; }
+
+        private void Awake()
+        {
+            Instance = this;
+            actionController = GetComponentInParent<ActionController>();
+        }
+
+        public void Play(string state) => CallAnimation(state, null);
+
+        public void ChangeAnimationState(string state, int key, bool force, float speed) => Play(state);
+
         public void SetAnimator(Animator anim)
         {
 

@@ -1,5 +1,6 @@
 using System;
 using JetBrains.Annotations;
+using VELMELIX.Entity.Passables;
 using UnityEngine;
 
 namespace VELMELIX.Entity.AITargets
@@ -21,5 +22,20 @@ namespace VELMELIX.Entity.AITargets
 
         public Transform targetRoot => null;
         public Type TargetType => type;
+
+        [SerializeField] private WwiseEventReference eventSound;
+
+        public bool to;
+
+        public Transform Transform => transform;
+        public WwiseEventReference EventSound => eventSound;
+        public IPassable Passable => GetComponentInParent<IPassable>();
+
+        public int LocalRunningToTargetCount { get; private set; }
+        public bool IsRunning => LocalRunningToTargetCount > 0;
+
+        public void LocalIncreaseRun() => LocalRunningToTargetCount++;
+
+        public void LocalDecreaseRun() => LocalRunningToTargetCount--;
     }
 }

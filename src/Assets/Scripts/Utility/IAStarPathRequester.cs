@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+namespace VELMELIX.Actions.Movement
+{
+    public interface IAStarPathRequester
+    {
+        event Action PathDone;
+        void OnTargetChange(Vector3 target);
+    }
+}

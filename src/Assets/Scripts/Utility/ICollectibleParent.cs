@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity
+{
+    public interface ICollectibleParent
+    {
+        AtlasHolderSO CollectibleColor { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace VELMELIX.Controllers.Playables
+{
+    public class AIBehaviourHandler : MonoBehaviour
+    {
+    }
+}

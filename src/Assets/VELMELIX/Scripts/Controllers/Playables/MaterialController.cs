@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Controllers.Playables
+{
+    public class MaterialController : MonoBehaviour
+    {
+        public Material mat;
+    }
+}

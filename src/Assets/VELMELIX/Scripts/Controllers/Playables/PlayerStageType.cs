@@ -1,0 +1,7 @@
+namespace VELMELIX.Controllers.Playables
+{
+    public enum PlayerStageType
+    {
+        Wheelable
+    }
+}

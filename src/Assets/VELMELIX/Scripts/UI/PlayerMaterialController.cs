@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity
+{
+    public class PlayerMaterialController : MonoBehaviour
+    {
+        public Color MaterialColor => GetComponentInChildren<Renderer>().material.color;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity
+{
+    public static class StageAssigner
+    {
+        public static GameObject CameraHolder => Camera.main.gameObject;
+    }
+}

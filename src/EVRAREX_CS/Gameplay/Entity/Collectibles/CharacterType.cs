@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity
+{
+    public enum CharacterType
+    {
+        Player
+    }
+}

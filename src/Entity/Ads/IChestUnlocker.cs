@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Ads
+{
+    public interface IChestUnlocker
+    {
+    }
+}

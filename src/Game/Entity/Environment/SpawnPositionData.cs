@@ -1,0 +1,9 @@
+using System;
+
+namespace VELMELIX.DataHolders.Spawners
+{
+    [Serializable]
+    public class SpawnPositionData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Core
+{
+    public enum ReusableType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace VELMELIX.DataHolders
+{
+    [Serializable]
+    public class TransformInterpolater
+    {
+    }
+}

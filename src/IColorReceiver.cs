@@ -1,0 +1,6 @@
+namespace VELMELIX
+{
+    public interface IColorReceiver
+    {
+    }
+}

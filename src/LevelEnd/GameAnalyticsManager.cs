@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace VELMELIX.Data.ThirdParty.GameAnalytics
+{
+    public class GameAnalyticsManager : MonoBehaviour
+    {
+        public static GameAnalyticsManager Instance { get; private set; }
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
+        public void CompleteLevel(int level)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity
+{
+    public interface ICharacter
+    {
+    }
+}

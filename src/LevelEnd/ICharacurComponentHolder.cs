@@ -1,0 +1,9 @@
+using VELMELIX.Entity.Collectibles.Collectors;
+
+namespace VELMELIX.Entity
+{
+    public interface ICharacurComponentHolder
+    {
+        ICharacterCollectibleHandler CharacterCollectibleHandler { get; }
+    }
+}

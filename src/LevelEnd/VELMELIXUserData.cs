@@ -1,0 +1,7 @@
+namespace VELMELIX.Data
+{
+    public static class VELMELIXUserData
+    {
+        public static int CurrentStage { get; set; }
+    }
+}

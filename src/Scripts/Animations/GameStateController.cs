@@ -1,0 +1,10 @@
+namespace VELMELIX.Entity
+{
+    public static class GameStateController
+    {
+        public enum GameStage
+        {
+            PostLevel
+        }
+    }
+}

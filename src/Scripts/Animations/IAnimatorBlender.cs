@@ -1,0 +1,7 @@
+namespace VELMELIX.Animations
+{
+    public interface IAnimatorBlender
+    {
+        void Blend(string state, float duration);
+    }
+}

@@ -1,0 +1,8 @@
+namespace VELMELIX.Core
+{
+    public interface IAction
+    {
+        ActionType ActionType { get; }
+        void Cancel();
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.AITargets
+{
+    public interface ITargetProvider
+    {
+        IAITarget Target { get; }
+    }
+}

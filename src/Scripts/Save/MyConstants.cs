@@ -1,0 +1,7 @@
+namespace VELMELIX
+{
+    public static class MyConstants
+    {
+        public const int DefaultMaxHitPoint = 3;
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Constants
+{
+    public static class Tags
+    {
+        public const string COLORHDR = "ColorHDR";
+    }
+}

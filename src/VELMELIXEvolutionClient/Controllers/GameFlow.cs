@@ -1,0 +1,8 @@
+namespace VELMELIX.Core
+{
+    public enum GameFlow
+    {
+        Start,
+        GameEnd
+    }
+}
