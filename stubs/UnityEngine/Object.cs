@@ -148,7 +148,7 @@ namespace UnityEngine
         }
 
         internal static bool IsSerialized(FieldInfo f) =>
-            (f.IsPublic || f.IsDefined(typeof(SerializeField))) && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly &&
+            (f.IsPublic || f.IsDefined(typeof(SerializeField))) && ((int)f.Attributes & 0x80) == 0 && !f.IsInitOnly &&
             !typeof(Delegate).IsAssignableFrom(f.FieldType);
 
         private static object Remap(object value, Dictionary<Object, Object> map)
