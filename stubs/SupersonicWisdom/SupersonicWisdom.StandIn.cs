@@ -182,7 +182,7 @@ namespace SupersonicWisdomSDK
         {
             if (!silent)
             {
-                Log.Debug($"User state for {reason}: {UserState.ToJson()}");
+                Log.Debug($"User state sent to the web views: {reason}");
             }
 
             yield break;

@@ -56,7 +56,7 @@ namespace UnityEngine.Device
 
         public static string identifier => "com.velmelix.colorbridgerace";
 
-        public static string persistentDataPath => Path.Combine(Path.GetTempPath(), "ColorBridgeRace");
+        public static string persistentDataPath => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ColorBridgeRace")).FullName;
 
         public static string unityVersion => "2021.3.16f1";
 
