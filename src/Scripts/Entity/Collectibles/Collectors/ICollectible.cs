@@ -20,8 +20,8 @@ namespace VELMELIX.Entity
         int CurrentTargetIndex { set; }
         Vector3 HolderLocalPosition { get; }
         Color MaterialsMainColor { get; }
-        ICollectibleParent CollectibleParent { get; }
-        ICollectibleMover Mover { get; }
+        CollectibleParent CollectibleParent { get; }
+        CollectibleMover Mover { get; }
 
         void ChangeMaterial(Material material);
         void ChangeTarget(Vector3 target);

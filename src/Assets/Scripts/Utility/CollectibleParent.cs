@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity
+{
+    public class CollectibleParent
+    {
+        public AtlasHolderSO CollectibleColor { get; set; }
+    }
+}

@@ -1,7 +1,0 @@
-namespace VELMELIX.Entity
-{
-    public interface ICollectibleParent
-    {
-        AtlasHolderSO CollectibleColor { get; }
-    }
-}
