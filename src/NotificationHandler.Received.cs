@@ -1,10 +1,10 @@
 public partial class NotificationHandler
 {
-    private void OnNotificationReceived(INotification notification)
-    {
-    }
+	private void OnNotificationReceived(INotification notification)
+	{
+	}
 
-    private void OnUtmParamReceived(string utmParam)
-    {
-    }
+	private void OnUtmParamReceived(string utmParam)
+	{
+	}
 }
