@@ -97,5 +97,31 @@ namespace VELMELIX.Entity.Passables
             atlas.SetMat(_holder.SkinnedMesh, false);
             OnCharacterStageChange?.Invoke(atlas, null, true, _holder.Collectibles, StageIndex);
         }
+
+        public event Action<ICharacterPassableHandler> StageChange;
+
+        [SerializeField] private Transform targetTransform;
+        [SerializeField] private Controllers.Playables.StageData[] stages;
+        private float _ratio;
+        private int _ballCount;
+
+        public Transform TargetTransform => targetTransform;
+        public IEnumerable<Controllers.Playables.StageData> Stages => stages;
+        public Controllers.Playables.StageData CurrentStageData => stages[stageIndex];
+        public bool IsOnAir { get; protected set; }
+
+        public float GetRatio() => _ratio;
+
+        public void SetStageWithoutLerp(float ratio)
+        {
+            _ratio = ratio;
+        }
+
+        public int GetBallCount() => _ballCount;
+
+        public void AllowTakenBallCount(int count)
+        {
+            _ballCount = count;
+        }
     }
 }

@@ -55,5 +55,13 @@ namespace VELMELIX.Entity.Passables
         }
 
         public float Availability(Color c) => _placers.Select(k => k.Availability(c)).Sum();
+
+        [SerializeField] private float height;
+        [SerializeField] private Controllers.Playables.PlayerStageType type;
+        [SerializeField] private Controllers.Playables.StageData stageData;
+
+        public float Height => height;
+        public Controllers.Playables.PlayerStageType Type => type;
+        public Controllers.Playables.StageData StageData => stageData;
     }
 }

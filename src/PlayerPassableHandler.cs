@@ -41,5 +41,13 @@ namespace VELMELIX.Entity.Passables
                 yield return null;
             }
         }
+
+        [SerializeField] private bool isCurrentPlayer = true;
+
+        public bool IsCurrentPlayer => isCurrentPlayer;
+
+        public void JumpHandle()
+        {
+        }
     }
 }

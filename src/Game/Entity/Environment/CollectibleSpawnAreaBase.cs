@@ -45,5 +45,7 @@ namespace VELMELIX.Entity.Environment
         {
         }
 
+        public int CollectibleSkinIndex { get; protected set; }
+        public Vector3 Position => transform.position;
     }
 }

@@ -119,5 +119,10 @@ namespace VELMELIX.Entity.Collectibles
             c.ChangeMaterial(m[c.CollectibleCount]);
             _collectibles.Add(c, m[c.CollectibleCount - 1]);
         }
+
+        public GameObject SpawnCollectible()
+        {
+            return Instantiate(prefab, collectibleHolderParent);
+        }
     }
 }

@@ -272,5 +272,46 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                 GrabCollectible(comp, true);
             }
         }
+
+        [SerializeField] private SkinnedMeshRenderer skinnedMesh;
+        [SerializeField] private GameObject perfectScratch;
+
+        public event Action<ICollectible, Vector3, float> collected;
+        public List<ICollectible> stage = new List<ICollectible>();
+
+        public List<ICollectible> Collectibles => _characterCollectibles;
+        public int CollectedCount => _characterCollectibles.Count;
+        public CollectorParent CollectorParent { get; } = new CollectorParent();
+        public SkinnedMeshRenderer SkinnedMesh => skinnedMesh;
+        public int extraCollectibleCount { get; private set; }
+
+        public MonoBehaviour GetCharacterScriptRef() => this;
+
+        protected virtual void CollectibleOnDestroyedBehaviour()
+        {
+        }
+
+        public void HandleCollect(ICollectible collectible, Vector3 position, float amount)
+        {
+            extraCollectibleCount += (int)amount;
+        }
+
+        public void CollectCollectible(float amount)
+        {
+            collected?.Invoke(null, transform.position, amount);
+        }
+
+        public void CatchGrowth(int from, int to)
+        {
+        }
+
+        public void DestroyCollectibleFixedTime(int count)
+        {
+        }
+
+        public void InstantiatePerfectScratch()
+        {
+            Instantiate(perfectScratch, transform.position, Quaternion.identity);
+        }
     }
 }

@@ -9,5 +9,7 @@ namespace VELMELIX.Entity.Passables
         private void Awake()
         {
         }
+
+        public PassableInformation PassableInformation => Passable.PassableInformation;
     }
 }

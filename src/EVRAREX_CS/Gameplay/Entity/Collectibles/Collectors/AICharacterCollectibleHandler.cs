@@ -37,5 +37,35 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                  score, MaterialsMainColor);
              return true;
          }
+
+         public static System.Collections.Generic.List<AICharacterCollectibleHandler> Instances { get; } = new System.Collections.Generic.List<AICharacterCollectibleHandler>();
+
+         [SerializeField] private CharacterMaterials activeMaterials;
+         [SerializeField] private System.Collections.Generic.List<BonusItem> bonuses = new System.Collections.Generic.List<BonusItem>();
+
+         protected System.Collections.Generic.Stack<CollectiblePlacer> Stairs = new System.Collections.Generic.Stack<CollectiblePlacer>();
+
+         public System.Collections.Generic.List<BonusItem> Bonuses => bonuses;
+         public (int, bool) Sost { get; private set; }
+         protected CharacterMaterials ActiveMaterials => activeMaterials;
+         protected Color MaterialsMainColor => color;
+         protected CharacterMovementType MovementType { get; set; }
+         protected Transform Transform => transform;
+
+         protected override void OnEnable()
+         {
+             base.OnEnable();
+             Instances.Add(this);
+         }
+
+         protected override void OnDisable()
+         {
+             base.OnDisable();
+             Instances.Remove(this);
+         }
+
+         protected void HandleCollectibleScoring(int score, Vector3 position, ScoreTextBehaviour scoreText)
+         {
+         }
      }
 }

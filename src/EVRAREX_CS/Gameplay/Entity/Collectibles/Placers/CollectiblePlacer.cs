@@ -114,5 +114,14 @@ namespace VELMELIX.Entity.Collectibles.Placers
         {
             Physics.IgnoreCollision(a, b, shouldIgnore);
         }
+
+        public Environment.ICollectiblePositionHolder _area { get; set; }
+
+        public void Init(Color color, bool isBonus)
+        {
+            ChangeColor(color);
+        }
+
+        public float Availability(Color color) => Color == color ? 1f : 0f;
     }
 }

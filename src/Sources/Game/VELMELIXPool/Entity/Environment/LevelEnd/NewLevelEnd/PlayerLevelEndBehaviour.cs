@@ -220,5 +220,19 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         }
 
         public int GetBallCount() => Rv? _collectibleHandler.extraCollectibleCount : Math.Min(_collectibleHandler.extraCollectibleCount,(int)level.objective);
+
+        public static event Action OnEnd;
+        public static event Action OnEndGame;
+        public static event Action<int, float> OnRewardMany;
+        public static event Action<bool, Action> OnRvWorked;
+
+        [SerializeField] private Transform player;
+        [SerializeField] private Transform playerT;
+        [SerializeField] private Animator animator;
+        [SerializeField] private SpawnPoint _spawnPoint;
+        [SerializeField] private LevelSettings level;
+        [SerializeField] private CrowdManager crowdManager;
+        [SerializeField] private CurrencyProcessor currencyProcessor;
+        private bool Rv;
     }
 }

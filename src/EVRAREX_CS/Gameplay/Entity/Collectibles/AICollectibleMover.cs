@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Collectibles
+{
+    public class AICollectibleMover : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Collectibles
+{
+    public class BonusCollectiblePositionHolder : CollectiblePositionHolder
+    {
+    }
+}

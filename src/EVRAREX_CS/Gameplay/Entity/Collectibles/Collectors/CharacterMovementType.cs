@@ -1,0 +1,8 @@
+namespace VELMELIX.Entity.Inputs
+{
+    public enum CharacterMovementType
+    {
+        GettingIn,
+        BeingCarried
+    }
+}

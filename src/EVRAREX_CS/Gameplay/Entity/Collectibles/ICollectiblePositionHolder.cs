@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Environment
+{
+    public interface ICollectiblePositionHolder
+    {
+        int CollectibleSkinIndex { get; }
+        Vector3 Position { get; }
+    }
+}

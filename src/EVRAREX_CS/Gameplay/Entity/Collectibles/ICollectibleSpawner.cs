@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Collectibles
+{
+    public interface ICollectibleSpawner
+    {
+        GameObject SpawnCollectible();
+    }
+}

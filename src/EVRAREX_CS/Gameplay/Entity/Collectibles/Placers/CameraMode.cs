@@ -1,0 +1,7 @@
+namespace VELMELIX.Managers
+{
+    public enum CameraMode
+    {
+        Play
+    }
+}

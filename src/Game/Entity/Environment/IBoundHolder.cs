@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Environment
+{
+    public interface IBoundHolder
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Passables
+{
+    public interface IColliderIgnorer
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using VELMELIX.Controllers.Playables;
+
+namespace VELMELIX.Entity.Passables
+{
+    public interface IPassableInfoHolder
+    {
+        StageData StageData { get; }
+        PlayerStageType Type { get; }
+    }
+}

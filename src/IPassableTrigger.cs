@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Passables
+{
+    public interface IPassableTrigger
+    {
+        PassableInformation PassableInformation { get; }
+    }
+}

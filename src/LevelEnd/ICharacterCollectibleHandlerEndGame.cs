@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Collectibles.Collectors
+{
+    public interface ICharacterCollectibleHandlerEndGame
+    {
+        IColorSelector ColorSelector { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Control
+{
+    public interface IInputManager
+    {
+        void SetEnabled(bool enabled);
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public interface ILevelEndMZMHandler
+    {
+        AtlasHolderSO AtlasHolderSO { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public class LevelMotionEngine : MonoBehaviour
+    {
+        public Transform characterHolder;
+    }
+}

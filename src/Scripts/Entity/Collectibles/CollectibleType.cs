@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Collectibles
+{
+    public enum CollectibleType
+    {
+        ColorBall
+    }
+}

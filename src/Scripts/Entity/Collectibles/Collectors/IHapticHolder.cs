@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Collectibles.Collectors
+{
+    public interface IHapticHolder
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace VELMELIX.Entity.Collectibles.Collectors
+{
+    public class PlayerModelColorSetter
+    {
+        public PlayerModelColorSetter(CharacterCollectibleHandler handler)
+        {
+        }
+    }
+}

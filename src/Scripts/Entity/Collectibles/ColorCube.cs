@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Collectibles
+{
+    public class ColorCube : Collectible
+    {
+        [SerializeField] private int colorBallIndex;
+
+        public int ColorBallIndex => colorBallIndex;
+    }
+}

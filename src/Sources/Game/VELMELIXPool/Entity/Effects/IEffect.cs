@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Effects
+{
+    public interface IEffect
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public class CrowdManager : MonoBehaviour
+    {
+        public void FetchAll()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public enum EndResult
+    {
+        Perfection
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public interface IStandingStage
+    {
+    }
+}

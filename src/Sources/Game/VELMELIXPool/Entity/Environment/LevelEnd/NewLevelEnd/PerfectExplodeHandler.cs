@@ -1,0 +1,9 @@
+using System;
+
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public static class PerfectExplodeHandler
+    {
+        public static Action<EndResult, bool> OnEnd;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace VELMELIX.UI.New
+{
+    public static class ReviveRVButton
+    {
+        public static event Action OnRvAccept;
+    }
+}

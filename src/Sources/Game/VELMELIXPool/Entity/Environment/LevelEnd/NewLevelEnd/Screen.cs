@@ -1,0 +1,8 @@
+namespace VELMELIX.Entity.Environment.LevelEnd
+{
+    public enum Screen
+    {
+        Win,
+        Revive
+    }
+}
