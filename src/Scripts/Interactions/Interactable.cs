@@ -105,5 +105,13 @@ namespace VELMELIX.Interactions
                 }
             }
         }
+
+        [SerializeField] private float speed;
+
+        public float Speed => speed;
+
+        public void StartInteraction()
+        {
+        }
     }
 }

@@ -305,5 +305,9 @@ namespace VELMELIX.Utility
                 Debug.LogWarning("Target has no transform: "+target);
             }
         }
+
+        [SerializeField] private FinderType type;
+
+        public FinderType Type => type;
     }
 }

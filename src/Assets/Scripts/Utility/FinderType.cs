@@ -1,0 +1,7 @@
+namespace VELMELIX.Utility
+{
+    public enum FinderType
+    {
+        RubberBanding
+    }
+}

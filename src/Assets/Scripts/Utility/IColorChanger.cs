@@ -1,0 +1,6 @@
+namespace VELMELIX.Utility
+{
+    public interface IColorChanger
+    {
+    }
+}

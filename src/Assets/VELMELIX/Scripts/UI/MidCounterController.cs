@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.UI
+{
+    public class MidCounterController : MonoBehaviour
+    {
+        public void StartCounter()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace VELMELIX.Managers
+{
+    [Serializable]
+    public class BonusStage
+    {
+        public int[] BonusCapacity;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Managers
+{
+    public class CollectibleManagerSO : ScriptableObject
+    {
+        public AtlasHolderSO[] PlayerValue;
+    }
+}

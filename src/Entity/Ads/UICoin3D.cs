@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace VELMELIX.UI
+{
+    public class UICoin3D : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VELMELIX.Utility
+{
+    public interface IColorSetter
+    {
+        Color color { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.Extentions
+{
+    public static class FloatUtility
+    {
+    }
+}

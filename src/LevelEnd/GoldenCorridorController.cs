@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.GoldenRush
+{
+    public class GoldenCorridorController : MonoBehaviour
+    {
+        public void GameEnd()
+        {
+        }
+    }
+}

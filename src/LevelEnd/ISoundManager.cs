@@ -1,0 +1,7 @@
+namespace VELMELIX.Sound
+{
+    public interface ISoundManager
+    {
+        void PlayOneShot(SoundConstant sound);
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Sound
+{
+    public enum SoundConstant
+    {
+        Success
+    }
+}

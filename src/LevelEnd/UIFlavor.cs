@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.UI.Stage.Visuals.UIAnim
+{
+    public class UIFlavor : MonoBehaviour
+    {
+        public void AnimStop()
+        {
+        }
+    }
+}

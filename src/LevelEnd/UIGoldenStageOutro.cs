@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.GoldenRush
+{
+    public class UIGoldenStageOutro : MonoBehaviour
+    {
+        public void OutroAnimation()
+        {
+        }
+    }
+}

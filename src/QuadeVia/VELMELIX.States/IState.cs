@@ -1,0 +1,6 @@
+namespace VELMELIX.States
+{
+    public interface IState
+    {
+    }
+}

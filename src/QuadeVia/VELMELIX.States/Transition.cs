@@ -1,0 +1,6 @@
+namespace VELMELIX.Transitions
+{
+    public class Transition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VELMELIX.Interactions
+{
+    public interface IInteractable
+    {
+        float Speed { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace VELMELIX.Interactions
+{
+    public class Point : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace VELMELIX.Interactions
+{
+    [Serializable]
+    public class RockData
+    {
+        public bool convex;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.Interactions
+{
+    public class SpawnActions : MonoBehaviour
+    {
+        public void Fertilization(int count)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELMELIX.States.AIBehaviourStates
+{
+    public interface ITargetHolder
+    {
+    }
+}
