@@ -1,6 +1,0 @@
-namespace VELMELIX.Extentions
-{
-    public static class FloatUtility
-    {
-    }
-}
