@@ -19,7 +19,6 @@ namespace VELMELIX.Entity.Collectibles
         public Collider Collider => GetComponent<Collider>();
         public Vector3 HolderLocalPosition => transform.localPosition;
         public Color MaterialsMainColor => GetComponentInChildren<Renderer>().material.color;
-        public Color ThirdMaterialsMainColor => MaterialsMainColor;
         public CollectibleMover Mover { get; } = new CollectibleMover();
         public CollectibleParent CollectibleParent { get; set; }
 

@@ -50,7 +50,6 @@ namespace VELMELIX.Entity.Collectibles.Collectors
          protected CharacterMaterials ActiveMaterials => activeMaterials;
          protected Color MaterialsMainColor => color;
          protected CharacterMovementType MovementType { get; set; }
-         protected Transform Transform => transform;
 
          protected override void OnEnable()
          {
