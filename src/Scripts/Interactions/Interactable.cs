@@ -1,11 +1,9 @@
 using VELMELIX.Entity.Collectibles.Collectors;
 using System;
-using Dreamteck.Splines;
 using VELMELIX.Utility;
 using UnityEngine;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Controllers.Playables;
-using RayFire;
 
 namespace VELMELIX.Interactions
 {

@@ -4,7 +4,6 @@ using DG.Tweening;
 using VELMELIX.Entity.Collectibles.Managers;
 using VELMELIX.Entity.Passables;
 using VELMELIX.Utility;
-using PathologicalGames;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,5 +1,4 @@
 using GameCore;
-using GameDevWare.Serialization;
 using Lofelt.NiceVibrations;
 using VELMELIX.Controllers.Playables;
 using VELMELIX.Actions.Currencies;
