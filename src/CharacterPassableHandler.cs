@@ -87,6 +87,11 @@ namespace VELMELIX.Entity.Passables
 
         protected virtual void ChangeStage(IPassable passable)
         {
+            var passed = (PassableBase)passable;
+            passable.PassableInformation.CharacterColor = color;
+            passed.Pass(color);
+            StageChange?.Invoke(this);
+            OnCharacterStageChange?.Invoke(atlas, passed._area, true, _holder.Collectibles, stageIndex);
         }
 
         public void ColorSelectorOnOnColorSet(AtlasHolderSO so)

@@ -56,6 +56,8 @@ namespace VELMELIX.Entity.Passables
 
         public float Availability(Color c) => _placers.Select(k => k.Availability(c)).Sum();
 
+        public void Pass(Color c) => OnPass?.Invoke(c);
+
         [SerializeField] private float height;
         [SerializeField] private Controllers.Playables.PlayerStageType type;
         [SerializeField] private Controllers.Playables.StageData stageData;

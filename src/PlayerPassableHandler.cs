@@ -27,6 +27,7 @@ namespace VELMELIX.Entity.Passables
         protected override void ChangeStage(IPassable passable)
         {
             stageIndex++;
+            base.ChangeStage(passable);
             OnPlayerStageChange?.Invoke(StageIndex);
             _inputReceiver.IsFirstMove = false;
             StartCoroutine(GoForwardUntilExitPassable());

@@ -2,6 +2,7 @@ namespace VELMELIX.DataHolders
 {
 using VELMELIX.Data;
 using System;
+using System.Linq;
 using UnityEngine;
 
 public class ColorHolder : MonoBehaviour
@@ -20,41 +21,50 @@ public class ColorHolder : MonoBehaviour
 
     private void Awake()
     {
+        PlayerMaterials = Resources.LoadAll<AtlasHolderSO>("Atlases/Player");
+        NotrMaterial = Resources.LoadAll<AtlasHolderSO>("Atlases/Notr")[0];
+        NotrColor = NotrMaterial.Color;
     }
 
     private void OnEnable()
     {
+        UnlockManager.OnSaveDataHandled += UnlockManagerOnOnSaveDataHandled;
     }
 
     private void OnDisable()
     {
+        UnlockManager.OnSaveDataHandled -= UnlockManagerOnOnSaveDataHandled;
     }
 
     private void ColorChangeOnOnColorChange(int obj)
     {
+        ColorSaveHandle(obj);
     }
 
     private static void ColorSaveHandle(int obj)
     {
+        _currentColorIndex = obj;
+        OnColorSet?.Invoke();
     }
 
     private void UnlockManagerOnOnSaveDataHandled(int arg2, int arg3)
     {
+        ColorSaveHandle(arg3);
     }
 
     public static AtlasHolderSO GetAtlas(int index)
     {
-        return null;
+        return PlayerMaterials[index];
     }
 
     public static Material GetMaterial(Color color)
     {
-        return null;
+        return (PlayerMaterials.FirstOrDefault(a => a.Color == color) ?? NotrMaterial).Mat;
     }
 
     public static Color GetColor(AtlasHolderSO mat)
     {
-        return default(Color);
+        return mat.Color;
     }
 }
 }

@@ -11,7 +11,9 @@ namespace VELMELIX.Entity.Environment
 
         public event Action<AtlasHolderSO> OnColorSet;
 
-        public AtlasHolderSO so { get; private set; }
+        [SerializeField] private AtlasHolderSO atlas;
+
+        public AtlasHolderSO so => atlas;
         public AtlasHolderSO CurrentColor => so;
 
         private void Awake()
@@ -21,7 +23,7 @@ namespace VELMELIX.Entity.Environment
 
         public void Change(AtlasHolderSO atlas)
         {
-            so = atlas;
+            this.atlas = atlas;
             OnColorSet?.Invoke(atlas);
         }
 

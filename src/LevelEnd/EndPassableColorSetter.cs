@@ -1,4 +1,6 @@
 using System.Collections;
+using VELMELIX.Entity.Environment.LevelEnds;
+using VELMELIX.Entity.Passables;
 using VELMELIX.Utility;
 using UnityEngine;
 
@@ -22,7 +24,12 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
 
         private IEnumerator ChangePassableApperiance(Component other)
         {
+            if (!other.TryGetComponent(out CharacterPassableHandler handler)) yield break;
+            worked = true;
             yield return null;
+            foreach (var changer in _colorChangers)
+                changer.ChangeColor(handler.color);
+            endPassableRoot.GetComponent<EndPassableHolder>().Init();
         }
     }
 }

@@ -184,6 +184,27 @@ namespace UnityEngine
                                     c.bounds.Intersects(box)).ToArray();
         }
 
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) =>
+            All().Any(c => (layerMask & 1 << c.gameObject.layer) != 0 && !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore) &&
+                           Hits(c.bounds, origin, direction.normalized, maxDistance));
+
+        private static bool Hits(Bounds b, Vector3 o, Vector3 d, float far)
+        {
+            float near = 0f;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(d[i]) < 1e-6f)
+                {
+                    if (o[i] < b.min[i] || o[i] > b.max[i]) return false;
+                    continue;
+                }
+                float t1 = (b.min[i] - o[i]) / d[i], t2 = (b.max[i] - o[i]) / d[i];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            return near <= far;
+        }
+
         internal static void Simulate()
         {
             var all = All();

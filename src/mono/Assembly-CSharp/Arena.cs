@@ -15,24 +15,28 @@ public class Arena : MonoBehaviour
 	
 	private void Awake()
 	{
-		
+		_holders = GetComponentsInChildren<ICollectiblePositionHolder>();
+		_passableHolders = GetComponentsInChildren<PassableHolder>();
 
 	}
 
 
 	public static ICollectiblePositionHolder GetNext(ICollectiblePositionHolder collectibleHandler)
 	{
-		return null;
+		int i = System.Array.IndexOf(_holders, collectibleHandler) + 1;
+		return i < _holders.Length ? _holders[i] : null;
 	}
 
 	public static PassableHolder GetPassableHolderFromIndex(int i)
 	{
-		return null;
+		return _passableHolders[i];
 
 
 	}
 
 	private static ICollectiblePositionHolder[] _holders;
+
+	private static PassableHolder[] _passableHolders;
 
 	[SerializeField]
 	private Vector3 spawnPosition;

@@ -1,6 +1,9 @@
+using UnityEngine;
+
 namespace VELMELIX.Utility
 {
     public interface IColorChanger
     {
+        void ChangeColor(Color color);
     }
 }

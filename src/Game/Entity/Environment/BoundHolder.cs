@@ -9,11 +9,12 @@ namespace VELMELIX.Entity.Environment
 
         private void Awake()
         {
+            Bounds = GenerateBounds();
         }
 
         public Bounds GenerateBounds()
         {
-            return default(Bounds);
+            return GetComponent<Collider>().bounds;
         }
     }
 }

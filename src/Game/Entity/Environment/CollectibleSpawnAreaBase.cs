@@ -23,18 +23,31 @@ namespace VELMELIX.Entity.Environment
         public abstract void GenerateData();
         protected virtual void Awake()
         {
+            BoundHolder = GetComponentInChildren<IBoundHolder>();
+            CollectibleCountForEachPlayer = collectibleCountForEachPlayer;
+            GenerateData();
+            GetCollectiblePositions();
         }
 
-        public Vector3 NextCollectibleSpawnPosition { get; }
+        public Vector3 NextCollectibleSpawnPosition
+        {
+            get
+            {
+                var positions = CollectiblePositions[currentSpawnPositionData].Positions;
+                return transform.TransformPoint(positions[_currentSpawnPositionIndex++ % positions.Length]);
+            }
+        }
 
         protected Bounds GetShrinkedBounds(SpawnPositionBoundsBase boundsBase)
         {
-            return new Bounds();
+            var bounds = BoundHolder.GenerateBounds();
+            bounds.SetMinMax(Shrink(bounds.min, boundsBase, false), Shrink(bounds.max, boundsBase));
+            return bounds;
         }
 
         private Vector3 Shrink(Vector3 bound, SpawnPositionBoundsBase spawnPositionBounds, bool max = true)
         {
-            return default(Vector3);
+            return max ? bound - spawnPositionBounds.shrink : bound + spawnPositionBounds.shrink;
         }
 
         protected virtual void OnDrawGizmos()
@@ -43,6 +56,7 @@ namespace VELMELIX.Entity.Environment
 
         private void GetCollectiblePositions()
         {
+            CollectiblePositions = new[] { new SpawnPositionData { Positions = _spawnPositionGenerator.GetLocalSpawnPositions(transform) } };
         }
 
         public int CollectibleSkinIndex { get; protected set; }

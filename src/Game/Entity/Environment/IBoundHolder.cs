@@ -1,6 +1,9 @@
+using UnityEngine;
+
 namespace VELMELIX.Entity.Environment
 {
     public interface IBoundHolder
     {
+        Bounds GenerateBounds();
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using VELMELIX.DataHolders.Spawners;
 using UnityEngine;
 
@@ -11,7 +12,7 @@ namespace VELMELIX.Entity.Environment
             float minZ, float maxZ, float zIncrese);
         public Vector3[] GetLocalSpawnPositions(Transform t)
         {
-            return null;
+            return SpawnPositions.Select(t.InverseTransformPoint).ToArray();
         }
     }
 }

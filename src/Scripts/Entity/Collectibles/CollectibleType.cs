@@ -2,6 +2,7 @@ namespace VELMELIX.Entity.Collectibles
 {
     public enum CollectibleType
     {
+        Cube,
         ColorBall
     }
 }

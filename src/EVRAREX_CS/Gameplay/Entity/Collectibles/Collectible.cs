@@ -9,6 +9,8 @@ namespace VELMELIX.Entity.Collectibles
         [SerializeField] private int collectibleCount = 1;
         [SerializeField] private CollectibleType collectibleType;
 
+        private CollectibleMover _mover;
+
         public event Action<ICollectible> OnDestroyed;
 
         public int CollectibleCount => collectibleCount;
@@ -19,7 +21,7 @@ namespace VELMELIX.Entity.Collectibles
         public Collider Collider => GetComponent<Collider>();
         public Vector3 HolderLocalPosition => transform.localPosition;
         public Color MaterialsMainColor => GetComponentInChildren<Renderer>().material.color;
-        public CollectibleMover Mover { get; } = new CollectibleMover();
+        public CollectibleMover Mover => _mover ??= new CollectibleMover(transform);
         public CollectibleParent CollectibleParent { get; set; }
 
         public int layer
@@ -43,18 +45,25 @@ namespace VELMELIX.Entity.Collectibles
 
         public void CollectibleHolder(CollectiblePlacer[] placers, Collider collider, Material material, Color color)
         {
+            material.color = MaterialsMainColor;
+            foreach (var placer in placers)
+                placer.ChangeColor(MaterialsMainColor);
+            OnRemoved();
         }
 
         public void Drop()
         {
+            transform.parent = null;
         }
 
         public void Explode(float force, Vector3 position, float radius, bool upwards)
         {
+            OnRemoved();
         }
 
         public void OnRemoved()
         {
+            Destroy(gameObject);
         }
 
         public void StartGoingForward()

@@ -40,6 +40,8 @@ namespace VELMELIX.Entity.Collectibles
 
         protected virtual void Init()
         {
+            var area = FindObjectOfType<CollectibleSpawnAreaBase>();
+            PlayerBallCountForEachStage = area ? area.CollectibleCountForEachPlayer : 0;
         }
 
         protected abstract void SpawnOnStart();
@@ -68,10 +70,12 @@ namespace VELMELIX.Entity.Collectibles
 
         private void OnSaveDataHandled(int j, int k)
         {
+            CollectibleSkinIndex = k;
         }
         
         private void CollectableObjectOnOnCollectibleChange(int obj)
         {
+            CollectibleSkinIndex = obj;
         }
 
         protected virtual void OnDisable()

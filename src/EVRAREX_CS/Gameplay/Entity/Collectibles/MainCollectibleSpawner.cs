@@ -84,13 +84,13 @@ namespace VELMELIX.Entity.Collectibles
             List<ICollectible> onPlayer, int index)
         {
             var list = _collectibles
-                .Where(kv => Equals(kv.Key.HolderLocalPosition, arg2.Position - transform.GetChild(0).position) && kv.Key.CollectibleCount != 1)
+                .Where(kv => Equals(kv.Key.HolderLocalPosition, arg2?.Position - transform.GetChild(0).position) && kv.Key.CollectibleCount != 1)
                 .Select(kv => kv.Key)
                 .ToList();
             
-            Destroy(list[Random.Range(0, list.Count)].gameObject);
+            if (list.Count > 0) Destroy(list[Random.Range(0, list.Count)].gameObject);
 
-            if (shouldSpawn)
+            if (shouldSpawn && arg2 != null)
             {
                 SpawnCollectible(arg2.Position, 
                     arg1, 

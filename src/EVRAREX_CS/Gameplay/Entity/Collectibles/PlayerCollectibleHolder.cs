@@ -1,3 +1,4 @@
+using VELMELIX.Entity.Collectibles.Collectors;
 using UnityEngine;
 
 namespace VELMELIX.Entity.Collectibles
@@ -20,5 +21,10 @@ namespace VELMELIX.Entity.Collectibles
         public bool IsBull => isBull;
         public bool Trigger => trigger;
         public int Layer => gameObject.layer;
+
+        private void Awake()
+        {
+            GetComponent<CharacterCollectibleHandler>().SetHolder(this);
+        }
     }
 }

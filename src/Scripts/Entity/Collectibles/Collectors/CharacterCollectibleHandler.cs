@@ -104,10 +104,20 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             }
         }
 
-        protected virtual bool PlacerInteract(Component other) => false;
+        protected virtual bool PlacerInteract(Component other)
+        {
+            var placer = other.GetComponent<Placers.CollectiblePlacer>();
+            if (placer == null || _characterCollectibles.Count == 0) return false;
+            var last = _characterCollectibles[^1];
+            if (!placer.Activate(color, last.Collider, transform.position, transform.childCount)) return false;
+            ReleaseCollectibleToPlacer(last);
+            RemoveCollectible(last);
+            return true;
+        }
 
         protected virtual void ReleaseCollectibleToPlacer(ICollectible currentCollectible)
         {
+            currentCollectible.Drop();
         }
 
         private bool CollectibleInteract(Component other)
@@ -134,7 +144,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                 return false;
             }
 
-            if (_collectibleHolder.Trigger) return false;
+            if (_collectibleHolder.Trigger || other.GetComponent<ICollectible>().MaterialsMainColor != color) return false;
 
             ICollectible collectibleComponent;
             (collectibleComponent = other.GetComponent<ICollectible>()).layer = _collectibleHolder.Layer;
@@ -171,6 +181,8 @@ namespace VELMELIX.Entity.Collectibles.Collectors
 
         protected virtual void GrabCollectible(ICollectible collectible, bool notr)
         {
+            collectible.transform.parent = transform;
+            collectible.transform.localPosition = new Vector3(0, 0.2f * _characterCollectibles.Count, 0);
         }
 
         public void GetHitByAnother(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -225,7 +237,6 @@ namespace VELMELIX.Entity.Collectibles.Collectors
 
         protected virtual void OnDisable()
         {
-            _destroyed = true;
             while (_characterCollectibles.Count > 0)
             {
                 ICollectible collectible = _characterCollectibles[0];
@@ -233,6 +244,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                 RemoveCollectible(collectible);
                 collectible.OnRemoved();
             }
+            _destroyed = true;
         }
 
         private void CollectibleOnDestroyed(ICollectible obj)

@@ -9,10 +9,13 @@ namespace VELMELIX.Entity.Environment.LevelEnds
 
         private void Awake()
         {
+            _particleSystems = GetComponentsInChildren<ParticleSystem>();
         }
 
         public void Init()
         {
+            foreach (var particle in _particleSystems)
+                particle.Play();
         }
     }
 }

@@ -12,10 +12,15 @@ namespace VELMELIX.Entity.Passables
 
         private void Start()
         {
+            Passables = GetComponentsInChildren<IPassable>();
+            foreach (PassableBase passable in Passables)
+                passable.OnPass += CheckIsDoneOnPass;
         }
 
         private void CheckIsDoneOnPass(Color c)
         {
+            if (++_passedCount == Passables.Length)
+                OnStageDone?.Invoke(transform.GetSiblingIndex());
         }
 
         public static void OnPlayerPassLastStage()

@@ -10,6 +10,8 @@ namespace VELMELIX.Entity.Passables
 
         public override void ChangeColor(Color c)
         {
+            foreach (var r in renderers)
+                r.material.color = c;
         }
     }
 }

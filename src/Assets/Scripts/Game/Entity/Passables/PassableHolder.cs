@@ -8,6 +8,7 @@ namespace VELMELIX.Entity.Passables
 
         private void Awake()
         {
+            Passables = GetComponentsInChildren<IPassable>();
         }
     }
 }

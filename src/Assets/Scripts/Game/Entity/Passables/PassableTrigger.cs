@@ -8,6 +8,7 @@ namespace VELMELIX.Entity.Passables
 
         private void Awake()
         {
+            Passable = GetComponentInChildren<IPassable>();
         }
 
         public PassableInformation PassableInformation => Passable.PassableInformation;

@@ -1,3 +1,4 @@
+using System.Linq;
 using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Environment;
 using VELMELIX.Entity.Inputs;
@@ -43,7 +44,9 @@ namespace VELMELIX.Entity.Collectibles.Collectors
          [SerializeField] private CharacterMaterials activeMaterials;
          [SerializeField] private System.Collections.Generic.List<BonusItem> bonuses = new System.Collections.Generic.List<BonusItem>();
 
-         protected System.Collections.Generic.Stack<CollectiblePlacer> Stairs = new System.Collections.Generic.Stack<CollectiblePlacer>();
+         protected System.Collections.Generic.Stack<CollectiblePlacer> Stairs => new System.Collections.Generic.Stack<CollectiblePlacer>(FindObjectsOfType<CollectiblePlacer>()
+             .Where(p => p.Color != color && CollectedCount > 0)
+             .OrderByDescending(p => Vector3.Distance(p.transform.position, transform.position)).DefaultIfEmpty());
 
          public System.Collections.Generic.List<BonusItem> Bonuses => bonuses;
          public (int, bool) Sost { get; private set; }

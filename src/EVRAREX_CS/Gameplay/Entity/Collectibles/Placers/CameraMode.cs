@@ -2,6 +2,7 @@ namespace VELMELIX.Managers
 {
     public enum CameraMode
     {
-        Play
+        Play,
+        Menu
     }
 }

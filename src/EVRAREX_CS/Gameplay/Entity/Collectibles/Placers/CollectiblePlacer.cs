@@ -103,7 +103,7 @@ namespace VELMELIX.Entity.Collectibles.Placers
 
         public virtual bool SetCollisionWhileGoingBack(Collider collider, int playerCollectibleCount, bool shouldIgnore)
         {
-            var col = GetComponentInParent<PlayerCollectibleHolder>().CollectibleTransform.GetChild(0).GetComponent<BoxCollider>();
+            var col = GetComponentInParent<PlayerCollectibleHolder>()?.CollectibleTransform.GetChild(0).GetComponent<BoxCollider>();
             
             if (shouldIgnore)
                 SetCollisionIgnore(collisionIgnoreRef.GetComponent<BoxCollider>(), col, true);

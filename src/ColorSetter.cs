@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VELMELIX.Utility
+{
+    public class ColorSetter : MonoBehaviour, IColorSetter
+    {
+        [SerializeField] private Color startColor;
+
+        public Color color => startColor;
+    }
+}

@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using VELMELIX.Core;
+using VELMELIX.DataHolders;
+using VELMELIX.DataHolders.Spawners;
+using VELMELIX.Entity;
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Entity.Environment;
+using VELMELIX.Entity.Passables;
+using VELMELIX.Managers;
+using VELMELIX.Utility;
+using Xunit;
+using static Game.Tests.BlockScene;
+
+namespace Game.Tests
+{
+    public class SpawningTests : EngineTest
+    {
+        private static GridCollectibleSpawnArea Area(Vector3 pos, Vector3 size, GridSpawnPositionBounds bounds, int count = 0)
+        {
+            var go = Go("area", pos);
+            go.SetActive(false);
+            go.AddComponent<BoxCollider>().size = size;
+            go.AddComponent<BoundHolder>();
+            var area = go.AddComponent<GridCollectibleSpawnArea>();
+            EngineHost.SetField(area, "spawnPositionBounds", bounds);
+            EngineHost.SetField(area, "collectibleCountForEachPlayer", count);
+            go.SetActive(true);
+            return area;
+        }
+
+        [Fact]
+        public void PlayableLaysOutThePlayersBlocksAtEachHolderAndAnAIsBonusBlocks()
+        {
+            var red = Atlas(Color.red, 2f, 3f);
+            CharacterValueManager.CollectibleManagerSo = ScriptableObject.CreateInstance<CollectibleManagerSO>();
+            CharacterValueManager.CollectibleManagerSo.PlayerValue = new[] { red };
+            CharacterValueManager.CollectibleSkinCount = 1;
+            Make<ColorHolder>();
+            Make<PoolEntity>();
+            var area = Area(new Vector3(2f, 0.5f, 3f), Vector3.one, new GridSpawnPositionBounds(), 3);
+            var bonus = Go("bonus", Vector3.zero).AddComponent<BonusItem>();
+            EngineHost.SetField(bonus, "sost", 1);
+            Make<AICharacterCollectibleHandler>("ai", ("bonuses", new List<BonusItem> { bonus }));
+            var prefab = EngineHost.Prefab("block");
+            prefab.tag = TagUtility.CollectibleTag;
+            prefab.AddComponent<BoxCollider>().isTrigger = true;
+            prefab.AddComponent<MeshRenderer>();
+            EngineHost.SetField(prefab.AddComponent<Collectible>(), "collectibleCount", 2);
+            prefab.AddComponent<AICollectibleMover>();
+            var spawner = Go("spawner", Vector3.zero);
+            spawner.SetActive(false);
+            var holders = Go("holders", Vector3.zero, spawner.transform).transform;
+            Go("h1", new Vector3(0f, 0.5f, 0f), holders).AddComponent<CollectiblePositionHolder>();
+            Go("h2", new Vector3(1f, 0.5f, 1f), holders).AddComponent<CollectiblePositionHolder>();
+            spawner.AddComponent<MainCollectibleSpawner>().prefab = prefab;
+            spawner.SetActive(true);
+
+            Raise(typeof(GameManager), "Playable");
+            var blocks = holders.GetComponentsInChildren<Collectible>();
+            Assert.Equal(5, blocks.Length);
+            Assert.Equal(4, blocks.Count(b => b.GetComponent<Renderer>().material == red.Mat && b.transform.position == area.Position));
+            Assert.Contains(blocks, b => b.MaterialsMainColor == ColorHolder.PlayerMaterials[1].Color);
+
+            var blue = Atlas(Color.blue, 5f, 5f);
+            Raise(typeof(CharacterPassableHandler), "OnCharacterStageChange", blue, area, true, new List<ICollectible>(), 1);
+            EngineHost.Step();
+            blocks = holders.GetComponentsInChildren<Collectible>();
+            Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == Color.red));
+            Assert.Single(blocks, b => b.MaterialsMainColor == Color.blue && b.transform.position == new Vector3(5f, 0.5f, 5f));
+        }
+
+        [Fact]
+        public void GridAreaHandsOutItsGridInsideTheShrunkBoundsInOrder()
+        {
+            var area = Area(new Vector3(10f, 0f, 0f), new Vector3(4f, 1f, 4f),
+                new GridSpawnPositionBounds { shrink = new Vector3(1f, 0f, 1f), countOnX = 2, countOnZ = 2 });
+            var handedOut = Enumerable.Range(0, 5).Select(_ => area.NextCollectibleSpawnPosition).ToArray();
+            Assert.Equal(new[]
+            {
+                new Vector3(9.5f, 0.5f, -0.5f), new Vector3(10.5f, 0.5f, -0.5f), new Vector3(9.5f, 0.5f, 0.5f),
+                new Vector3(10.5f, 0.5f, 0.5f), new Vector3(9.5f, 0.5f, -0.5f)
+            }, handedOut);
+        }
+    }
+}
