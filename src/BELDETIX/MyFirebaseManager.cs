@@ -1,4 +1,5 @@
 using TalvoRa.SDK.AnalyticsTwo;
+using Firebase.Analytics;
 using UnityEngine;
 
 public class MyFirebaseManager : MonoBehaviour
@@ -12,5 +13,6 @@ public class MyFirebaseManager : MonoBehaviour
 
     public void LogSkinHoldTryEvent(SHOT status)
     {
+        FirebaseAnalytics.LogEvent("SkinHoldTry", new Parameter("Status", status.ToString()));
     }
 }

@@ -8,17 +8,31 @@ public class KeyHandler : MonoBehaviour
     [SerializeField]
     private GameObject chestPrefab;
     private int keyCount;
+    private ChestUnlocker[] unlockers;
 
     private void Awake()
     {
+        unlockers = GetComponentsInChildren<ChestUnlocker>();
+        foreach (var unlocker in unlockers)
+        {
+            unlocker.Init();
+            unlocker.OnKeyTook += OnKeyTook;
+        }
     }
 
     private void UnlockRandomIfNeeded()
     {
+        if (keyCount == unlockers.Length)
+        {
+            Instantiate(chestPrefab, transform);
+        }
     }
 
     private void OnKeyTook()
     {
+        keyCount++;
+        Save.SaveSystem.LastKeyTookLevelIndex = Save.SaveSystem.Level;
+        UnlockRandomIfNeeded();
     }
 }
 }

@@ -4,5 +4,6 @@ public class CollectableSelector : MonoBehaviour
 {
     public void OnCardSelect()
     {
+        UnlockManager.instance.ChangeItemValue(2, transform.GetSiblingIndex(), Unlockable.UnlockableState.InUse);
     }
 }

@@ -10,17 +10,17 @@ namespace Assets.Scripts.Data
         private static CollectableObject[] collectables = { };
         private static ColorChange[] colors = { };
 
-        public static SkinObject[] LoadSkins() => skins;
+        public static SkinObject[] LoadSkins() => PlayerPrefs.HasKey("Blobs") ? skins : new SkinObject[0];
 
-        public static CollectableObject[] LoadCollectables() => collectables;
+        public static CollectableObject[] LoadCollectables() => PlayerPrefs.HasKey("Collectables") ? collectables : new CollectableObject[0];
 
-        public static ColorChange[] LoadColors() => colors;
+        public static ColorChange[] LoadColors() => PlayerPrefs.HasKey("Colors") ? colors : new ColorChange[0];
 
-        public static void SaveSkins(SkinObject[] value) => skins = value;
+        public static void SaveSkins(SkinObject[] value) => PlayerPrefs.SetInt("Blobs", (skins = value).Length);
 
-        public static void SaveCollectables(CollectableObject[] value) => collectables = value;
+        public static void SaveCollectables(CollectableObject[] value) => PlayerPrefs.SetInt("Collectables", (collectables = value).Length);
 
-        public static void SaveColors(ColorChange[] value) => colors = value;
+        public static void SaveColors(ColorChange[] value) => PlayerPrefs.SetInt("Colors", (colors = value).Length);
 
         public static void Save() => PlayerPrefs.Save();
     }

@@ -10,4 +10,6 @@ public class SkinObject : Unlockable
     public GameObject SkinHolderObj;
 
     public event Action<int, SkinType> OnSkinChange;
+
+    public void Select(int index) => OnSkinChange?.Invoke(index, UnlockManager.lastType);
 }

@@ -231,6 +231,7 @@ public class UnlockManager : MonoBehaviour
                     skins[SaveLoad.savedGame.lastUsedSkinIndex].state = Unlockable.UnlockableState.Unlocked;
                     SaveLoad.savedGame.lastSkinState = (int)skins[SaveLoad.savedGame.lastUsedSkinIndex].state;
                     SaveLoad.savedGame.lastUsedSkinIndex = index;
+                    skins[index].state = us;
                     SaveLoad.savedGame.lastSkinState = (int)skins[SaveLoad.savedGame.lastUsedSkinIndex].state;
                     SaveLoad.Save();
                 }
@@ -249,6 +250,7 @@ public class UnlockManager : MonoBehaviour
                     collectables[SaveLoad.savedGame.lastUsedCollectableIndex].state = Unlockable.UnlockableState.Unlocked;
                     SaveLoad.savedGame.lastCollectableState = (int)collectables[SaveLoad.savedGame.lastUsedCollectableIndex].state;
                     SaveLoad.savedGame.lastUsedCollectableIndex = index;
+                    collectables[index].state = us;
                     SaveLoad.savedGame.lastCollectableState = (int)collectables[SaveLoad.savedGame.lastUsedCollectableIndex].state;
                     SaveLoad.Save();
                 }
@@ -267,6 +269,7 @@ public class UnlockManager : MonoBehaviour
                     colors[SaveLoad.savedGame.lastUsedColorIndex].state = Unlockable.UnlockableState.Unlocked;
                     SaveLoad.savedGame.lastColorState = (int)colors[SaveLoad.savedGame.lastUsedColorIndex].state;
                     SaveLoad.savedGame.lastUsedColorIndex = index;
+                    colors[index].state = us;
                     SaveLoad.savedGame.lastColorState = (int)colors[SaveLoad.savedGame.lastUsedColorIndex].state;
                     SaveLoad.Save();
                 }

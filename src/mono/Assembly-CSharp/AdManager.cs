@@ -25,6 +25,7 @@ public class AdManager : MonoBehaviour
     public UnityEvent RewardHasEarned = new UnityEvent();
     private void Awake()
     {
+        Instance = this;
 
 
 

@@ -6,22 +6,17 @@ public class ChestAdManager : MonoBehaviour
 
     private void Awake()
     {
-
-
+        chestManager = FindObjectOfType<ChestManager>();
     }
 
 
     public void ShowExtraKeyAdd()
     {
-
-
-
+        IronSourceMediation.Instance.ShowRewardedAd(OnExtraKeysEventFinish);
     }
 
     private void OnExtraKeysEventFinish()
     {
-
-
-
+        chestManager.AddExtraKeys();
     }
 }

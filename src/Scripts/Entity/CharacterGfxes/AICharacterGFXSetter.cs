@@ -17,12 +17,18 @@ namespace VELMELIX.Entity.CharacterGfxes
         {
         }
 
-        protected override void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2, int arg3)
+        protected override void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2)
         {
+            UseRandomUpToTheme(Save.SaveSystem.CurrentThemeIndex);
         }
 
         private void UseRandomUpToTheme(int arg1)
         {
+            foreach (var gfx in Gfxes)
+            {
+                gfx.gameObject.SetActive(gfx.Index == arg1);
+                gfx.SetActive(Random.Range(0, gfx.Parent.childCount));
+            }
         }
     }
 }

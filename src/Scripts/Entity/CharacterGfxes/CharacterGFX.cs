@@ -13,6 +13,10 @@ namespace VELMELIX.Entity.CharacterGfxes
 
         public void SetActive(int index)
         {
+            for (int i = 0; i < parent.childCount; i++)
+            {
+                parent.GetChild(i).gameObject.SetActive(i == index);
+            }
         }
     }
 }

@@ -9,12 +9,19 @@ namespace VELMELIX.Entity.CharacterGfxes
     {
         protected abstract void SkinObjectOnOnSkinChange(int obj, SkinType type);
 
-        protected abstract void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2, int arg3);
+        protected abstract void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2);
 
         protected CharacterGFX[] Gfxes;
 
         protected virtual void Awake()
         {
+            Gfxes = GetComponentsInChildren<CharacterGFX>(true);
+            UnlockManager.OnSaveDataHandled += UnlockManagerOnOnSaveDataHandled;
+        }
+
+        private void OnDestroy()
+        {
+            UnlockManager.OnSaveDataHandled -= UnlockManagerOnOnSaveDataHandled;
         }
 
         private void OnDisable()

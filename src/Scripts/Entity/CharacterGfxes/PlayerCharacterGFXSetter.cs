@@ -9,10 +9,15 @@ namespace VELMELIX.Entity.CharacterGfxes
     {
         protected override void SkinObjectOnOnSkinChange(int obj, SkinType type)
         {
+            foreach (var gfx in Gfxes)
+            {
+                gfx.SetActive(obj);
+            }
         }
 
-        protected override void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2, int arg3)
+        protected override void UnlockManagerOnOnSaveDataHandled(int arg1, int arg2)
         {
+            SkinObjectOnOnSkinChange(arg1, UnlockManager.lastType);
         }
     }
 }

@@ -17,14 +17,22 @@ namespace VELMELIX.Entity.CharacterGfxes
 
         private void Awake()
         {
+            _controller = GetComponentInParent<AnimationController>();
+            _animator = GetComponentInChildren<Animator>();
+            UI.MaterialCollectionSkinController.Instance.GetSkinObject(holderType).OnSkinChange += SkinObjectOnOnSkinChange;
         }
 
         private void OnDestroy()
         {
+            UI.MaterialCollectionSkinController.Instance.GetSkinObject(holderType).OnSkinChange -= SkinObjectOnOnSkinChange;
         }
 
         private void SkinObjectOnOnSkinChange(int arg1, SkinType arg2)
         {
+            if (gameObject.activeInHierarchy)
+            {
+                _controller.SetAnimator(_animator);
+            }
         }
     }
 }

@@ -73,6 +73,7 @@ public class ChestManager : MonoBehaviour
 
     private void OnEnable()
     {
+        currentKeyCount = 0;
     }
     
     private void OnDisable()

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class UIChest : MonoBehaviour
 {
-    private Animator animator;
+    [SerializeField] private Animator animator;
     private bool isOpen;
     [SerializeField] private ChestManager chestManager;
     [SerializeField] private UIChestReward chestReward;

@@ -16,6 +16,7 @@ public class UIChestReward : MonoBehaviour
 
     private void OnEnable()
     {
+        chestManager.OnKeysFinished += OnKeysFinished;
         if (coinIcon.gameObject.activeSelf)
         {
             coinIcon.transform.localScale = Vector3.one * 0.1f;
@@ -30,15 +31,18 @@ public class UIChestReward : MonoBehaviour
 
     private void OnDisable()
     {
+        chestManager.OnKeysFinished -= OnKeysFinished;
     }
 
     private void OnKeysFinished()
     {
+        StartCoroutine(WaitForGetCoins());
     }
     
     private IEnumerator WaitForGetCoins()
     {
-        yield return null;
+        yield return new WaitForSeconds(1f);
+        chestRewardPopup.gameObject.SetActive(false);
     }
 
     public void SetReward(Reward reward)

@@ -14,5 +14,7 @@ public class UIChestRewardPopup : MonoBehaviour
 
     public void AnimatePopup()
     {
+        rewardHolder.localScale = Vector3.zero;
+        rewardHolder.LeanScale(Vector3.one, .3f);
     }
 }

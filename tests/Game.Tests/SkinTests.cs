@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using Assets.Scripts.Data;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using VELMELIX.Entity.CharacterGfxes;
+using VELMELIX.UI;
+using Xunit;
+using InUse = Unlockable.UnlockableState;
+
+namespace Game.Tests
+{
+    public class SkinTests : EngineTest
+    {
+        private int[] handled;
+
+        private void OnSaveDataHandled(int skin, int collectable) => handled = new[] { skin, collectable };
+
+        private UnlockManager Shop()
+        {
+            GameObject Cards<T>(int count) where T : Component
+            {
+                var main = new GameObject(typeof(T).Name);
+                for (int i = 0; i < count; i++) new GameObject("card" + i, typeof(T)).transform.SetParent(main.transform);
+                return main;
+            }
+
+            var shop = Make<UnlockManager>("shop", ("skinMain", Cards<SkinSelector>(4)), ("collectableMain", Cards<CollectableSelector>(3)), ("colorMain", Cards<ColorSelector>(3)));
+            UnlockManager.OnSaveDataHandled += OnSaveDataHandled;
+            EngineHost.Step();
+            UnlockManager.OnSaveDataHandled -= OnSaveDataHandled;
+            return shop;
+        }
+
+        [Fact]
+        public void FirstRunSavesTheListsAndPutsItemZeroOfEachInUse()
+        {
+            var shop = Shop();
+            Assert.Equal(new[] { 4, 3, 3 }, new[] { SaveLoad.LoadSkins().Length, SaveLoad.LoadCollectables().Length, SaveLoad.LoadColors().Length });
+            Assert.Equal("Blob", shop.GetSkinObject(1).SkinName);
+            Assert.Equal(new[] { InUse.InUse, InUse.InUse, InUse.InUse }, new[] { shop.GetSkinObject(1).state, shop.GetCollectableObject(2).state, SaveLoad.LoadColors()[0].state });
+            Assert.Equal(new[] { 0, 0 }, handled);
+        }
+
+        [Fact]
+        public void ChosenSkinIsInUseAndStaysSoAfterARestart()
+        {
+            var shop = Shop();
+            var before = shop.GetSkinObject(1);
+            shop.ChangeItemValue(1, 2, InUse.InUse);
+            Assert.Equal(InUse.Unlocked, before.state);
+            Assert.Equal(InUse.InUse, shop.GetLockedSkin(2).state);
+            Assert.Equal(2, SaveLoad.savedGame.lastUsedSkinIndex);
+
+            var again = Shop();
+            Assert.Equal("Robot", again.GetSkinObject(1).SkinName);
+            Assert.Equal(InUse.InUse, again.GetSkinObject(1).state);
+            Assert.Equal(new[] { 2, 0 }, handled);
+        }
+
+        [Fact]
+        public void SkinRewardTakesLastLockedPremiumThenALockedOneThenSkinZero()
+        {
+            var shop = Shop();
+            foreach (var expected in new[] { 3, 2, 1, 0 })
+            {
+                shop.SelectPremiumSkin();
+                Assert.Equal(expected, SaveLoad.savedGame.lastUsedSkinIndex);
+                shop.GetLockedSkin(expected).unlocked = true;
+            }
+            Assert.True(shop.selectedSkinRV);
+        }
+
+        [Fact]
+        public void LevelAddsProgressToTheShownSkinAndFullProgressMakesItClaimable()
+        {
+            Make<AdManager>();
+            Make<SkinRVAdsManager>();
+            var skin = Resources.LoadAll<SkinObject>("Blobs")[0];
+            Make<ShopTabHolder>(null, ("skinList", new[] { skin }.ToList()));
+            var button = Make<UISkinProgressButton>();
+            var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
+                ("rewardText", Make<TextMeshProUGUI>()), ("skinProgressButton", button));
+            EngineHost.Step();
+
+            progress.ProgressSkin();
+            Assert.Contains((int)Math.Round(skin.SkinDropProgress.x * 100), new[] { 5, 10, 15, 20 });
+            Assert.Equal(skin.SkinDropProgress.x, PlayerPrefs.GetFloat("Blob"));
+            Assert.False(button.isClaim);
+
+            skin.SkinDropProgress = new Vector2(.25f, .28f);
+            progress.ProgressSkin();
+            Assert.True(button.isClaim);
+            Assert.Equal(.28f, PlayerPrefs.GetFloat("Blob"));
+            Assert.Equal(1, PlayerPrefs.GetInt("IndexOnList"));
+        }
+
+        [Fact]
+        public void PlayerShowsTheSavedSkinAndSkinImagesFollowTheirSkin()
+        {
+            var player = new GameObject("player");
+            var gfx = new GameObject("gfx").AddComponent<CharacterGFX>();
+            gfx.transform.SetParent(player.transform);
+            for (int i = 0; i < 4; i++) new GameObject("skin" + i).transform.SetParent(gfx.transform);
+            EngineHost.SetField(gfx, "parent", gfx.transform);
+            player.AddComponent<PlayerCharacterGFXSetter>();
+            SaveLoad.savedGame.lastUsedSkinIndex = 2;
+            var shop = Shop();
+            Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(0, 4).Select(i => gfx.transform.GetChild(i).gameObject.activeSelf));
+
+            var skin = shop.GetLockedSkin(1);
+            Make<MaterialCollectionSkinController>(null, ("skins", new[] { skin }));
+            var icon = new GameObject("icon", typeof(Image));
+            icon.AddComponent<UISkinSetter>();
+            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
+            skin.SkinSprite = new Sprite();
+            GameObject.Find("SkinSelector").transform.GetChild(1).GetComponent<SkinSelector>().OnCardSelect();
+            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
+        }
+    }
+}
