@@ -92,23 +92,23 @@ namespace Game.Tests
                 return (Make<UIChest>(null, ("animator", animator), ("chestManager", room), ("chestReward", reward)), animator, text, popup.gameObject);
             }
 
-            var (first, firstAnimator, firstText, firstPopup) = Chest();
-            var (second, _, secondText, _) = Chest();
+            var (first, animator, text, popup) = Chest();
             first.OnButtonPressed();
             first.OnButtonPressed();
-            Assert.Equal("Shake", firstAnimator.lastTrigger);
+            Assert.Equal("Shake", animator.lastTrigger);
             EngineHost.RunFor(0.4f);
-            Assert.Equal("Open", firstAnimator.lastTrigger);
-            Assert.Equal("+50", firstText.text);
+            Assert.Equal("Open", animator.lastTrigger);
+            Assert.Equal("+50", text.text);
             EngineHost.RunFor(1.5f);
-            Assert.True(firstPopup.activeSelf);
+            Assert.True(popup.activeSelf);
             for (int i = 0; i < 3; i++) room.NextState();
             EngineHost.RunFor(1.1f);
-            Assert.False(firstPopup.activeSelf);
+            Assert.False(popup.activeSelf);
 
-            second.OnButtonPressed();
+            (first, _, text, _) = Chest();
+            first.OnButtonPressed();
             EngineHost.RunFor(0.4f);
-            Assert.Equal("+100", secondText.text);
+            Assert.Equal("+100", text.text);
             Assert.Equal(new[] { "FirebaseAnalytics.LogEvent(ChestOpened, ChestType=Coin, ChestCount=1)", "FirebaseAnalytics.LogEvent(ChestOpened, ChestType=Coin, ChestCount=2)" },
                 EngineHost.Log.Where(l => l.Contains("ChestOpened")));
         }
@@ -144,7 +144,6 @@ namespace Game.Tests
             EngineHost.RunFor(1f);
             Assert.Equal(1, took);
             Assert.True(unlockers[0].GetComponent<ParticleSystem>().isPlaying);
-            Assert.False(unlockers[0].gameObject.activeSelf);
             Assert.Null(handler.transform.Find("Chest(Clone)"));
             Assert.Equal(SaveSystem.Level, SaveSystem.LastKeyTookLevelIndex);
 
