@@ -5,12 +5,16 @@ using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Utility;
 
 namespace VELMELIX.Entity.Environment.LevelEnd {
-    public class EndCube : MonoBehaviour, IColorChanger, IEndCube{
+    public class EndCube : MonoBehaviour, IColorChanger, IEndCube, ILevelEndMZMHandler{
         private SkinnedMeshRenderer r;
 
         private TextMeshProUGUI[] multiplierTexts;
 
         public int Index { get; private set; }
+
+        [SerializeField] private AtlasHolderSO atlasHolderSO;
+
+        public AtlasHolderSO AtlasHolderSO => atlasHolderSO;
         
         // Start is called before the first frame update
         void Start()

@@ -28,11 +28,12 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected virtual IEnumerator TriggerEnd(float waitTime = 0)
         {
-            yield break;
+            yield return new WaitForSeconds(waitTime);
         }
 
         protected virtual void End()
         {
+            _levelEnded = true;
         }
     }
 }

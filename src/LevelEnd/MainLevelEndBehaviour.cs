@@ -51,16 +51,18 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         {
             yield return base.TriggerEnd(waitTime);
             yield return this.WaitForFixedUpdates(0.05f);
-            Camera.main.GetComponent<CameraZoom>().ZoomInEnd();
+            Camera.main.GetComponent<CameraZoom>().ZoomInEnd(onComplete: End);
         }
 
         protected virtual void OnTriggerEnter(Collider other)
         {
-            if (TryGetComponent(out ILevelEndMZMHandler handler) && InLevelEnd == false)
+            if (other.TryGetComponent(out ILevelEndMZMHandler handler) && InLevelEnd == false)
             {
                 InLevelEnd = true;
                 _colorSelector = (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector;
                 _colorSelector.Change(handler.AtlasHolderSO);
+                OnTriggerEndPassable(other.GetComponentInParent<IStandingStage>() != null);
+                StartCoroutine(TriggerEnd());
             }
         }
 

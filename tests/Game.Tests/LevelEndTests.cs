@@ -1,11 +1,34 @@
+using System;
+using GameCore;
+using SuperPupSystems.Helper;
 using UnityEngine;
+using VELMELIX;
+using VELMELIX.Core;
+using VELMELIX.Actions.Events.Environment.LevelEnd;
+using VELMELIX.Data;
+using VELMELIX.Data.ThirdParty.GameAnalytics;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Entity.Destroyers;
+using VELMELIX.Entity.Environment;
 using VELMELIX.Entity.Environment.LevelEnd;
+using VELMELIX.Entity.Gravitational;
+using VELMELIX.GoldenRush;
+using VELMELIX.Sound;
+using VELMELIX.UI.Stage.Visuals.UIAnim;
+using VELMELIX.Utility;
+using TMPro;
 using Xunit;
 
 namespace Game.Tests
 {
+    using ColorSelector = VELMELIX.Entity.Environment.ColorSelector;
+
     public class LevelEndTests : EngineTest
     {
+        private GameObject gameCanvas, endCanvas, reviveCanvas;
+        private Animator endModel;
+        private GameObject body;
+
         [Fact]
         public void EndStageAreaColoursItsMaterialAndPlaysItsAnimations()
         {
@@ -21,6 +44,211 @@ namespace Game.Tests
             Assert.NotEqual(Color.red, area.GetComponent<Renderer>().materials[0].GetColor("_Color"));
             Assert.True(anim.gameObject.activeSelf);
             Assert.True(anim.isPlaying);
+        }
+
+        private static Transform Child(Transform parent, string name = "n")
+        {
+            var t = new GameObject(name).transform;
+            t.SetParent(parent);
+            return t;
+        }
+
+        private static AtlasHolderSO Atlas(Color c)
+        {
+            var atlas = ScriptableObject.CreateInstance<AtlasHolderSO>();
+            EngineHost.SetField(atlas, "color", c);
+            EngineHost.SetField(atlas, "mat", new Material { color = c * 0.5f });
+            return atlas;
+        }
+
+        private static GameObject Trigger(Vector3 at, params Type[] types)
+        {
+            var go = new GameObject("trigger", types);
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            go.transform.position = at;
+            return go;
+        }
+
+        private Transform Level()
+        {
+            var level = new GameObject("level").AddComponent<LevelMotionEngine>();
+            level.characterHolder = Child(level.transform);
+            var c = Child(Child(Child(level.characterHolder)));
+            Child(c);
+            var d = Child(c);
+            Child(d);
+            Child(Make<EndStageHolder>(null, ("renderers", new Renderer[0])).transform).parent.SetParent(d);
+            new GameObject("camera", typeof(Camera), typeof(CameraZoom), typeof(CameraFollow)).tag = "MainCamera";
+            body = new GameObject("body", typeof(CharacterController), typeof(PlayerController), typeof(GravityHolder), typeof(PlayerCharacterCollectibleHandler), typeof(ColorSelector));
+            body.GetComponent<ColorSelector>().Change(Atlas(Color.blue));
+            (gameCanvas, endCanvas, reviveCanvas) = (new GameObject("game"), new GameObject("end"), new GameObject("revive"));
+            endCanvas.SetActive(false);
+            reviveCanvas.SetActive(false);
+            Make<UIManager>(null, ("gameCanvas", gameCanvas), ("endCanvas", endCanvas), ("reviveCanvas", reviveCanvas));
+            return level.transform;
+        }
+
+        private GameObject Player()
+        {
+            var rig = Child(Level(), "rig").gameObject;
+            rig.SetActive(false);
+            rig.AddComponent<Rigidbody>();
+            body.transform.SetParent(rig.transform);
+            var end = rig.AddComponent<PlayerLevelEndBehaviour>();
+            var spawn = new GameObject("spawn").AddComponent<SpawnPoint>();
+            spawn.transform.position = new Vector3(0, 5, 100);
+            var level = new GameObject("settings").AddComponent<LevelSettings>();
+            level.objective = 5;
+            endModel = new GameObject("model").AddComponent<Animator>();
+            foreach (var (field, value) in new (string, object)[] { ("player", body.transform), ("playerT", rig.transform), ("animator", endModel), ("_spawnPoint", spawn), ("level", level),
+                         ("crowdManager", Make<CrowdManager>()), ("currencyProcessor", Make<CurrencyProcessor>()), ("ps", new GameObject("ps").AddComponent<ParticleSystem>()) })
+                EngineHost.SetField(end, field, value);
+            Make<CoinManager>();
+            rig.SetActive(true);
+            return rig;
+        }
+
+        [Theory]
+        [InlineData(7, "special", 50)]
+        [InlineData(3, "typic", 30)]
+        public void PlayerReachingTheEndStandsAtTheSpawnPointAndIsPaidAtTheWinScreen(int blocks, string animation, int reward)
+        {
+            var rig = Player();
+            body.GetComponent<CharacterCollectibleHandler>().HandleCollect(null, default, blocks);
+            var paid = 0;
+            Action<int, float> onReward = (amount, time) => paid = amount;
+            PlayerLevelEndBehaviour.OnRewardMany += onReward;
+            EngineHost.SetField(Trigger(rig.transform.position = new Vector3(0, 0, 10), typeof(EndCube)).GetComponent<EndCube>(), "atlasHolderSO", Atlas(Color.red));
+            EngineHost.RunFor(0.5f);
+            PlayerLevelEndBehaviour.OnRewardMany -= onReward;
+            Assert.Equal(new Vector3(0, 5, 100), body.transform.position);
+            Assert.False(body.activeSelf);
+            Assert.True(endCanvas.activeSelf && !gameCanvas.activeSelf);
+            Assert.Equal(animation, endModel.lastTrigger);
+            Assert.Equal(reward, paid);
+        }
+
+        [Theory]
+        [InlineData(false, 1)]
+        [InlineData(true, 0)]
+        public void PlayerFallingRestartsTheLevelUnlessARewardedAdOpensTheReviveScreen(bool ad, int restarts)
+        {
+            var loads = 0;
+            EngineHost.RegisterScene(0, "level", () => loads++);
+            Player();
+            Make<LevelManager>();
+            Make<MainMenu>();
+            UnityAdsManager.SetAdAvailable(ad);
+            Trigger(Vector3.zero).tag = "DeadPlayer";
+            EngineHost.Run(2);
+            Assert.Equal(restarts, loads);
+            Assert.Equal(ad, reviveCanvas.activeSelf);
+        }
+
+        [Fact]
+        public void AIReachingTheEndCountsTheStageAndReportsItsColours()
+        {
+            VELMELIXUserData.CurrentStage = 0;
+            Make<GameAnalyticsManager>();
+            var ai = Child(Level(), "ai").gameObject;
+            ai.AddComponent<Rigidbody>();
+            ai.AddComponent<BoxCollider>();
+            ai.AddComponent<AILevelEndBehaviour>();
+            var reported = (Color.clear, Color.clear);
+            Action<Color, Color> onFall = (c, m) => reported = (c, m);
+            AILevelEndBehaviour.OnDestroyFromFall += onFall;
+            var atlas = Atlas(Color.red);
+            EngineHost.SetField(Trigger(Vector3.zero, typeof(EndCube)).GetComponent<EndCube>(), "atlasHolderSO", atlas);
+            EngineHost.RunFor(0.5f);
+            AILevelEndBehaviour.OnDestroyFromFall -= onFall;
+            Assert.Equal(2, VELMELIXUserData.CurrentStage);
+            Assert.Equal((Color.red, atlas.Mat.color), reported);
+        }
+
+        [Fact]
+        public void StandingsColourStagesInOrderShowMultipliersAndTheFirstCharacterWithBlocksEndsPerfectlyOnce()
+        {
+            var holder = Trigger(Vector3.zero);
+            holder.SetActive(false);
+            var stages = new[] { Child(holder.transform), Child(holder.transform) };
+            var texts = new[] { new GameObject().AddComponent<TextMeshProUGUI>(), new GameObject().AddComponent<TextMeshProUGUI>() };
+            stages[0].position = Vector3.forward;
+            for (int i = 0; i < 2; i++)
+            {
+                stages[i].gameObject.AddComponent<MeshRenderer>();
+                EngineHost.SetField(stages[i].gameObject.AddComponent<StandingStage>(), "standingText", texts[i]);
+            }
+            holder.AddComponent<StandingHolder>();
+            holder.SetActive(true);
+            var perfects = 0;
+            PerfectExplodeHandler.OnEnd = (result, perfect) => perfects++;
+            foreach (var blocks in new[] { false, true, true })
+            {
+                var character = new GameObject("character", typeof(Rigidbody), typeof(BoxCollider));
+                EngineHost.SetField(character.AddComponent<PlayerCharacterCollectibleHandler>(), "perfectScratch", EngineHost.Prefab("scratch"));
+                if (blocks) Child(character.transform);
+                EngineHost.Step();
+                Assert.Equal(blocks ? 1 : 0, perfects);
+            }
+            PerfectExplodeHandler.OnEnd = null;
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(Dev.MainColors.StandingStageColors[i], stages[i].GetComponent<Renderer>().material.color);
+                Assert.Equal($"{i + 2} X", texts[i].text);
+            }
+        }
+
+        [Fact]
+        public void DestroyerEliminatesOnItsOwnStageOnlyAndOtherwiseReleasesGravity()
+        {
+            var character = new GameObject("ai", typeof(Rigidbody), typeof(GravityHolder), typeof(PlayerCharacterCollectibleHandler));
+            character.GetComponent<Rigidbody>().isKinematic = true;
+            var destroyer = Child(character.transform).gameObject.AddComponent<AICharacterDestroyer>();
+            destroyer.gameObject.tag = "Dead1";
+            var eliminated = 0;
+            EliminationEvents.OnEliminated = () => eliminated++;
+            destroyer.Animate(0);
+            Assert.Equal(0, eliminated);
+            Assert.False(character.GetComponent<Rigidbody>().isKinematic);
+            destroyer.Animate(1);
+            EliminationEvents.OnEliminated = null;
+            Assert.Equal(1, eliminated);
+        }
+
+        [Fact]
+        public void BonusEndRaisesOnBonusEndAfterTheZoomAndTheBonusTimer()
+        {
+            var level = Level();
+            Child(body.transform).gameObject.AddComponent<UIFlavor>();
+            Make<SoundManager>();
+            Make<UIBonusTimer>();
+            var golden = new GameObject("golden").AddComponent<GoldenRushManager>();
+            golden.goldenCorridorController = new GameObject("corridor").AddComponent<GoldenCorridorController>();
+            var outro = new GameObject("outro");
+            outro.SetActive(false);
+            golden.uiGoldenStageOutro = Child(outro.transform).gameObject.AddComponent<UIGoldenStageOutro>();
+            Child(level).gameObject.AddComponent<BonusLevelEndBehaviour>();
+            var ended = false;
+            Action<bool> onEnd = b => ended = b;
+            BonusLevelEndBehaviour.OnBonusEnd += onEnd;
+            CollectItemHelper.BonusChainSuccess();
+            EngineHost.RunFor(4f);
+            Assert.False(ended);
+            EngineHost.RunFor(1f);
+            BonusLevelEndBehaviour.OnBonusEnd -= onEnd;
+            Assert.True(ended && outro.activeSelf && !golden.goldenCorridorController.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void CameraFollowsThePlayerKeepingItsOffset()
+        {
+            Level();
+            var camera = Camera.main.transform;
+            camera.position = new Vector3(0, 10, -10);
+            EngineHost.Step();
+            body.transform.position = new Vector3(3, 0, 20);
+            EngineHost.RunFor(3f);
+            Assert.True(Vector3.Distance(new Vector3(3, 10, 10), camera.position) < 0.01f);
         }
     }
 }

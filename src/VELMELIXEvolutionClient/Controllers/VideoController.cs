@@ -13,11 +13,15 @@ namespace VELMELIX.Utility
 
         private void Awake()
         {
+            animation = GetComponent<Animation>();
+            _cameraFollow = GetComponent<CameraFollow>();
         }
 
 
         public static void Play()
         {
+            _cameraFollow.enabled = false;
+            animation.Play();
         }
     }
 }

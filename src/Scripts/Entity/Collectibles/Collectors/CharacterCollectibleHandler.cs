@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 
 namespace VELMELIX.Entity.Collectibles.Collectors
 {
-    public abstract class CharacterCollectibleHandler : MonoBehaviour, ICharacterCollectibleHandler, IColorReceiver
+    public abstract class CharacterCollectibleHandler : MonoBehaviour, ICharacterCollectibleHandler, IColorReceiver, ICharacterCollectibleHandlerEndGame, ICharacter
     {
         public List<ICollectible> _characterCollectibles { get; private set; } = new List<ICollectible>();
         protected ICollectibleHolder _collectibleHolder;
@@ -285,6 +285,8 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         public int extraCollectibleCount { get; private set; }
 
         public MonoBehaviour GetCharacterScriptRef() => this;
+
+        public IColorSelector ColorSelector => _colorSelector ??= GetComponentInChildren<IColorSelector>();
 
         protected virtual void CollectibleOnDestroyedBehaviour()
         {

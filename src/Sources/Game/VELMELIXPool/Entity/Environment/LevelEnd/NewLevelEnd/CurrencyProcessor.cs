@@ -7,10 +7,12 @@ namespace VELMELIX.Entity.Environment.LevelEnd
     {
         public void Execute(RvRequest request)
         {
+            FindObjectOfType<CoinManager>().AddCoin(request.Amount);
         }
 
         public void Execute(SaveCurrency request)
         {
+            PlayerPrefs.Save();
         }
     }
 }

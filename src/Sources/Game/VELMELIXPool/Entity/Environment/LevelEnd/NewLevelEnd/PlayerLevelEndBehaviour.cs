@@ -120,6 +120,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected override void OnTriggerEnter(Collider other)
         {
+            base.OnTriggerEnter(other);
             if (other.CompareTag("DeadPlayer") && !worked)
             {
                 worked = true;

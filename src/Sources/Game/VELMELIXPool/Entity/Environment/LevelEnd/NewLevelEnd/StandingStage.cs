@@ -8,8 +8,8 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 {
     public class StandingStage :MonoBehaviour ,IColorChanger, IStandingStage
     {
-        public Renderer renderer { get; private set;}
-        public Transform refTransform { get; private set;}
+        public Renderer renderer => GetComponentInChildren<Renderer>();
+        public Transform refTransform => transform;
         
         [SerializeField] private TextMeshProUGUI standingText;
 
