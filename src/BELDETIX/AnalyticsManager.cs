@@ -12,5 +12,11 @@ public class AnalyticsManager : MonoBehaviour
 
     public void LogGAEventForProgression(PT status, string level)
     {
+        TalvoRaAnalytics.NewProgressionEvent(status, level);
+    }
+
+    public void LogGAEvent(string eventName, float value)
+    {
+        TalvoRaAnalytics.NewDesignEvent(eventName, value);
     }
 }

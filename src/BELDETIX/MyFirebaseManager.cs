@@ -1,3 +1,4 @@
+using Firebase.Analytics;
 using TalvoRa.SDK.AnalyticsTwo;
 using UnityEngine;
 
@@ -12,5 +13,6 @@ public class MyFirebaseManager : MonoBehaviour
 
     public void LogSkinHoldTryEvent(SHOT status)
     {
+        FirebaseAnalytics.LogEvent("skin_hold_try", new Parameter("status", status.ToString()));
     }
 }

@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using VELMELIX.Controllers.UI;
+using VELMELIX.Core;
 
 public class PlayerGAHandler : MonoBehaviour
 {
@@ -23,6 +25,23 @@ public class PlayerGAHandler : MonoBehaviour
         placedBlockCount = 0;
     }
 
+    private void OnEnable()
+    {
+        GameManager.Playable += OnPlayable;
+        WinLoseController.OnLevelFinish += LevelFinished;
+    }
+
+    private void OnDisable()
+    {
+        GameManager.Playable -= OnPlayable;
+        WinLoseController.OnLevelFinish -= LevelFinished;
+    }
+
+    private static void OnPlayable()
+    {
+        playable = true;
+    }
+
     private void Update()
     {
         if (playable)
@@ -34,12 +53,18 @@ public class PlayerGAHandler : MonoBehaviour
 
     public static void StageFinished()
     {
+        GAEventHandler.TimeSpentOnStage(stageTimer, stageIndex);
         stageIndex++;
         stageTimer = 0;
     }
     public static void LevelFinished(bool isSuccessful)
     {
         playable = false;
+        GAEventHandler.TimeSpentOnLevel(levelTimer, isSuccessful);
+        GAEventHandler.PlayerHitEnemies(playerHitCount);
+        GAEventHandler.EnemiesHitPlayer(playerGotHitCount);
+        GAEventHandler.PlayerCollectedBlockCount(collectedBlockCount);
+        GAEventHandler.PlayerPlacedBlockCount(placedBlockCount);
         if (isSuccessful)
         {
 
@@ -47,7 +72,7 @@ public class PlayerGAHandler : MonoBehaviour
         }
         else
         {
-           
+            GAEventHandler.StageOnLoss(stageIndex);
             AnalyticsManager.contoled.LogGAEventForProgression(
                 TalvoRa.SDK.AnalyticsTwo.PT.Fail,
                 SceneGoManager.instance.CurrentLevelIndexMod.ToString());

@@ -1,3 +1,4 @@
+using TalvoRa.SDK.AnalyticsTwo;
 using UnityEngine;
 
 namespace VELMELIX.Data.ThirdParty.GameAnalytics
@@ -13,6 +14,7 @@ namespace VELMELIX.Data.ThirdParty.GameAnalytics
 
         public void CompleteLevel(int level)
         {
+            TalvoRaAnalytics.NewProgressionEvent(PT.Complete, level.ToString());
         }
     }
 }

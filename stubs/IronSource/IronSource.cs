@@ -20,6 +20,38 @@ public class IronSourceIAgent
     public void setMetaData(string key, string value) => Debug.Log($"IronSource.Agent.setMetaData({key}, {value})");
 
     public void setConsent(bool consent) => Debug.Log($"IronSource.Agent.setConsent({consent})");
+
+    public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position) => Debug.Log($"IronSource.Agent.loadBanner({position}): no banner loaded");
+
+    public void destroyBanner() => Debug.Log("IronSource.Agent.destroyBanner()");
+
+    public void loadInterstitial() => Debug.Log("IronSource.Agent.loadInterstitial(): no interstitial loaded");
+
+    public bool isInterstitialReady() => IronSourceMediation.interstitialReady;
+
+    public void showInterstitial()
+    {
+        Debug.Log($"IronSource.Agent.showInterstitial(): {(IronSourceMediation.interstitialReady ? "shown" : "no ad loaded")}");
+        IronSourceMediation.interstitialReady = false;
+    }
+
+    public bool isRewardedVideoAvailable() => IronSourceMediation.IsRewardAvailable();
+
+    public void showRewardedVideo(string placementName)
+    {
+        Debug.Log($"IronSource.Agent.showRewardedVideo({placementName}): {(isRewardedVideoAvailable() ? "shown" : "no ad available")}");
+        if (isRewardedVideoAvailable()) IronSourceMediation.SetRewardAvailable(false);
+    }
+}
+
+public class IronSourceBannerSize
+{
+    public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize();
+}
+
+public enum IronSourceBannerPosition
+{
+    BOTTOM
 }
 
 public static class IronSourceAdUnits
@@ -93,6 +125,7 @@ public static class ISPostEventDelegateClass
 public class IronSourceMediation
 {
     private static bool _rewardAvailable;
+    internal static bool interstitialReady;
 
     public static IronSourceMediation Instance { get; } = new IronSourceMediation();
 
@@ -102,6 +135,12 @@ public class IronSourceMediation
     {
         _rewardAvailable = available;
         IronSourceEvents.Raise(nameof(IronSourceEvents.RewardedVideoOnAvailabilityChangedEvent), available);
+    }
+
+    public static void SetInterstitialReady(bool ready)
+    {
+        interstitialReady = ready;
+        if (ready) IronSourceEvents.Raise(nameof(IronSourceEvents.onInterstitialAdReadyEvent));
     }
 
     public void ShowRewardedAd(Action onFinished)
