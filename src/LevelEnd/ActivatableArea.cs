@@ -29,10 +29,13 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
 
         private void OnTriggerExit(Collider other)
         {
+            if (other.TryGetComponent<ICharacter>(out _) && _animationEventHandler)
+                _animationEventHandler.shouldFall = true;
         }
 
         protected virtual void Activate(Color c, Vector3 pos)
         {
+            GetComponentInChildren<EndStageAreaChanger>()?.ChangeColor(c);
         }
     }
 }

@@ -61,11 +61,12 @@ namespace Game.Tests
             return atlas;
         }
 
-        private static GameObject Trigger(Vector3 at, params Type[] types)
+        private static GameObject Trigger(Vector3 at, AtlasHolderSO endAtlas = null)
         {
-            var go = new GameObject("trigger", types);
+            var go = new GameObject("trigger");
             go.AddComponent<BoxCollider>().isTrigger = true;
             go.transform.position = at;
+            if (endAtlas) EngineHost.SetField(go.AddComponent<EndCube>(), "atlasHolderSO", endAtlas);
             return go;
         }
 
@@ -81,7 +82,7 @@ namespace Game.Tests
             new GameObject("camera", typeof(Camera), typeof(CameraZoom), typeof(CameraFollow)).tag = "MainCamera";
             body = new GameObject("body", typeof(CharacterController), typeof(PlayerController), typeof(GravityHolder), typeof(PlayerCharacterCollectibleHandler), typeof(ColorSelector));
             body.GetComponent<ColorSelector>().Change(Atlas(Color.blue));
-            (gameCanvas, endCanvas, reviveCanvas) = (new GameObject("game"), new GameObject("end"), new GameObject("revive"));
+            (gameCanvas, endCanvas, reviveCanvas) = (new GameObject(), new GameObject(), new GameObject());
             endCanvas.SetActive(false);
             reviveCanvas.SetActive(false);
             Make<UIManager>(null, ("gameCanvas", gameCanvas), ("endCanvas", endCanvas), ("reviveCanvas", reviveCanvas));
@@ -95,13 +96,13 @@ namespace Game.Tests
             rig.AddComponent<Rigidbody>();
             body.transform.SetParent(rig.transform);
             var end = rig.AddComponent<PlayerLevelEndBehaviour>();
-            var spawn = new GameObject("spawn").AddComponent<SpawnPoint>();
+            var spawn = Make<SpawnPoint>();
             spawn.transform.position = new Vector3(0, 5, 100);
-            var level = new GameObject("settings").AddComponent<LevelSettings>();
+            var level = Make<LevelSettings>();
             level.objective = 5;
-            endModel = new GameObject("model").AddComponent<Animator>();
+            endModel = Make<Animator>();
             foreach (var (field, value) in new (string, object)[] { ("player", body.transform), ("playerT", rig.transform), ("animator", endModel), ("_spawnPoint", spawn), ("level", level),
-                         ("crowdManager", Make<CrowdManager>()), ("currencyProcessor", Make<CurrencyProcessor>()), ("ps", new GameObject("ps").AddComponent<ParticleSystem>()) })
+                         ("crowdManager", Make<CrowdManager>()), ("currencyProcessor", Make<CurrencyProcessor>()), ("ps", new GameObject().AddComponent<ParticleSystem>()) })
                 EngineHost.SetField(end, field, value);
             Make<CoinManager>();
             rig.SetActive(true);
@@ -118,11 +119,12 @@ namespace Game.Tests
             var paid = 0;
             Action<int, float> onReward = (amount, time) => paid = amount;
             PlayerLevelEndBehaviour.OnRewardMany += onReward;
-            EngineHost.SetField(Trigger(rig.transform.position = new Vector3(0, 0, 10), typeof(EndCube)).GetComponent<EndCube>(), "atlasHolderSO", Atlas(Color.red));
+            body.GetComponent<PlayerController>().jumpHeight = 9;
+            Trigger(rig.transform.position = new Vector3(0, 0, 10), Atlas(Color.red));
             EngineHost.RunFor(0.5f);
             PlayerLevelEndBehaviour.OnRewardMany -= onReward;
             Assert.Equal(new Vector3(0, 5, 100), body.transform.position);
-            Assert.False(body.activeSelf);
+            Assert.True(!body.activeSelf && body.GetComponent<PlayerController>().jumpHeight == 0);
             Assert.True(endCanvas.activeSelf && !gameCanvas.activeSelf);
             Assert.Equal(animation, endModel.lastTrigger);
             Assert.Equal(reward, paid);
@@ -158,7 +160,7 @@ namespace Game.Tests
             Action<Color, Color> onFall = (c, m) => reported = (c, m);
             AILevelEndBehaviour.OnDestroyFromFall += onFall;
             var atlas = Atlas(Color.red);
-            EngineHost.SetField(Trigger(Vector3.zero, typeof(EndCube)).GetComponent<EndCube>(), "atlasHolderSO", atlas);
+            Trigger(Vector3.zero, atlas);
             EngineHost.RunFor(0.5f);
             AILevelEndBehaviour.OnDestroyFromFall -= onFall;
             Assert.Equal(2, VELMELIXUserData.CurrentStage);
@@ -171,7 +173,7 @@ namespace Game.Tests
             var holder = Trigger(Vector3.zero);
             holder.SetActive(false);
             var stages = new[] { Child(holder.transform), Child(holder.transform) };
-            var texts = new[] { new GameObject().AddComponent<TextMeshProUGUI>(), new GameObject().AddComponent<TextMeshProUGUI>() };
+            var texts = new[] { Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>() };
             stages[0].position = Vector3.forward;
             for (int i = 0; i < 2; i++)
             {
@@ -184,7 +186,7 @@ namespace Game.Tests
             PerfectExplodeHandler.OnEnd = (result, perfect) => perfects++;
             foreach (var blocks in new[] { false, true, true })
             {
-                var character = new GameObject("character", typeof(Rigidbody), typeof(BoxCollider));
+                var character = new GameObject("c", typeof(Rigidbody), typeof(BoxCollider));
                 EngineHost.SetField(character.AddComponent<PlayerCharacterCollectibleHandler>(), "perfectScratch", EngineHost.Prefab("scratch"));
                 if (blocks) Child(character.transform);
                 EngineHost.Step();
@@ -222,9 +224,9 @@ namespace Game.Tests
             Child(body.transform).gameObject.AddComponent<UIFlavor>();
             Make<SoundManager>();
             Make<UIBonusTimer>();
-            var golden = new GameObject("golden").AddComponent<GoldenRushManager>();
-            golden.goldenCorridorController = new GameObject("corridor").AddComponent<GoldenCorridorController>();
-            var outro = new GameObject("outro");
+            var golden = Make<GoldenRushManager>();
+            golden.goldenCorridorController = Make<GoldenCorridorController>();
+            var outro = new GameObject();
             outro.SetActive(false);
             golden.uiGoldenStageOutro = Child(outro.transform).gameObject.AddComponent<UIGoldenStageOutro>();
             Child(level).gameObject.AddComponent<BonusLevelEndBehaviour>();
