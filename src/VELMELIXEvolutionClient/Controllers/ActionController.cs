@@ -12,7 +12,7 @@ namespace VELMELIX.Controllers.Playables
         // Start is called before the first frame update
         private void Start()
         {
-
+            actionSchduler = GetComponent<IActionHandler>();
         }
 
         private void OnEnable()
@@ -32,10 +32,13 @@ namespace VELMELIX.Controllers.Playables
 
         public void StartAction(ActionType type)
         {
-
+            active = true;
+            var action = actionSchduler.GetActionByType(type);
+            actionSchduler.StartAction(action);
+            if (action is Behaviour behaviour) behaviour.enabled = true;
         }
 
-        public void CancellAllActions() { }
+        public void CancellAllActions() { actionSchduler.CancelCurrentAction(); }
 
         public void Last()
         {
@@ -47,6 +50,10 @@ namespace VELMELIX.Controllers.Playables
 
         public static void StopAllActions()
         {
+            if (!active) return;
+            active = false;
+            foreach (var controller in FindObjectsOfType<ActionController>())
+                controller.CancellAllActions();
         }
     }
 }

@@ -18,5 +18,10 @@ namespace VELMELIX.Core
             events.TryGetValue(flow, out var current);
             events[flow] = current - action;
         }
+
+        public static void InvokeEvent(GameFlow flow)
+        {
+            if (events.TryGetValue(flow, out var action)) action?.Invoke();
+        }
     }
 }

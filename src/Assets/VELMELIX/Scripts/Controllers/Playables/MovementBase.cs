@@ -1,9 +1,10 @@
 using System.Collections;
+using VELMELIX.Core;
 using UnityEngine;
 
 namespace VELMELIX.Actions.Movement
 {
-    public class MovementBase : MonoBehaviour
+    public class MovementBase : MonoBehaviour, IAction
     {
         [SerializeField] private float speed;
 
@@ -12,6 +13,10 @@ namespace VELMELIX.Actions.Movement
             get => speed;
             set => speed = value;
         }
+
+        public ActionType ActionType => ActionType.Movement;
+
+        public void Cancel() => enabled = false;
 
         public IEnumerator SpeedUpAndDown()
         {
