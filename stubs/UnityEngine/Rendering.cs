@@ -89,6 +89,30 @@ namespace UnityEngine
     {
     }
 
+    public sealed class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; }
+
+        public int[] triangles { get; set; }
+
+        public Vector2[] uv { get; set; }
+
+        public void RecalculateNormals()
+        {
+        }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        private Mesh _mesh;
+
+        public Mesh mesh
+        {
+            get => _mesh ??= new Mesh();
+            set => _mesh = value;
+        }
+    }
+
     public class SkinnedMeshRenderer : Renderer
     {
     }
@@ -177,6 +201,8 @@ namespace UnityEngine
 
         internal bool emissionEnabled = true;
 
+        internal MinMaxCurve emissionRate;
+
         public void Play() => isPlaying = true;
 
         public void Stop() => isPlaying = false;
@@ -195,6 +221,19 @@ namespace UnityEngine
                 get => _system.emissionEnabled;
                 set => _system.emissionEnabled = value;
             }
+
+            public MinMaxCurve rateOverTime
+            {
+                get => _system.emissionRate;
+                set => _system.emissionRate = value;
+            }
+        }
+
+        public struct MinMaxCurve
+        {
+            public float constant;
+
+            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve { constant = constant };
         }
     }
 }

@@ -23,13 +23,17 @@ namespace VELMELIX.Controllers.Playables
 
         private void GetEffects()
         {
-
+            effectParent = transform.Find("Effects");
+            effects = new Dictionary<string, IEffect>();
+            foreach (var effect in effectParent.GetComponentsInChildren<IEffect>(true))
+                effects[((Component)effect).name] = effect;
         }
         #endregion
 
         public void CallRandomEffect()
         {
-              
+            var list = new List<IEffect>(effects.Values);
+            list[Random.Range(0, list.Count)].Play();
         }
     }
 }

@@ -2,5 +2,7 @@ namespace VELMELIX.Entity.Effects
 {
     public interface IEffect
     {
+        void Play();
+        void Stop();
     }
 }

@@ -21,6 +21,8 @@ namespace VELMELIX.Entity.Effects
 
         public void SetEmission()
         {
+            wind = GetComponent<ParticleSystem>().emission;
+            wind.rateOverTime = Mathf.Min(_movementBase.Speed, maxEmissionRate);
         }
     }
 
