@@ -51,6 +51,22 @@ namespace UnityEngine
 
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
 
+        public static float PerlinNoise(float x, float y)
+        {
+            int xi = FloorToInt(x), yi = FloorToInt(y);
+            float xf = x - xi, yf = y - yi, u = xf * xf * xf * (xf * (xf * 6f - 15f) + 10f), v = yf * yf * yf * (yf * (yf * 6f - 15f) + 10f);
+            var bottom = LerpUnclamped(Gradient(xi, yi, xf, yf), Gradient(xi + 1, yi, xf - 1f, yf), u);
+            var top = LerpUnclamped(Gradient(xi, yi + 1, xf, yf - 1f), Gradient(xi + 1, yi + 1, xf - 1f, yf - 1f), u);
+            return Clamp01((LerpUnclamped(bottom, top, v) + 1f) / 2f);
+        }
+
+        private static float Gradient(int x, int y, float dx, float dy)
+        {
+            var h = unchecked(x * 374761393 + y * 668265263);
+            h = unchecked((h ^ (h >> 13)) * 1274126177);
+            return ((h & 1) == 0 ? dx : -dx) + ((h & 2) == 0 ? dy : -dy);
+        }
+
         public static float PingPong(float t, float length) => length - Abs(Repeat(t, length * 2f) - length);
 
         public static float DeltaAngle(float current, float target)

@@ -2,5 +2,6 @@ namespace VELMELIX.Core
 {
     public enum ReusableType
     {
+        Collectible
     }
 }

@@ -8,6 +8,11 @@ public class ChestCanvas : MonoBehaviour
 
     private void OnEnable()
     {
-  
+        OnChestCanvasEnableOrDisable?.Invoke(true);
+    }
+
+    private void OnDisable()
+    {
+        OnChestCanvasEnableOrDisable?.Invoke(false);
     }
 }

@@ -2,5 +2,6 @@ namespace VELMELIX.Core
 {
     public interface IReusable
     {
+        void Reuse();
     }
 }

@@ -1,3 +1,4 @@
+using VELMELIX.Save;
 using UnityEngine;
 
 namespace VELMELIX.Entity.Environment
@@ -6,6 +7,8 @@ namespace VELMELIX.Entity.Environment
     {
         private void Awake()
         {
+            for (var i = 0; i < transform.childCount; i++)
+                transform.GetChild(i).gameObject.SetActive(i == SaveSystem.CurrentThemeIndex % transform.childCount);
         }
     }
 }
