@@ -1,5 +1,5 @@
-using TalvoRa.SDK.AnalyticsTwo;
 using Firebase.Analytics;
+using TalvoRa.SDK.AnalyticsTwo;
 using UnityEngine;
 
 public class MyFirebaseManager : MonoBehaviour
@@ -13,6 +13,6 @@ public class MyFirebaseManager : MonoBehaviour
 
     public void LogSkinHoldTryEvent(SHOT status)
     {
-        FirebaseAnalytics.LogEvent("SkinHoldTry", new Parameter("Status", status.ToString()));
+        FirebaseAnalytics.LogEvent("skin_hold_try", new Parameter("status", status.ToString()));
     }
 }
