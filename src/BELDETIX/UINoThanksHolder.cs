@@ -8,6 +8,10 @@ public class UINoThanksHolder : MonoBehaviour
     [SerializeField] private Button noThanksButton;
     public bool showAutomatic;
     public event System.Action OnNoThanks;
+    private void Awake()
+    {
+        noThanksButton.onClick.AddListener(() => OnNoThanks?.Invoke());
+    }
     private void OnEnable()
     {
         if (showAutomatic)

@@ -17,6 +17,7 @@ namespace VELMELIX.Entity
         private void OnDestroy()
         {
             if(subscribed) PlayerMovementController.Instance.OnMovementStart -= OnAnimEnd;
+            GameManager.Playable -= GameManagerOnPlayable;
         }
 
         private void GameManagerOnPlayable()

@@ -112,6 +112,26 @@ namespace UnityEngine
         }
     }
 
+    public struct Rect
+    {
+        public float x, y, width, height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text)
+        {
+        }
+    }
+
     public struct AnimatorStateInfo
     {
         internal string state;

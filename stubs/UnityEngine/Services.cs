@@ -37,6 +37,11 @@ namespace UnityEngine
         }
     }
 
+    public static class Application
+    {
+        public static int targetFrameRate { get; set; } = -1;
+    }
+
     public static class Input
     {
         public static bool GetKeyDown(string name) => EngineHost.keysDown.Contains(name);
@@ -77,6 +82,9 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return new T[0];
             return Directory.GetFiles(dir, "*.json").OrderBy(f => f).Select(f => Load<T>(f)).ToArray();
         }
+
+        public static Object Load(string path) =>
+            EngineHost.objects.FirstOrDefault(g => g.isAsset && g.name == Path.GetFileName(path));
 
         private static T Load<T>(string file) where T : Object
         {

@@ -1,4 +1,7 @@
 using UnityEngine;
+using SupersonicWisdomSDK;
+using VELMELIX.Save;
+using VELMELIX.SceneManagement;
 namespace VELMELIX.Core
 {
     public class GameManager : MonoBehaviour
@@ -7,6 +10,7 @@ namespace VELMELIX.Core
         private static GameManager Instance;
         [SerializeField]
         private bool isDebug;
+        private bool started;
         public static bool IsDebug {
             get;
             private set;
@@ -14,28 +18,44 @@ namespace VELMELIX.Core
         public static event System.Action OnBeforeNewLevel;
         private void Awake()
         {
+            Instance = this;
+            IsDebug = isDebug;
+            SupersonicWisdom.Api.AddOnLoadedListener(OnSupersonicLoadedEvent);
+            SupersonicWisdom.Api.AddOnReadyListener(OnSupersonicReadyEvent);
         }
         private void OnSupersonicLoadedEvent(bool success,
             SupersonicWisdomSDK.SwRemoteConfigError error)
         {
+            if (this) Debug.Log($"Supersonic Wisdom loaded: {success} ({error})");
         }
         public static void OnSupersonicReadyEvent()
         {
+            StartGame();
         }
         public static void Restart()
         {
+            OnBeforeNewLevel?.Invoke();
+            LevelLoader.LoadLevel(LevelLoader.GetCurrentScene().buildIndex);
         }
         public static void LoadNextScene()
         {
+            OnBeforeNewLevel?.Invoke();
+            LevelLoader.LoadLevel(++SaveSystem.Level);
         }
         public static void LoadBonusScene()
         {
+            OnBeforeNewLevel?.Invoke();
+            LevelLoader.LoadLevel("Bonus");
         }
         private void Start()
         {
+            if (SupersonicWisdom.IsReady) StartGame();
         }
         public static void StartGame()
         {
+            if (!Instance || Instance.started) return;
+            Instance.started = true;
+            Playable?.Invoke();
         }
     }
 }

@@ -43,6 +43,8 @@ namespace VELMELIX.Controllers.Playables
 
         public void OnSpeedUpdate(bool boosted)
         {
+            if (boosted && TryGetComponent(out Actions.Movement.MovementBase movement))
+                movement.Speed *= 2f;
         }
 
         public static void StopAllActions()

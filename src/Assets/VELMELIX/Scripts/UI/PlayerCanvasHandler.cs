@@ -42,6 +42,7 @@ namespace VELMELIX.UI
                         if (isPlayer) color = new Color(0.4f, 0.4f, 1);
                         else color = playerMaterialController.MaterialColor;
                     }
+                    playerNick.color = color;
                 });
         }
 

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace VELMELIX.UI
 {
@@ -7,6 +8,8 @@ namespace VELMELIX.UI
     {
         public static void Popup(this MonoBehaviour owner, string path, Func<GameObject, bool> onOpen, Action onConfirm)
         {
+            var panel = (GameObject)Object.Instantiate(Resources.Load(path), owner.transform);
+            if (onOpen(panel)) panel.GetComponent<ConfirmationPanel>().Open(onConfirm);
         }
     }
 }

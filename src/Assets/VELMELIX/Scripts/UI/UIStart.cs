@@ -135,7 +135,7 @@ namespace VELMELIX.UI
             GetComponent<UISlide>().Out(); //For the main UI
             levelText.GetComponent<UISlide>().In(); //For the the lvl number
             FindObjectOfType<MidCounterController>().StartCounter();
-            OnBoost();
+            OnBoost?.Invoke();
         }
 
         public void NoAdsInLevelButton()
