@@ -55,6 +55,7 @@ namespace VELMELIX.Core
         {
             if (!Instance || Instance.started) return;
             Instance.started = true;
+            EventDelegator.InvokeEvent(GameFlow.Start);
             Playable?.Invoke();
         }
     }
