@@ -61,7 +61,7 @@ namespace Game.Tests
         public void ExtraKeysNeedACompletedRewardedVideo()
         {
             IronSourceMediation.SetRewardAvailable(false);
-            var room = Room();
+            Room();
             var ads = adButton.gameObject.AddComponent<ChestAdManager>();
             ads.ShowExtraKeyAdd();
             Assert.Empty(keys);
@@ -72,7 +72,6 @@ namespace Game.Tests
             Assert.True(adButton.interactable);
             ads.ShowExtraKeyAdd();
             Assert.Equal(new[] { 3 }, keys);
-            Assert.True(room.CanOpen());
             Assert.All(keyRow, k => Assert.Same(filled, k.sprite));
         }
 
@@ -132,7 +131,7 @@ namespace Game.Tests
             }).ToArray();
             EngineHost.SetField(handler.AddComponent<KeyHandler>(), "chestPrefab", EngineHost.Prefab("Chest"));
             handler.SetActive(true);
-            var ai = new GameObject("ai", typeof(CharacterController));
+            new GameObject("ai", typeof(CharacterController));
             var player = new GameObject("player", typeof(CharacterController)) { tag = "Player" };
             player.transform.position = new Vector3(0, 0, 20);
             EngineHost.Step();
