@@ -58,7 +58,7 @@ namespace Game.Tests
             go.AddComponent<BoxCollider>().isTrigger = true;
             go.AddComponent<MeshRenderer>();
             var block = go.AddComponent<Collectible>();
-            block.ChangeMaterial(atlas.Mat);
+            block.ChangeMaterial(atlas[1]);
             return block;
         }
 

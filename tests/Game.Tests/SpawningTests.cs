@@ -61,7 +61,7 @@ namespace Game.Tests
             Raise(typeof(GameManager), "Playable");
             var blocks = holders.GetComponentsInChildren<Collectible>();
             Assert.Equal(5, blocks.Length);
-            Assert.Equal(4, blocks.Count(b => b.GetComponent<Renderer>().material == red.Mat && b.transform.position == area.Position));
+            Assert.Equal(4, blocks.Count(b => b.GetComponent<Renderer>().material == red[2] && b.transform.position == area.Position));
             Assert.Contains(blocks, b => b.MaterialsMainColor == ColorHolder.PlayerMaterials[1].Color);
 
             var blue = Atlas(Color.blue, 5f, 5f);

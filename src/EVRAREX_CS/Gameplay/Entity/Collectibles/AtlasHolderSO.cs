@@ -5,17 +5,18 @@ namespace VELMELIX
     public class AtlasHolderSO : ScriptableObject
     {
         [SerializeField] private Color color;
+        [SerializeField] private Material mat;
         [SerializeField] private Vector2 boundLeftAndRight;
         [SerializeField] private Vector2 boundUpAndDown;
 
-        private Material _mat;
+        private Material _collectibleMat;
 
         public Color Color => color;
-        public Material Mat => _mat ??= new Material { color = color };
+        public Material Mat => mat ??= new Material { color = color };
         public Vector2 BoundLeftAndRight => boundLeftAndRight;
         public Vector2 BoundUpAndDown => boundUpAndDown;
 
-        public Material this[int index] => Mat;
+        public Material this[int index] => _collectibleMat ??= new Material { color = color };
 
         public void SetMat(SkinnedMeshRenderer skinnedMesh, bool blocked)
         {
