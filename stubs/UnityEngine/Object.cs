@@ -144,7 +144,7 @@ namespace UnityEngine
         {
             for (var type = from.GetType(); type != typeof(Component) && type != typeof(Object) && type != null; type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (IsSerialized(f)) f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (IsSerialized(f) || !(from is Behaviour)) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         internal static bool IsSerialized(FieldInfo f) =>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using VELMELIX;
@@ -23,9 +24,10 @@ namespace Game.Tests
             return a;
         }
 
-        public static GameObject Go(string name, Vector3 pos, Transform parent = null, string tag = "Untagged")
+        public static GameObject Go(string name, Vector3 pos, Transform parent = null, string tag = "Untagged", bool active = true)
         {
             var go = new GameObject(name) { tag = tag };
+            go.SetActive(active);
             go.transform.SetParent(parent);
             go.transform.position = pos;
             return go;
@@ -33,39 +35,28 @@ namespace Game.Tests
 
         public static GameObject Character(AtlasHolderSO atlas, Vector3 pos, bool ai = false)
         {
-            var go = Go(ai ? "ai" : "player", pos);
-            go.SetActive(false);
-            go.AddComponent<CharacterController>();
+            var go = Go("character", pos, null, "Untagged", false);
             EngineHost.SetField(go.AddComponent<VELMELIX.Entity.Environment.ColorSelector>(), "atlas", atlas);
-            if (ai) go.AddComponent<AICharacterCollectibleHandler>();
-            else go.AddComponent<PlayerCharacterCollectibleHandler>();
-            go.AddComponent<PlayerCollectibleHolder>();
-            go.AddComponent<WhileLerpCollectiblesLastChildEnd>();
+            foreach (var type in (ai ? new[] { typeof(AICharacterCollectibleHandler), typeof(AIPassableHandler) }
+                         : new[] { typeof(PlayerCharacterCollectibleHandler), typeof(PlayerMovementController), typeof(PlayerPassableHandler) })
+                     .Concat(new[] { typeof(CharacterController), typeof(PlayerCollectibleHolder), typeof(WhileLerpCollectiblesLastChildEnd) }))
+                go.AddComponent(type);
             go.AddComponent<CharacterControllerMovementBase>().Speed = 5f;
-            if (ai) go.AddComponent<AIPassableHandler>();
-            else
-            {
-                go.AddComponent<PlayerMovementController>();
-                go.AddComponent<PlayerPassableHandler>();
-            }
             go.SetActive(true);
             return go;
         }
 
-        public static Collectible Block(AtlasHolderSO atlas, Vector3 pos)
+        public static Collectible Block(AtlasHolderSO atlas, Transform parent = null)
         {
-            var go = Go("block", pos, null, TagUtility.CollectibleTag);
+            var go = Go("block", Vector3.zero, parent, TagUtility.CollectibleTag);
             go.AddComponent<BoxCollider>().isTrigger = true;
-            go.AddComponent<MeshRenderer>();
-            var block = go.AddComponent<Collectible>();
-            block.ChangeMaterial(atlas[1]);
-            return block;
+            go.AddComponent<MeshRenderer>().material = atlas[1];
+            return go.AddComponent<Collectible>();
         }
 
-        public static T Placer<T>(Vector3 pos, Transform parent) where T : CollectiblePlacer
+        public static T Placer<T>(Vector3 pos, Transform parent = null) where T : CollectiblePlacer
         {
-            var go = Go("stair", pos, parent, TagUtility.PlacerTag);
-            go.SetActive(false);
+            var go = Go("stair", pos, parent, TagUtility.PlacerTag, false);
             go.AddComponent<BoxCollider>().isTrigger = true;
             var placer = go.AddComponent<T>();
             EngineHost.SetField(placer, "blocker", Go("blocker", pos, go.transform).AddComponent<BoxCollider>());
@@ -76,19 +67,20 @@ namespace Game.Tests
 
         public static PassableBridge Bridge(Vector3 pos, Transform parent = null, int stairs = 2)
         {
-            var go = Go("bridge", pos, parent);
-            go.SetActive(false);
+            var go = Go("bridge", pos, parent, "Untagged", false);
             go.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
             go.AddComponent<BoxCollider>().isTrigger = true;
             go.AddComponent<ColorSetter>();
             go.AddComponent<PassableTrigger>();
             var bridge = go.AddComponent<PassableBridge>();
-            Go("area", pos + Vector3.forward * 3f, go.transform).AddComponent<CollectiblePositionHolder>();
-            EngineHost.SetField(bridge, "mainCollider", Go("mesh", pos, go.transform).AddComponent<BoxCollider>());
-            EngineHost.SetField(bridge, "passRefference", Go("pass", pos, go.transform).transform);
-            EngineHost.SetField(bridge, "inRef", Go("in", pos - Vector3.forward * 4f, go.transform).transform);
-            EngineHost.SetField(bridge, "lights", new UnityEngine.VFX.VisualEffect[0]);
-            for (var i = 0; i < stairs; i++) Placer<EndStairPlacer>(pos - Vector3.forward * (3f - i), go.transform);
+            Go("area", pos, go.transform).AddComponent<CollectiblePositionHolder>();
+            foreach (var (field, value) in new (string, object)[]
+                     {
+                         ("mainCollider", Go("mesh", pos, go.transform).AddComponent<BoxCollider>()), ("passRefference", go.transform),
+                         ("inRef", Go("in", pos + Vector3.back * 4f, go.transform).transform), ("lights", new UnityEngine.VFX.VisualEffect[0])
+                     })
+                EngineHost.SetField(bridge, field, value);
+            for (var i = 0; i < stairs; i++) Placer<EndStairPlacer>(pos + Vector3.back * (3f - i), go.transform);
             go.SetActive(true);
             return bridge;
         }

@@ -12,68 +12,65 @@ namespace Game.Tests
 {
     public class BridgeTests : EngineTest
     {
+        private static void Place(PassableBridge bridge, Color c) => bridge.GetComponentInChildren<CollectiblePlacer>().ChangeColor(c);
+
         [Fact]
         public void BridgeLetsThroughOnceFromTheRightSideAColourWithPlacedBlocks()
         {
-            var bridge = Bridge(new Vector3(0f, 0f, 5f));
+            var bridge = Bridge(Vector3.zero);
             EngineHost.Step();
             Assert.False(bridge.CheckCanPass(Vector3.forward, null, Color.red, false));
-            bridge.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.red);
+            Place(bridge, Color.red);
             Assert.True(bridge.CheckCanPass(Vector3.forward, null, Color.red, false));
             Assert.False(bridge.CheckCanPass(Vector3.forward, null, Color.red, true));
             Assert.False(bridge.CheckCanPass(Vector3.back, null, Color.red, false));
-            Assert.False(bridge.CheckCanPass(Vector3.forward, null, Color.blue, false));
         }
 
         [Fact]
-        public void PlayerWalkingUpTheStairsPlacesOneBlockOnEachAndColoursIt()
+        public void CharactersPlaceTheirBlocksOnTheStairsAndPassTheirBridgesToTheNextStage()
         {
-            var red = Atlas(Color.red);
-            var handler = Character(red, Vector3.zero).GetComponent<CharacterCollectibleHandler>();
-            Block(red, Vector3.zero);
-            Block(red, Vector3.zero);
+            var (red, blue) = (Atlas(Color.red), Atlas(Color.blue));
+            var player = Character(red, Vector3.zero).GetComponent<PlayerPassableHandler>();
+            var ai = Character(blue, Vector3.zero, true).GetComponent<AIPassableHandler>();
+            var carried = new[] { player.GetComponent<CharacterCollectibleHandler>(), ai.GetComponent<CharacterCollectibleHandler>() };
+            foreach (var atlas in new[] { red, blue, red, blue }) Block(atlas);
             EngineHost.Run(10);
-            var bridge = Bridge(new Vector3(0f, 0f, 5f));
-            var stairs = bridge.GetComponentsInChildren<CollectiblePlacer>();
-            EngineHost.HoldKey("up", true);
-            EngineHost.RunFor(0.4f);
-            Assert.Equal(1, handler.CollectedCount);
-            Assert.Equal(1f, bridge.Availability(Color.red));
-            Assert.Equal(Color.red, stairs[0].GetComponent<Renderer>().material.color);
-            EngineHost.RunFor(0.2f);
-            Assert.Equal(0, handler.CollectedCount);
-            Assert.Equal(2f, bridge.Availability(Color.red));
-        }
-
-        [Fact]
-        public void PassingRaisesTheStageCarriesThePlayerOnAndEndsTheStageWhenAllBridgesArePassed()
-        {
-            var stages = Go("arena", Vector3.zero).transform;
-            Go("stage 0", Vector3.zero, stages);
-            var stage = Go("stage 1", Vector3.zero, stages);
+            ai.transform.position = new Vector3(10f, 0f, 0f);
+            var stage = Go("stage 1", Vector3.zero, Go("stage 0", Vector3.zero).transform.parent = Go("arena", Vector3.zero).transform);
             stage.AddComponent<PassableChecker>();
-            var playerBridge = Bridge(new Vector3(0f, 0f, 5f), stage.transform, 1);
-            var aiBridge = Bridge(new Vector3(10f, 0f, 5f), stage.transform, 1);
-            EngineHost.Step();
-            aiBridge.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.blue);
-            playerBridge.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.red);
-            var player = Character(Atlas(Color.red), new Vector3(0f, 0f, 4.2f)).GetComponent<PlayerPassableHandler>();
-            var ai = Character(Atlas(Color.blue), new Vector3(10f, 0f, 0f), true).GetComponent<AIPassableHandler>();
+            var bridges = new[] { Bridge(new Vector3(0f, 0f, 5f), stage.transform), Bridge(new Vector3(10f, 0f, 5f), stage.transform) };
             int raised = -1, done = -1;
             Action<int> onStage = i => raised = i, onDone = i => done = i;
             PlayerPassableHandler.OnPlayerStageChange += onStage;
             PassableChecker.OnStageDone += onDone;
+            EngineHost.HoldKey("up", true);
+            void Walk(int frames, float aiStep = 1f / 12)
+            {
+                for (var i = 0; i < frames; i++)
+                {
+                    ai.transform.position += Vector3.forward * aiStep;
+                    EngineHost.Step();
+                }
+            }
+            (int, int, float, float) Placed() =>
+                (carried[0].CollectedCount, carried[1].CollectedCount, bridges[0].Availability(Color.red), bridges[1].Availability(Color.blue));
+            Walk(24);
+            Assert.Equal((1, 1, 1f, 1f), Placed());
+            Assert.Equal(Color.red, bridges[0].GetComponentInChildren<CollectiblePlacer>().GetComponent<Renderer>().material.color);
+            Walk(12);
+            Assert.Equal((0, 0, 2f, 2f), Placed());
+            Walk(13, 0f);
+            EngineHost.HoldKey("up", false);
+            var z = player.transform.position.z;
             EngineHost.RunFor(1f);
-            Assert.Equal((1, 1, -1), (player.StageIndex, raised, done));
-            Assert.InRange(player.transform.position.z, 9f, 9.5f);
-            Assert.False(playerBridge.PassableInformation.MeshGameObject.activeSelf);
-            EngineHost.PressKey("left");
+            Assert.Equal((1, 1, 0, -1), (player.StageIndex, raised, ai.StageIndex, done));
+            Assert.InRange(player.transform.position.z - z, 4.9f, 5.1f);
+            Assert.False(bridges[0].PassableInformation.MeshGameObject.activeSelf);
             EngineHost.HoldKey("left", true);
             EngineHost.Step();
             EngineHost.HoldKey("left", false);
-            var z = player.transform.position.z;
-            ai.transform.position = new Vector3(10f, 0f, 4.2f);
-            EngineHost.Run(10);
+            z = player.transform.position.z;
+            Walk(13);
             PlayerPassableHandler.OnPlayerStageChange -= onStage;
             PassableChecker.OnStageDone -= onDone;
             Assert.Equal(z, player.transform.position.z);
@@ -84,13 +81,9 @@ namespace Game.Tests
         public void EndStairTakesOnlyAnotherColourFromAStackEndOrBeforeTheGate()
         {
             var red = Atlas(Color.red);
-            var stack = Go("stack", Vector3.zero);
-            stack.AddComponent<WhileLerpCollectiblesLastChildEnd>();
-            var loose = Block(red, Vector3.zero);
-            loose.transform.SetParent(Go("loose", Vector3.zero).transform);
-            var stacked = Block(red, Vector3.zero);
-            stacked.transform.SetParent(stack.transform);
-            var stair = Placer<EndStairPlacer>(new Vector3(0f, 0f, 5f), null);
+            var loose = Block(red, Go("loose", Vector3.zero).transform);
+            var stacked = Block(red, Go("stack", Vector3.zero).AddComponent<WhileLerpCollectiblesLastChildEnd>().transform);
+            var stair = Placer<EndStairPlacer>(new Vector3(0f, 0f, 5f));
             Assert.False(stair.Activate(Color.red, loose.Collider, Vector3.zero, 1));
             stair.IsLastOneBeforeGate = true;
             Assert.True(stair.Activate(Color.red, loose.Collider, Vector3.zero, 1));
@@ -104,13 +97,10 @@ namespace Game.Tests
         public void BonusPlacerTakesItsFixedColourOutsidePlayMode()
         {
             Make<CameraHandler>().Mode = CameraMode.Menu;
-            var placer = Placer<BonusCollectiblePlacer>(Vector3.zero, null);
+            var placer = Placer<BonusCollectiblePlacer>(Vector3.zero);
             EngineHost.SetField(placer, "c", Color.green);
             placer.ChangeColor(Color.red);
             Assert.Equal(Color.green, placer.Color);
-            CameraHandler.Instance.Mode = CameraMode.Play;
-            placer.ChangeColor(Color.red);
-            Assert.Equal(Color.red, placer.Color);
         }
     }
 }

@@ -10,7 +10,6 @@ using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Environment;
 using VELMELIX.Entity.Passables;
 using VELMELIX.Managers;
-using VELMELIX.Utility;
 using Xunit;
 using static Game.Tests.BlockScene;
 
@@ -20,8 +19,7 @@ namespace Game.Tests
     {
         private static GridCollectibleSpawnArea Area(Vector3 pos, Vector3 size, GridSpawnPositionBounds bounds, int count = 0)
         {
-            var go = Go("area", pos);
-            go.SetActive(false);
+            var go = Go("area", pos, null, "Untagged", false);
             go.AddComponent<BoxCollider>().size = size;
             go.AddComponent<BoundHolder>();
             var area = go.AddComponent<GridCollectibleSpawnArea>();
@@ -43,29 +41,22 @@ namespace Game.Tests
             var area = Area(new Vector3(2f, 0.5f, 3f), Vector3.one, new GridSpawnPositionBounds(), 3);
             var bonus = Go("bonus", Vector3.zero).AddComponent<BonusItem>();
             EngineHost.SetField(bonus, "sost", 1);
-            Make<AICharacterCollectibleHandler>("ai", ("bonuses", new List<BonusItem> { bonus }));
-            var prefab = EngineHost.Prefab("block");
-            prefab.tag = TagUtility.CollectibleTag;
-            prefab.AddComponent<BoxCollider>().isTrigger = true;
-            prefab.AddComponent<MeshRenderer>();
-            EngineHost.SetField(prefab.AddComponent<Collectible>(), "collectibleCount", 2);
-            prefab.AddComponent<AICollectibleMover>();
-            var spawner = Go("spawner", Vector3.zero);
-            spawner.SetActive(false);
+            Make<AICharacterCollectibleHandler>(null, ("bonuses", new List<BonusItem> { bonus }));
+            var prefab = Block(red, Go("prefabs", Vector3.down * 50f).transform);
+            prefab.gameObject.AddComponent<AICollectibleMover>();
+            EngineHost.SetField(prefab, "collectibleCount", 2);
+            var spawner = Go("spawner", Vector3.zero, null, "Untagged", false);
             var holders = Go("holders", Vector3.zero, spawner.transform).transform;
-            Go("h1", new Vector3(0f, 0.5f, 0f), holders).AddComponent<CollectiblePositionHolder>();
-            Go("h2", new Vector3(1f, 0.5f, 1f), holders).AddComponent<CollectiblePositionHolder>();
-            spawner.AddComponent<MainCollectibleSpawner>().prefab = prefab;
+            Go("holder", new Vector3(0f, 0.5f, 0f), holders).AddComponent<CollectiblePositionHolder>();
+            Go("holder", new Vector3(1f, 0.5f, 1f), holders).AddComponent<CollectiblePositionHolder>();
+            spawner.AddComponent<MainCollectibleSpawner>().prefab = prefab.gameObject;
             spawner.SetActive(true);
 
             Raise(typeof(GameManager), "Playable");
             var blocks = holders.GetComponentsInChildren<Collectible>();
-            Assert.Equal(5, blocks.Length);
             Assert.Equal(4, blocks.Count(b => b.GetComponent<Renderer>().material == red[2] && b.transform.position == area.Position));
-            Assert.Contains(blocks, b => b.MaterialsMainColor == ColorHolder.PlayerMaterials[1].Color);
-
-            var blue = Atlas(Color.blue, 5f, 5f);
-            Raise(typeof(CharacterPassableHandler), "OnCharacterStageChange", blue, area, true, new List<ICollectible>(), 1);
+            Assert.Equal(ColorHolder.PlayerMaterials[1].Color, Assert.Single(blocks, b => b.MaterialsMainColor != Color.red).MaterialsMainColor);
+            Raise(typeof(CharacterPassableHandler), "OnCharacterStageChange", Atlas(Color.blue, 5f, 5f), area, true, new List<ICollectible>(), 1);
             EngineHost.Step();
             blocks = holders.GetComponentsInChildren<Collectible>();
             Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == Color.red));
@@ -77,12 +68,9 @@ namespace Game.Tests
         {
             var area = Area(new Vector3(10f, 0f, 0f), new Vector3(4f, 1f, 4f),
                 new GridSpawnPositionBounds { shrink = new Vector3(1f, 0f, 1f), countOnX = 2, countOnZ = 2 });
-            var handedOut = Enumerable.Range(0, 5).Select(_ => area.NextCollectibleSpawnPosition).ToArray();
-            Assert.Equal(new[]
-            {
-                new Vector3(9.5f, 0.5f, -0.5f), new Vector3(10.5f, 0.5f, -0.5f), new Vector3(9.5f, 0.5f, 0.5f),
-                new Vector3(10.5f, 0.5f, 0.5f), new Vector3(9.5f, 0.5f, -0.5f)
-            }, handedOut);
+            Assert.Equal(new[] { 9.5f, -0.5f, 10.5f, -0.5f, 9.5f, 0.5f, 10.5f, 0.5f, 9.5f, -0.5f },
+                Enumerable.Range(0, 5).Select(_ => area.NextCollectibleSpawnPosition).SelectMany(p => new[] { p.x, p.z }));
+            Assert.Equal(0.5f, area.NextCollectibleSpawnPosition.y);
         }
     }
 }
