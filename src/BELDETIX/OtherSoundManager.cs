@@ -11,5 +11,6 @@ public class OtherSoundManager : MonoBehaviour
 
     public void PlayCoinTick()
     {
+        AkSoundEngine.PostEvent("CoinTick", gameObject);
     }
 }

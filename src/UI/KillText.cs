@@ -30,6 +30,7 @@ public class KillText : MonoBehaviour
 
     private void PlayAnimation()
     {
+        killText.text = texts[Random.Range(0, texts.Length)];
         anim.Play();
     }
 

@@ -1,3 +1,4 @@
+using VELMELIX.Controllers.Playables;
 using VELMELIX.Controllers.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -42,9 +43,15 @@ public class LevelImageHandler : MonoBehaviour
 
     public void UpdateProgressBars(bool levelEnd)
     {
+        for (int i = 0; i < levelProgressBars.Length; i++)
+            levelProgressBars[i].SetImage(i < PlayedInGroup(levelEnd) - 1);
     }
 
     public void UpdateLevelNumbers(bool levelEnd)
     {
+        for (int i = 0; i < levelGroupNumbers.Length; i++)
+            levelGroupNumbers[i].SetImage(i < PlayedInGroup(levelEnd));
     }
+
+    private int PlayedInGroup(bool levelEnd) => (LevelController.Level - 1) % levelGroupNumbers.Length + (levelEnd ? 1 : 0);
 }

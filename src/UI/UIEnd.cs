@@ -1,6 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using VELMELIX.Entity.Ads;
+using VELMELIX.Controllers.Playables;
+using VELMELIX.Save;
+using VELMELIX.SceneManagement;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -83,79 +86,144 @@ namespace VELMELIX.UI
 		private CoinAnimation3D ca3D;
 
 		private bool buttonClicked;
+
+		private void OnEnable()
+		{
+			IronSourceEvents.Instance.RewardedVideoOnAvailabilityChangedEvent += ToggleRVButton;
+		}
+
+		private void OnDisable()
+		{
+			IronSourceEvents.Instance.RewardedVideoOnAvailabilityChangedEvent -= ToggleRVButton;
+		}
+
 		public void SetTexts(bool succesfull, Dictionary<int, string> standings, int playerIndex)
 		{
+			gameObject.SetActive(true);
+			this.succesfull = succesfull;
+			victoryBanner.alpha = succesfull ? 1f : 0f;
+			failBanner.alpha = succesfull ? 0f : 1f;
+			levelText.text = (succesfull ? victoryBannerText : failBannerText).text = $"LEVEL {LevelController.Level}";
+			endText.text = succesfull ? "COMPLETED" : "FAILED";
+			rotatingSun.color = succesfull ? winColor : failColor;
+			FillStandings(standings, playerIndex);
+			SetCashText();
+			winCollectButton.SetActive(succesfull);
+			loseCollectButton.SetActive(!succesfull);
+			loseSkipButton.SetActive(!succesfull);
+			winCollectText.text = loseCollectText.text = $"+{CoinAnimation.LevelCash * 3}";
+			ToggleRVButton(IronSourceMediation.IsRewardAvailable());
+			StartCoroutine(OpenNoThanks(succesfull ? winNoThanksButton : loseNoThanksButton));
 		}
 		public void FillStandings(Dictionary<int, string> standings, int playerIndex)
 		{
+			StandingObject.Fill(objects, standings, playerIndex);
 		}
 		private IEnumerator OpenNoThanks(GameObject obj)
 		{
-			return null;
+			buttonClicked = false;
+			obj.SetActive(true);
+			yield return new WaitUntil(() => buttonClicked);
+			obj.SetActive(false);
+			StartLevelCoroutine();
 		}
 		public void SetCashText()
 		{
+			cashText.text = CurrencyController.Currency.ToString();
 		}
 
 		public void WinClaimButton()
 		{
+			IronSourceMediation.Instance.ShowRewardedAd(WinRewardGiven);
 		}
 
 		private void ResetWinClaims()
 		{
+			winCollectButton.SetActive(false);
 		}
 
 		private void WinRewardGiven()
 		{
+			CoinAnimation.LevelCash *= 3;
+			WinNoThanksButton();
 		}
 		public void LoseClaimButton()
 		{
+			IronSourceMediation.Instance.ShowRewardedAd(LoseRewardGiven);
 		}
 
 		private void ResetLoseClaims()
 		{
+			loseCollectButton.SetActive(false);
+			loseSkipButton.SetActive(false);
 		}
 
 		private void LoseRewardGiven()
 		{
+			CoinAnimation.LevelCash *= 3;
+			LoseNoThanksButton();
 		}
 
 
 		public void LoseSkipButton()
 		{
+			IronSourceMediation.Instance.ShowRewardedAd(SkipLevel);
 		}
 
 		private void SkipLevel()
 		{
+			succesfull = true;
+			LoseNoThanksButton();
 		}
 
 		public void WinNoThanksButton()
 		{
+			ResetWinClaims();
+			buttonClicked = true;
 		}
 
 		public void LoseNoThanksButton()
 		{
+			ResetLoseClaims();
+			buttonClicked = true;
 		}
 
 		public void UpdateCash()
 		{
+			SetCashText();
 		}
 		private void StartLevelCoroutine()
 		{
+			if (ca)
+				ca.PlayAnimationWithParam(cashText, false);
+			FindObjectOfType<CoinManager>().AddCoin(CoinAnimation.LevelCash);
+			StartCoroutine(WaitForSwitchPanel());
 		}
 		private IEnumerator WaitForSwitchPanel()
 		{
-			return null;
+			yield return new WaitForSeconds(2f);
+			LoadLevel();
 		}
 		public void LoadLevel()
 		{
+			StartCoroutine(LoadNewLevel());
 		}
 		private IEnumerator LoadNewLevel()
 		{
-			return null;
+			if (succesfull)
+				SaveSystem.Level++;
+			CoinAnimation.LevelCash = 0;
+			yield return null;
+			LevelLoader.LoadLevel(SaveSystem.Level);
 		}
 		private void ToggleRVButton(bool available)
 		{
+			rvReadyObjWin.SetActive(available);
+			loadingObjWin.SetActive(!available);
+			rvReadyObjLoseCollect.SetActive(available);
+			loadingObjLoseCollect.SetActive(!available);
+			rvReadyObjLoseSkip.SetActive(available);
+			loadingObjLoseSkip.SetActive(!available);
 		}
 	}
 }

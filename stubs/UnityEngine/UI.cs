@@ -5,6 +5,7 @@ namespace UnityEngine
 {
     public sealed class Canvas : Behaviour
     {
+        public Camera worldCamera { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour

@@ -2,6 +2,7 @@ namespace VELMELIX.Entity.Ads
 {
 using DataHolders;
 using DG.Tweening;
+using VELMELIX.Controllers.Playables;
 using VELMELIX.UI;
 using System.Collections;
 using TMPro;
@@ -50,38 +51,74 @@ public class CoinAnimation3D : MonoBehaviour
     [ContextMenu("Spawn")]
     public void SetCoinAnimation(int coinAmount, bool fromBonus)
     {
+        this.coinAmount = coinAmount;
+        this.fromBonus = fromBonus;
+        currentCoins = CurrencyController.Currency;
+        StartCoroutine(StartSpawning());
     }
 
     private IEnumerator StartSpawning()
     {
-        return null;
+        yield return new WaitForSeconds(firstSpawnWait);
+        for (int i = 0; i < animatedCoinAmount; i++)
+        {
+            UICoin3D coin = Instantiate(coinPrefab, OffsetRandom(GetRandomSpawnPos()), Quaternion.identity, transform);
+            coin.transform.DOMove(target.position, Vector3.Distance(coin.transform.position, target.position) / coinMoveSpeed).OnComplete(() =>
+            {
+                Destroy(coin.gameObject);
+                OnCoinArrived();
+            });
+            yield return new WaitForSeconds(spawnWaitBetweenCoin);
+        }
     }
 
     public void ChestCoinAnimation(TextMeshProUGUI cashText, int coinAmount)
     {
+        this.cashText = cashText;
+        noSwitchPanelAutomatic = true;
+        SetCoinAnimation(coinAmount, false);
     }
 
     private void OnCoinArrived()
     {
+        if (textAnimationCoroutine == null)
+            textAnimationCoroutine = StartCoroutine(TextAnimation(currentCoins, currentCoins + coinAmount));
     }
 
     private void CoinsFinished()
     {
+        textAnimationCoroutine = null;
+        if (noSwitchPanelAutomatic)
+        {
+            noSwitchPanelAutomatic = false;
+            return;
+        }
+        if (winObjectHandler)
+            winObjectHandler.gameObject.SetActive(false);
+        if (lossObjectHandler)
+            lossObjectHandler.gameObject.SetActive(false);
     }
 
     private IEnumerator TextAnimation(int startCash, int finishCash)
     {
-        return null;
+        float duration = animatedCoinAmount * spawnWaitBetweenCoin;
+        for (float t = 0f; t < duration; t += Time.deltaTime)
+        {
+            cashText.text = ((int)Mathf.Lerp(startCash, finishCash, t / duration)).ToString();
+            yield return null;
+        }
+        cashText.text = finishCash.ToString();
+        CoinsFinished();
     }
 
     private Vector3 OffsetRandom(Vector3 pos)
     {
-        return default(Vector3);
+        return pos + new Vector3(Random.Range(-maxRandomXOffet, maxRandomXOffet), Random.Range(-maxRandomYOffet, maxRandomYOffet), 0f);
     }
 
     private Vector3 GetRandomSpawnPos()
     {
-        return default(Vector3);
+        return transform.position + (Vector3)Random.insideUnitCircle * coinStartMoveOffset;
     }
 }
 }

@@ -25,6 +25,7 @@ public class AdManager : MonoBehaviour
     public UnityEvent RewardHasEarned = new UnityEvent();
     private void Awake()
     {
+        Instance = this;
 
 
 
@@ -67,6 +68,7 @@ public class AdManager : MonoBehaviour
     }
     private void OnEnable()
     {
+        IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
 
     }
 
@@ -79,6 +81,7 @@ public class AdManager : MonoBehaviour
 
     private void OnDisable()
     {
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
   
 
     }
@@ -138,7 +141,7 @@ public class AdManager : MonoBehaviour
 
     }
     void RewardedVideoAvailabilityChangedEvent(bool available) { Debug.Log("RewardedVideoAvailabilityChangedEvent " + available); }
-    void RewardedVideoAdRewardedEvent(IronSourcePlacement placement) { }
+    void RewardedVideoAdRewardedEvent(IronSourcePlacement placement) { RewardHasEarned.Invoke(); }
     void RewardedVideoAdShowFailedEvent(IronSourceError error) { Debug.Log("RewardedVideoAdShowFailedEvent " + error.getErrorMessage()); }
     void RewardedVideoAdStartedEvent() { Debug.Log("RewardedVideoAdStartedEvent"); }
     void RewardedVideoAdEndedEvent() { Debug.Log("RewardedVideoAdEndedEvent"); }

@@ -8,6 +8,10 @@ namespace VELMELIX.Controllers.Playables
         public static event Action<bool> OnLevelEnd;
 
         public static int dailyIndex;
-        public static string[] Tasks = { };
+        public static string[] Tasks = { "Task1", "Task2", "Task3" };
+
+        public static void LevelStart(ActionController[] characters) => OnLevelStart?.Invoke(characters);
+
+        public static void LevelEnd(bool isSuccesfull) => OnLevelEnd?.Invoke(isSuccesfull);
     }
 }

@@ -110,6 +110,10 @@ namespace VELMELIX.Controllers.UI
 
         private static void GameEndHandle(bool isSuccesfull, Dictionary<int, string> standings, int playerIndex)
         {
+            foreach (UIEnd end in FindObjectsOfType<UIEnd>(true))
+                end.SetTexts(isSuccesfull, standings, playerIndex);
+            foreach (EndingObjectHandler end in FindObjectsOfType<EndingObjectHandler>(true))
+                end.SetTexts(isSuccesfull, standings, playerIndex);
             if (isSuccesfull)
             {
                 PlayerPrefs.SetInt("levelFinished", 1);
@@ -129,11 +133,13 @@ namespace VELMELIX.Controllers.UI
         [ContextMenu("Win")]
         void W()
         {
+            OnLevelEnd(true);
         }
 
         [ContextMenu("Fail")]
         void F()
         {
+            OnLevelEnd(false);
         }
     }
 }

@@ -2,6 +2,8 @@ using UnityEngine;
 using TMPro;
 using System.Collections;
 using System.Collections.Generic;
+using VELMELIX.Save;
+using VELMELIX.SceneManagement;
 
 public class BonusLevelEnd : MonoBehaviour
 {
@@ -26,23 +28,40 @@ public class BonusLevelEnd : MonoBehaviour
 
     private void Awake()
     {
+        instance = this;
+        CoinImage = coinImage;
+    }
+
+    private void OnEnable()
+    {
+        IronSourceEvents.Instance.RewardedVideoOnAvailabilityChangedEvent += ToggleRVButton;
     }
 
     private IEnumerator BonusNoThanksCoroutine()
     {
-        yield break;
+        yield return new WaitForSeconds(2f);
+        bonusNoThanksButton.SetActive(true);
     }
 
     public void SetBonusCashText(int amount)
     {
+        bonusAmount = amount;
+        bonusCashText.text = amount.ToString();
+        bonusButtonCashText.text = (amount * 3).ToString();
+        bonusPlayAgainButton.SetActive(!PlayedBonus);
+        SetCashText();
+        ToggleRVButton(IronSourceMediation.IsRewardAvailable());
+        StartCoroutine(BonusNoThanksCoroutine());
     }
 
     public void BonusRVButton()
     {
+        IronSourceMediation.Instance.ShowRewardedAd(BonusRewardGiven);
     }
 
     public void PlayAgainButton()
     {
+        IronSourceMediation.Instance.ShowRewardedAd(PlayAgainRewardGiven);
     }
 
     private void RewardedClosed()
@@ -51,39 +70,63 @@ public class BonusLevelEnd : MonoBehaviour
 
     private void PlayAgainRewardGiven()
     {
+        PlayedBonus = true;
+        LevelLoader.LoadLevel(LevelLoader.GetCurrentScene().buildIndex);
     }
 
     private void BonusRewardGiven()
     {
+        if (rewardGiven)
+            return;
+        rewardGiven = true;
+        bonusAmount *= 3;
+        StartLevelCoroutine();
     }
 
     public void BonusNoThanksButton()
     {
+        StartLevelCoroutine();
     }
 
     private void OnDisable()
     {
+        IronSourceEvents.Instance.RewardedVideoOnAvailabilityChangedEvent -= ToggleRVButton;
     }
 
     private void ToggleRVButton(bool available)
     {
+        rvReadyObjX3.SetActive(available);
+        loadingObjX3.SetActive(!available);
+        rvReadyObjPlayAgain.SetActive(available);
+        loadingObjPlayAgain.SetActive(!available);
     }
 
     public void SetCashText()
     {
+        mainCashText.text = GameData.Cash.ToString();
     }
 
     private void StartLevelCoroutine()
     {
+        bonusButton.SetActive(false);
+        bonusNoThanksButton.SetActive(false);
+        bonusPlayAgainButton.SetActive(false);
+        if (ca3D)
+            ca3D.SetCoinAnimation(bonusAmount, true);
+        FindObjectOfType<CoinManager>().AddCoin(bonusAmount);
+        StartCoroutine(WaitForSwitchPanel());
     }
 
     private IEnumerator WaitForSwitchPanel()
     {
-        yield break;
+        yield return new WaitForSeconds(2f);
+        PlayedBonus = false;
+        LevelLoader.LoadLevel(SaveSystem.Level);
     }
 
     public void UpdateCash()
     {
+        SetCashText();
     }
 }
 
@@ -101,6 +144,7 @@ public class CoinAnimation : MonoBehaviour
     protected int currentCoin;
     protected int flyingCoins;
     protected float moveToPivotTimeTotal;
+    private TextMeshProUGUI countText;
 
     public static int LevelCash = 0;
 
@@ -116,6 +160,7 @@ public class CoinAnimation : MonoBehaviour
 
     public void PlayAnimationWithParam(TextMeshProUGUI tmpText, bool place)
     {
+        StartCoroutine(AnimateCoins(tmpText));
     }
 
     public void AnimationEndEvent()
@@ -124,26 +169,41 @@ public class CoinAnimation : MonoBehaviour
 
     private IEnumerator AnimateCoins(TextMeshProUGUI origin)
     {
-        yield break;
+        countText = origin;
+        int coinPerImage = GetCoinPerImage();
+        flyingCoins = LevelCash / coinPerImage + (GetLastCoinImage(coinPerImage) > 0 ? 1 : 0);
+        moveToPivotTimeTotal = timePerCoin * flyingCoins;
+        for (int i = 0; i < flyingCoins; i++)
+        {
+            UICoinImage coin = Instantiate(coinImagePrefab, transform.position, Quaternion.identity, transform);
+            coin.target = target;
+            coin.ManualTimeInit(timePerCoin);
+            yield return new WaitForSeconds(timePerCoin);
+            int.TryParse(origin.text, out currentCoin);
+            OnSingleCoinArrived(i);
+        }
+        yield return WaitForAnimationFinish();
     }
 
     protected virtual int GetLastCoinImage(int coinPerImage)
     {
-        return 0;
+        return LevelCash % coinPerImage;
     }
 
     protected virtual int GetCoinPerImage()
     {
-        return 0;
+        return Mathf.Max(1, Mathf.CeilToInt((float)LevelCash / animatedCoinAmount));
     }
 
     protected virtual void OnSingleCoinArrived(int coin)
     {
+        int coinPerImage = GetCoinPerImage();
+        countText.text = (currentCoin + (coin < flyingCoins - 1 ? coinPerImage : LevelCash - coinPerImage * coin)).ToString();
     }
 
     protected virtual IEnumerator WaitForAnimationFinish()
     {
-        yield break;
+        yield return new WaitForSeconds(timePerCoin);
     }
 
     private IEnumerator CoinAnimationCoroutine()
@@ -165,14 +225,17 @@ public class CoinCollectionCanvas : MonoBehaviour
 
     private void Awake()
     {
+        canvas = GetComponent<Canvas>();
     }
 
     private void OnEnable()
     {
+        canvas.worldCamera = screenSpaceCamera;
     }
 
     public void PlayCoinAnimation(int coinAmount)
     {
+        coinAnimation.SetCoinAnimation(coinAmount, false);
     }
 }
 
@@ -203,30 +266,43 @@ public class EndCanvas : MonoBehaviour
 
     public void OpenCanvas(bool isBonus, bool winOrLose)
     {
+        gameResult = winOrLose;
+        gameObject.SetActive(true);
+        SetPanel(isBonus);
     }
 
     public void ClosePanels()
     {
+        bonusPanel.SetActive(false);
+        normalPanel.SetActive(false);
     }
 
     public void Init()
     {
+        instance = this;
+        CoinImage = coinImage;
     }
 
     private void OnEnable()
     {
+        Init();
+        SetCashText();
     }
 
     public void SetCashText()
     {
+        mainCashText.text = GameData.Cash.ToString();
     }
 
     public void SetPanel(bool isBonus)
     {
+        bonusPanel.SetActive(isBonus);
+        normalPanel.SetActive(!isBonus);
     }
 
     public void UpdateCash()
     {
+        SetCashText();
     }
 }
 
@@ -260,7 +336,17 @@ public abstract class EndingObjectHandler : MonoBehaviour
     
     protected virtual void FillStandings(Dictionary<int, string> standings, int playerIndex)
     {
+        StandingObject.Fill(objects, standings, playerIndex);
+    }
 
+    public void NoThanksButton()
+    {
+        buttonClicked = true;
+    }
+
+    public void ClaimButton()
+    {
+        IronSourceMediation.Instance.ShowRewardedAd(() => fromReward = buttonClicked = true);
     }
 
     protected IEnumerator LoadNewLevel()
