@@ -2,8 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using VELMELIX.Entity.Ads;
 using VELMELIX.Controllers.Playables;
-using VELMELIX.Save;
-using VELMELIX.SceneManagement;
+using VELMELIX.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -210,11 +209,12 @@ namespace VELMELIX.UI
 		}
 		private IEnumerator LoadNewLevel()
 		{
-			if (succesfull)
-				SaveSystem.Level++;
 			CoinAnimation.LevelCash = 0;
 			yield return null;
-			LevelLoader.LoadLevel(SaveSystem.Level);
+			if (succesfull)
+				GameManager.LoadNextScene();
+			else
+				GameManager.Restart();
 		}
 		private void ToggleRVButton(bool available)
 		{

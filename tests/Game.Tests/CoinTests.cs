@@ -37,7 +37,7 @@ namespace Game.Tests
         [Fact]
         public void EndLevelCanvasDoublesCoinsWhenARewardedVideoPaysAndSendsItsImagesToTheCounter()
         {
-            Make<AdManager>();
+            var ads = Make<AdManager>();
             Make<OtherSoundManager>();
             var shown = new GameObject("shown").AddComponent<TextMeshProUGUI>();
             var counter = Make<UICoinCounter>(null, ("coinText", shown));
@@ -51,6 +51,8 @@ namespace Game.Tests
                 ("collectButton", button), ("container", container));
             LevelResultTests.Wire(canvas);
             EngineHost.Step();
+            IronSourceMediation.SetRewardAvailable(true);
+            ads.ShowRewardedVideo("EndLevel");
             IronSourceEvents.Raise("onRewardedVideoAdRewardedEvent", new IronSourcePlacement());
             Assert.Equal(8, coins.GetCoinValue());
             button.onClick.Invoke();
