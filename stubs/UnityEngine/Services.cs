@@ -200,10 +200,10 @@ namespace UnityEngine.SceneManagement
             var (name, build) = EngineHost.scenes[index];
             _active = new Scene { name = name, buildIndex = index };
             EngineHost.levelLoadTime = Time.time;
+            activeSceneChanged?.Invoke(old, _active);
             build();
             _operation?.Complete();
             sceneLoaded?.Invoke(_active, LoadSceneMode.Single);
-            activeSceneChanged?.Invoke(old, _active);
         }
     }
 }

@@ -2,6 +2,7 @@ using UnityEngine;
 using SupersonicWisdomSDK;
 using VELMELIX.Save;
 using VELMELIX.SceneManagement;
+using VELMELIX.Controllers.Playables;
 namespace VELMELIX.Core
 {
     public class GameManager : MonoBehaviour
@@ -57,6 +58,7 @@ namespace VELMELIX.Core
             Instance.started = true;
             EventDelegator.InvokeEvent(GameFlow.Start);
             Playable?.Invoke();
+            UnityGA.LevelStart(FindObjectsOfType<ActionController>());
         }
     }
 }

@@ -37,6 +37,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         {
             _collider = GetComponent<Collider>();
             _playerModelColorSetter = new PlayerModelColorSetter(this);
+            collected += HandleCollect;
         }
 
         public void SetHolder(ICollectibleHolder h)
@@ -112,6 +113,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             if (!placer.Activate(color, last.Collider, transform.position, transform.childCount)) return false;
             ReleaseCollectibleToPlacer(last);
             RemoveCollectible(last);
+            CollectCollectible(-1);
             return true;
         }
 
@@ -176,6 +178,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             collectible.OnDestroyed += CollectibleOnDestroyed;
 
             _characterCollectibles.Add(collectible);
+            CollectCollectible(1);
             GrabCollectible(collectible, false);
         }
 

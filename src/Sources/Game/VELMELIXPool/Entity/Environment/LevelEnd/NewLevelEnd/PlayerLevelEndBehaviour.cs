@@ -103,6 +103,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected override void OnFall()
         {
+            UnityGA.LevelEnd(false);
             var mr = UI.GameUi.GetView<MainMenu>();
             if (!Dev.IAP.RestartLevel)
             {
@@ -168,6 +169,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             currencyProcessor.Execute(new SaveCurrency());
             OnRewardMany?.Invoke(GetBallCount() * Dev.LevelEnd.CollectibleObjectiveReward,2f);
             OnEnd?.Invoke();
+            UnityGA.LevelEnd(true);
         }
 
         private void OnRvAccept()
