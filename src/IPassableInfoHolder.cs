@@ -6,5 +6,7 @@ namespace VELMELIX.Entity.Passables
     {
         StageData StageData { get; }
         PlayerStageType Type { get; }
+        float Availability(UnityEngine.Color c);
+        T GetComponentInChildren<T>();
     }
 }

@@ -72,6 +72,23 @@ namespace Pathfinding
         }
     }
 
+    public class RandomPath : ABPath
+    {
+        public int searchLength;
+        public Vector3 aim;
+        public float aimStrength;
+
+        public static RandomPath Construct(Vector3 start, int length, OnPathDelegate callback = null) =>
+            new RandomPath { startPoint = start, searchLength = length, callback = callback };
+
+        internal override void Calculate()
+        {
+            Vector3 dir = aimStrength > 0f ? aim - startPoint : Quaternion.Euler(0f, Random.Range(0f, 360f), 0f) * Vector3.forward;
+            endPoint = startPoint + dir.normalized * (searchLength / 1000f);
+            base.Calculate();
+        }
+    }
+
     public interface IPathModifier
     {
         void PreProcess(Path path);

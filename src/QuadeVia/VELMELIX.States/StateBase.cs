@@ -5,5 +5,8 @@ namespace VELMELIX.States
         public abstract bool canTransitionItSelf { get; set; }
         public abstract void Tick();
         public abstract void OnEnter();
+        public virtual void OnExit()
+        {
+        }
     }
 }

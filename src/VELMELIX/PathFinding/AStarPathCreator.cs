@@ -31,6 +31,14 @@ namespace VELMELIX.PathFinding
         public void CreateRandomPath(Vector3 startPoint, int lenght, OnPathDelegate pathDelegate,
             Vector3? aim = null)
         {
+            var path = RandomPath.Construct(startPoint, lenght, OnPathDone);
+            if (aim.HasValue)
+            {
+                path.aim = aim.Value;
+                path.aimStrength = 1f;
+            }
+            path.callback += pathDelegate;
+            AstarPath.StartPath(path, true);
         }
 
         private void PreprocessPath(Path path)

@@ -2,6 +2,7 @@ namespace VELMELIX.Utility
 {
     public enum FinderType
     {
+        Normal,
         RubberBanding
     }
 }

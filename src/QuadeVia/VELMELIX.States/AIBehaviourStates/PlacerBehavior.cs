@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Entity.AITargets;
 using VELMELIX.Entity.Collectibles.Collectors;
@@ -21,44 +22,87 @@ namespace VELMELIX.States.AIBehaviourStates {
         private bool goingBack;
 
         private LastPlayerInteraction interaction = LastPlayerInteraction.None;
+        private const float ReleaseTreshold = 0.8f;
+
+        public PlacerBehavior(float sabotageRatio, Color color, IAStarPathRequester pathRequester, ICharacterCollectibleHandler collectibleHandler) {
+            _sabotageRatio = sabotageRatio;
+            this.color = color;
+            this.pathRequester = pathRequester;
+            this.collectibleHandler = collectibleHandler;
+            pathRequester.PathDone += OnPathDone;
+        }
+
         private void TargetHolderOnOnLastPlayerInteraction(bool obj) {
         }
         private void OnPathDone() {
+            if (!pathRequested)
+                return;
+            var positions = ((AITarget)active).TargetPositions;
+            if (Vector3.Distance(collectibleHandler.GetCharacterScriptRef().transform.position, positions[currentTargetIndex]) < 0.1f)
+                currentTargetIndex++;
+            pathRequested = false;
+            if (currentTargetIndex < positions.Length)
+                UpdatePathRequester(positions[currentTargetIndex]);
         }
 
         public override bool canTransitionItSelf { get; set; }
 
         public override void Tick() {
+            if (active == null)
+                OnEnter();
         }
 
 
         public override void OnEnter() {
+            GetPassables();
+            DecidePassable();
+        }
+
+        public override void OnExit() {
+            pathRequested = false;
+            active = null;
         }
 
         private void UpdatePathRequester(Vector3 target) {
+            pathRequested = true;
+            pathRequester.OnTargetChange(target);
         }
         private void DecidePassable() {
+            if (_passableInformations.Length > 0 && !IfColorHasHighRatioSelectImmediately() && !SabotageIfNeededOrPossible())
+                SelectBridgeToRelease();
         }
         private void SelectBridgeToRelease() {
+            SetTarget(_passableInformations.OrderByDescending(AvailablePassableSelector()).First());
         }
         private bool IfColorHasHighRatioSelectImmediately() {
-            return false;
+            var best = _passableInformations.OrderByDescending(UpToRatioPassableSelector()).First();
+            if (UpToRatioPassableSelector()(best) < ReleaseTreshold)
+                return false;
+            SetTarget(best);
+            return true;
         }
         private bool SabotageIfNeededOrPossible() {
-            return false;
+            if (UnityEngine.Random.value >= _sabotageRatio)
+                return false;
+            SetTarget(_passableInformations.OrderByDescending(SabotagePassableSelector()).First());
+            return true;
         }
         private void SetTarget(IPassableInfoHolder toSabotage) {
+            active = toSabotage.GetComponentInChildren<PassableAITarget>();
+            currentTargetIndex = 0;
+            UpdatePathRequester(((AITarget)active).TargetPositions[0]);
         }
         private Func<IPassableInfoHolder, float> AvailablePassableSelector() {
-            return null;
+            return p => p.Availability(color);
         }
         private Func<IPassableInfoHolder, float> SabotagePassableSelector() {
-            return null;
+            return p => 1f - UpToRatioPassableSelector()(p);
         }
         private Func<IPassableInfoHolder, float> UpToRatioPassableSelector() {
-            return null;
+            return p => p.Availability(color) / p.GetComponentInChildren<PassableAITarget>().TargetPositions.Length;
         }
         private void GetPassables() {
+            _passableInformations = UnityEngine.Object.FindObjectsOfType<PassableBase>();
         }
 
         private enum LastPlayerInteraction {

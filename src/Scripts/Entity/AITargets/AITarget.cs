@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace VELMELIX.Entity.AITargets
 {
-    public abstract class AITarget : MonoBehaviour, IAITarget
+    public abstract class AITarget : MonoBehaviour, IAITarget, ITargetProvider
     {
         [SerializeField] protected Transform[] targets;
 
@@ -18,9 +18,9 @@ namespace VELMELIX.Entity.AITargets
 
         protected Type type;
 
-        [CanBeNull] public Vector3[] TargetPositions => null;
+        [CanBeNull] public Vector3[] TargetPositions => targets == null ? null : Array.ConvertAll(targets, t => t.position);
 
-        public Transform targetRoot => null;
+        public Transform targetRoot => transform;
         public Type TargetType => type;
 
         [SerializeField] private WwiseEventReference eventSound;
@@ -37,5 +37,7 @@ namespace VELMELIX.Entity.AITargets
         public void LocalIncreaseRun() => LocalRunningToTargetCount++;
 
         public void LocalDecreaseRun() => LocalRunningToTargetCount--;
+
+        public IAITarget Target => this;
     }
 }

@@ -4,6 +4,8 @@ namespace VELMELIX.Entity.AITargets
     {
         protected void Awake()
         {
+            type = Type.Character;
+            targets = new[] { transform };
         }
     }
 }

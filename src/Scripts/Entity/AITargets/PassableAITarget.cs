@@ -1,3 +1,5 @@
+using System;
+using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Passables;
 
 namespace VELMELIX.Entity.AITargets
@@ -6,6 +8,8 @@ namespace VELMELIX.Entity.AITargets
     {
         protected void Awake()
         {
+            type = Type.Passable;
+            targets = Array.ConvertAll(GetComponentsInChildren<ICollectiblePlacer>(), p => p.transform);
         }
     }
 }

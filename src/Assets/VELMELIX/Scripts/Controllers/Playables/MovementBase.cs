@@ -15,7 +15,10 @@ namespace VELMELIX.Actions.Movement
 
         public IEnumerator SpeedUpAndDown()
         {
-            yield break;
+            var boost = speed * 0.5f;
+            speed += boost;
+            yield return new WaitForSeconds(1f);
+            speed -= boost;
         }
     }
 }

@@ -2,6 +2,7 @@ namespace VELMELIX.Controllers.Playables
 {
     public enum PlayerStageType
     {
+        Walkable,
         Wheelable
     }
 }
