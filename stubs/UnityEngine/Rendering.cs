@@ -89,6 +89,30 @@ namespace UnityEngine
     {
     }
 
+    public sealed class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; }
+
+        public int[] triangles { get; set; }
+
+        public Vector2[] uv { get; set; }
+
+        public void RecalculateNormals()
+        {
+        }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        private Mesh _mesh;
+
+        public Mesh mesh
+        {
+            get => _mesh ??= new Mesh();
+            set => _mesh = value;
+        }
+    }
+
     public class SkinnedMeshRenderer : Renderer
     {
     }
@@ -108,6 +132,26 @@ namespace UnityEngine
         public static Color color { get; set; }
 
         public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+    }
+
+    public struct Rect
+    {
+        public float x, y, width, height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text)
         {
         }
     }
@@ -177,6 +221,8 @@ namespace UnityEngine
 
         internal bool emissionEnabled = true;
 
+        internal MinMaxCurve emissionRate;
+
         public void Play() => isPlaying = true;
 
         public void Stop() => isPlaying = false;
@@ -195,6 +241,19 @@ namespace UnityEngine
                 get => _system.emissionEnabled;
                 set => _system.emissionEnabled = value;
             }
+
+            public MinMaxCurve rateOverTime
+            {
+                get => _system.emissionRate;
+                set => _system.emissionRate = value;
+            }
+        }
+
+        public struct MinMaxCurve
+        {
+            public float constant;
+
+            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve { constant = constant };
         }
     }
 }

@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 
 namespace VELMELIX.Entity.Collectibles.Collectors
 {
-    public abstract class CharacterCollectibleHandler : MonoBehaviour, ICharacterCollectibleHandler, IColorReceiver
+    public abstract class CharacterCollectibleHandler : MonoBehaviour, ICharacterCollectibleHandler, IColorReceiver, ICharacterCollectibleHandlerEndGame, ICharacter
     {
         public List<ICollectible> _characterCollectibles { get; private set; } = new List<ICollectible>();
         protected ICollectibleHolder _collectibleHolder;
@@ -37,6 +37,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         {
             _collider = GetComponent<Collider>();
             _playerModelColorSetter = new PlayerModelColorSetter(this);
+            collected += HandleCollect;
         }
 
         public void SetHolder(ICollectibleHolder h)
@@ -104,10 +105,21 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             }
         }
 
-        protected virtual bool PlacerInteract(Component other) => false;
+        protected virtual bool PlacerInteract(Component other)
+        {
+            var placer = other.GetComponent<Placers.CollectiblePlacer>();
+            if (placer == null || _characterCollectibles.Count == 0) return false;
+            var last = _characterCollectibles[^1];
+            if (!placer.Activate(color, last.Collider, transform.position, transform.childCount)) return false;
+            ReleaseCollectibleToPlacer(last);
+            RemoveCollectible(last);
+            CollectCollectible(-1);
+            return true;
+        }
 
         protected virtual void ReleaseCollectibleToPlacer(ICollectible currentCollectible)
         {
+            currentCollectible.Drop();
         }
 
         private bool CollectibleInteract(Component other)
@@ -134,7 +146,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                 return false;
             }
 
-            if (_collectibleHolder.Trigger) return false;
+            if (_collectibleHolder.Trigger || other.GetComponent<ICollectible>().MaterialsMainColor != color) return false;
 
             ICollectible collectibleComponent;
             (collectibleComponent = other.GetComponent<ICollectible>()).layer = _collectibleHolder.Layer;
@@ -166,11 +178,14 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             collectible.OnDestroyed += CollectibleOnDestroyed;
 
             _characterCollectibles.Add(collectible);
+            CollectCollectible(1);
             GrabCollectible(collectible, false);
         }
 
         protected virtual void GrabCollectible(ICollectible collectible, bool notr)
         {
+            collectible.transform.parent = transform;
+            collectible.transform.localPosition = new Vector3(0, 0.2f * _characterCollectibles.Count, 0);
         }
 
         public void GetHitByAnother(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -225,7 +240,6 @@ namespace VELMELIX.Entity.Collectibles.Collectors
 
         protected virtual void OnDisable()
         {
-            _destroyed = true;
             while (_characterCollectibles.Count > 0)
             {
                 ICollectible collectible = _characterCollectibles[0];
@@ -233,6 +247,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
                 RemoveCollectible(collectible);
                 collectible.OnRemoved();
             }
+            _destroyed = true;
         }
 
         private void CollectibleOnDestroyed(ICollectible obj)
@@ -285,6 +300,8 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         public int extraCollectibleCount { get; private set; }
 
         public MonoBehaviour GetCharacterScriptRef() => this;
+
+        public IColorSelector ColorSelector => _colorSelector ??= GetComponentInChildren<IColorSelector>();
 
         protected virtual void CollectibleOnDestroyedBehaviour()
         {

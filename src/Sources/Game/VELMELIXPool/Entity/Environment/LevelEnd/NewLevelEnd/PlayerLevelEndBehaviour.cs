@@ -103,6 +103,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected override void OnFall()
         {
+            UnityGA.LevelEnd(false);
             var mr = UI.GameUi.GetView<MainMenu>();
             if (!Dev.IAP.RestartLevel)
             {
@@ -120,6 +121,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected override void OnTriggerEnter(Collider other)
         {
+            base.OnTriggerEnter(other);
             if (other.CompareTag("DeadPlayer") && !worked)
             {
                 worked = true;
@@ -167,6 +169,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             currencyProcessor.Execute(new SaveCurrency());
             OnRewardMany?.Invoke(GetBallCount() * Dev.LevelEnd.CollectibleObjectiveReward,2f);
             OnEnd?.Invoke();
+            UnityGA.LevelEnd(true);
         }
 
         private void OnRvAccept()
