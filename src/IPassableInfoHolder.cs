@@ -7,6 +7,6 @@ namespace VELMELIX.Entity.Passables
         StageData StageData { get; }
         PlayerStageType Type { get; }
         float Availability(UnityEngine.Color c);
-        T GetComponentInChildren<T>();
+        T[] GetComponentsInChildren<T>();
     }
 }

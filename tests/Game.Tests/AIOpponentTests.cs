@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using Pathfinding;
 using UnityEngine;
 using VELMELIX;
@@ -14,6 +12,7 @@ using VELMELIX.PathFinding;
 using VELMELIX.States;
 using VELMELIX.Utility;
 using Xunit;
+using static Game.Tests.BlockScene;
 
 namespace Game.Tests
 {
@@ -41,66 +40,29 @@ namespace Game.Tests
             }
         }
 
-        private class Paint : MonoBehaviour, IColorSetter
+        public AIOpponentTests()
         {
-            public Color color => Color.gray;
+            Go("managers", Vector3.zero).AddComponent<SetTargetStatus>().gameObject.AddComponent<AnimationController>();
         }
 
-        private static AICharacterCollectibleHandler Ai(Transform parent, Color color, FinderType type = FinderType.Normal)
+        private static CharacterCollectibleHandler Ai(Color color, Transform parent = null, FinderType type = FinderType.Normal)
         {
-            var go = new GameObject("ai");
-            go.SetActive(false);
+            var go = Character(Atlas(color), Vector3.zero, true);
             go.transform.SetParent(parent);
-            go.AddComponent<CharacterController>();
-            EngineHost.SetField(go.AddComponent<MovementBase>(), "speed", 6f);
+            Go("mesh", Vector3.zero, go.transform).AddComponent<MeshRenderer>().material.color = color;
+            go.GetComponentInChildren<MeshRenderer>().gameObject.AddComponent<MaterialController>().mat = go.GetComponentInChildren<MeshRenderer>().material;
             go.AddComponent<AStarPathCreator>();
             go.AddComponent<AStarPathRequester>();
-            var handler = go.AddComponent<AICharacterCollectibleHandler>();
-            go.AddComponent<AIPassableHandler>();
             EngineHost.SetField(go.AddComponent<TargetFinder>(), "type", type);
             EngineHost.SetField(go.AddComponent<AIBehaviourHandler>(), "stackSize", 2);
-            var mesh = new GameObject("mesh", typeof(MeshRenderer));
-            mesh.transform.SetParent(go.transform);
-            mesh.GetComponent<Renderer>().material.color = color;
-            mesh.AddComponent<MaterialController>().mat = mesh.GetComponent<Renderer>().material;
-            var atlas = ScriptableObject.CreateInstance<AtlasHolderSO>();
-            EngineHost.SetField(atlas, "color", color);
-            handler.ColorSelectorOnOnColorSet(atlas);
-            handler.SetHolder(new GameObject("holder").AddComponent<PlayerCollectibleHolder>());
-            go.SetActive(true);
-            return handler;
+            return go.GetComponent<CharacterCollectibleHandler>();
         }
 
-        private static AITarget Block(float x, float z, Color color)
+        private static AITarget Target(Color color, float x, float z)
         {
-            var go = new GameObject("block", typeof(MeshRenderer), typeof(Collectible)) { tag = TagUtility.CollectibleTag };
-            go.AddComponent<BoxCollider>().isTrigger = true;
-            go.transform.position = new Vector3(x, 0f, z);
-            go.GetComponent<Renderer>().material.color = color;
-            return go.AddComponent<CollectibleAITarget>();
-        }
-
-        private static GameObject Bridge(float x)
-        {
-            var go = new GameObject("bridge", typeof(Paint));
-            go.SetActive(false);
-            go.transform.position = new Vector3(x, 0f, 10f);
-            new GameObject("area", typeof(CollectiblePositionHolder)).transform.SetParent(go.transform, false);
-            for (int i = 0; i < 3; i++)
-            {
-                var stair = new GameObject("stair");
-                stair.transform.SetParent(go.transform, false);
-                stair.transform.localPosition = new Vector3(0f, i * 0.5f, i + 1);
-                var blocker = new GameObject("blocker", typeof(BoxCollider));
-                blocker.transform.SetParent(stair.transform, false);
-                EngineHost.SetField(stair.AddComponent<CollectiblePlacer>(), "blocker", blocker.GetComponent<BoxCollider>());
-            }
-            var bridge = go.AddComponent<PassableBridge>();
-            foreach (var (f, v) in new (string, object)[] { ("mainCollider", go.AddComponent<BoxCollider>()), ("passRefference", go.transform), ("inRef", go.transform), ("lights", new UnityEngine.VFX.VisualEffect[0]) })
-                EngineHost.SetField(bridge, f, v);
-            go.AddComponent<PassableAITarget>();
-            go.SetActive(true);
-            return go;
+            var block = Block(Atlas(color));
+            block.transform.position = new Vector3(x, 0f, z);
+            return block.gameObject.AddComponent<CollectibleAITarget>();
         }
 
         [Fact]
@@ -129,8 +91,8 @@ namespace Game.Tests
         [Fact]
         public void PathCreatorHandsPathsToTheCallbackAfterTheModifiers()
         {
-            var go = new GameObject("seeker", typeof(Lift));
-            go.SetActive(false);
+            var go = Go("seeker", Vector3.zero, null, "Untagged", false);
+            go.AddComponent<Lift>();
             var creator = go.AddComponent<AStarPathCreator>();
             go.SetActive(true);
             Path ab = null, random = null;
@@ -143,70 +105,62 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AICollectsItsColourWalksUpTheBestBridgeAndGoesBackWhenEmpty()
+        public void AICollectsItsColourPlacesOnTheBridgeItsColourLeadsAndGoesBackWhenEmpty()
         {
-            new GameObject("anim").AddComponent<AnimationController>();
-            var far = Bridge(-4f);
-            var best = Bridge(6f);
-            Block(0f, 2f, Color.blue);
-            var r1 = Block(3f, 0f, Color.red);
-            var r2 = Block(6f, 0f, Color.red);
-            var r3 = Block(-6f, 0f, Color.red);
-            var ai = Ai(null, Color.red);
+            var far = Bridge(new Vector3(-6f, 0f, 8f), null, 3);
+            var best = Bridge(new Vector3(6f, 0f, 8f), null, 3);
+            far.gameObject.AddComponent<PassableAITarget>();
+            best.gameObject.AddComponent<PassableAITarget>();
+            Target(Color.blue, 0f, -2f);
+            var r1 = Target(Color.red, 3f, 0f);
+            Target(Color.red, 6f, 0f);
+            var r3 = Target(Color.red, -6f, 0f);
+            var ai = Ai(Color.red);
             EngineHost.Step();
             best.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.red);
             Assert.True(r1.IsRunning);
             EngineHost.RunFor(1.5f);
             Assert.Equal(2, ai.CollectedCount);
-            EngineHost.RunFor(3f);
-            Assert.Equal(best.GetComponent<PassableAITarget>().TargetPositions[2], ai.transform.position);
-            ai.Collectibles.Clear();
-            EngineHost.RunFor(0.1f);
+            EngineHost.RunFor(2.5f);
+            Assert.Equal((3f, 0f), (best.Availability(Color.red), far.Availability(Color.red)));
             Assert.True(r3.IsRunning);
             EngineHost.RunFor(3.5f);
-            Assert.Equal(1, ai.CollectedCount);
-            Assert.Equal(r3.transform.position, ai.transform.position);
+            Assert.Same(r3.GetComponent<Collectible>(), Assert.Single(ai.Collectibles));
         }
 
         [Fact]
         public void PlayerStageChangeSlowsAndDarkensOnlyRubberBandedAIs()
         {
-            new GameObject("anim").AddComponent<AnimationController>();
-            var root = new GameObject("ais");
-            root.SetActive(false);
-            root.AddComponent<AIHackHandler>();
-            var banded = Ai(root.transform, Color.red, FinderType.RubberBanding);
-            var normal = Ai(root.transform, Color.blue);
-            root.SetActive(true);
-            var raise = (Action<int>)typeof(PlayerPassableHandler).GetField("OnPlayerStageChange", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            raise(1);
+            var root = Go("ais", Vector3.zero).transform;
+            var banded = Ai(Color.red, root, FinderType.RubberBanding).GetComponentInChildren<MaterialController>();
+            var normal = Ai(Color.blue, root).GetComponentInChildren<MaterialController>();
+            root.gameObject.AddComponent<AIHackHandler>();
+            Raise(typeof(PlayerPassableHandler), "OnPlayerStageChange", 1);
             EngineHost.RunFor(0.15f);
-            var halfway = banded.GetComponentInChildren<MaterialController>().mat.color;
+            var halfway = banded.mat.color;
             EngineHost.RunFor(0.3f);
-            Assert.InRange(banded.GetComponent<MovementBase>().Speed, 5.3f, 5.6f);
+            Assert.InRange(banded.GetComponentInParent<MovementBase>().Speed, 4.3f, 4.6f);
             Assert.True(halfway.r < 1f && halfway.r > 0.5f);
-            Assert.Equal(Color.red * 0.5f, banded.GetComponentInChildren<MaterialController>().mat.color);
-            Assert.Equal(6f, normal.GetComponent<MovementBase>().Speed);
-            Assert.Equal(Color.blue, normal.GetComponentInChildren<MaterialController>().mat.color);
+            Assert.Equal(Color.red * 0.5f, banded.mat.color);
+            Assert.Equal((5f, Color.blue), (normal.GetComponentInParent<MovementBase>().Speed, normal.mat.color));
         }
 
         [Fact]
         public void TargetFinderSendsTheTriggerTargetToThePathRequesterAndWarnsOnOneWithoutTransform()
         {
-            new GameObject("anim").AddComponent<AnimationController>();
-            var block = Block(0.8f, 0f, Color.blue);
-            var ai = Ai(null, Color.red).GetComponent<TargetFinder>();
-            ai.GetComponent<AIBehaviourHandler>().enabled = false;
+            var block = Target(Color.blue, 0.8f, 0f);
+            var finder = Ai(Color.red).GetComponent<TargetFinder>();
+            finder.GetComponent<AIBehaviourHandler>().enabled = false;
             EngineHost.RunFor(1f);
-            Assert.Same(block, ai._target);
-            Assert.Equal(block.transform.position, ai.transform.position);
-            var gone = Block(5f, 0f, Color.blue);
-            UnityEngine.Object.Destroy(gone.gameObject);
+            Assert.Same(block, finder._target);
+            Assert.Equal(block.transform.position, finder.transform.position);
+            var gone = Target(Color.blue, 5f, 0f);
+            Object.Destroy(gone.gameObject);
             EngineHost.Step();
-            ai.SetTarget(gone, TargetFinder.Status.Collecting);
+            finder.SetTarget(gone, TargetFinder.Status.Collecting);
             EngineHost.RunFor(1f);
             Assert.Contains(EngineHost.Log, l => l.Contains("Target has no transform"));
-            Assert.Equal(block.transform.position, ai.transform.position);
+            Assert.Equal(block.transform.position, finder.transform.position);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Entity.AITargets;
+using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Passables;
 using VELMELIX.Utility;
@@ -38,10 +39,10 @@ namespace VELMELIX.States.AIBehaviourStates {
             if (!pathRequested)
                 return;
             var positions = ((AITarget)active).TargetPositions;
-            if (Vector3.Distance(collectibleHandler.GetCharacterScriptRef().transform.position, positions[currentTargetIndex]) < 0.1f)
-                currentTargetIndex++;
-            pathRequested = false;
-            if (currentTargetIndex < positions.Length)
+            if (Vector3.Distance(collectibleHandler.GetCharacterScriptRef().transform.position, positions[currentTargetIndex]) < 0.1f
+                && ++currentTargetIndex == positions.Length)
+                OnExit();
+            else
                 UpdatePathRequester(positions[currentTargetIndex]);
         }
 
@@ -88,7 +89,7 @@ namespace VELMELIX.States.AIBehaviourStates {
             return true;
         }
         private void SetTarget(IPassableInfoHolder toSabotage) {
-            active = toSabotage.GetComponentInChildren<PassableAITarget>();
+            active = toSabotage.GetComponentsInChildren<PassableAITarget>()[0];
             currentTargetIndex = 0;
             UpdatePathRequester(((AITarget)active).TargetPositions[0]);
         }
@@ -99,10 +100,12 @@ namespace VELMELIX.States.AIBehaviourStates {
             return p => 1f - UpToRatioPassableSelector()(p);
         }
         private Func<IPassableInfoHolder, float> UpToRatioPassableSelector() {
-            return p => p.Availability(color) / p.GetComponentInChildren<PassableAITarget>().TargetPositions.Length;
+            return p => p.Availability(color) / p.GetComponentsInChildren<ICollectiblePlacer>().Length;
         }
         private void GetPassables() {
-            _passableInformations = UnityEngine.Object.FindObjectsOfType<PassableBase>();
+            var position = collectibleHandler.GetCharacterScriptRef().transform.position;
+            _passableInformations = UnityEngine.Object.FindObjectsOfType<PassableBase>()
+                .Where(p => Vector3.Dot(p.transform.position - position, p.transform.forward) < 0f).ToArray();
         }
 
         private enum LastPlayerInteraction {

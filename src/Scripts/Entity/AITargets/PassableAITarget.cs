@@ -1,4 +1,5 @@
-using System;
+using System.Linq;
+using VELMELIX.Entity.Collectibles;
 using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Passables;
 
@@ -9,7 +10,8 @@ namespace VELMELIX.Entity.AITargets
         protected void Awake()
         {
             type = Type.Passable;
-            targets = Array.ConvertAll(GetComponentsInChildren<ICollectiblePlacer>(), p => p.transform);
+            targets = GetComponentsInChildren<ICollectiblePlacer>().Select(p => p.transform)
+                .Append(GetComponentInChildren<CollectiblePositionHolder>().transform).ToArray();
         }
     }
 }
