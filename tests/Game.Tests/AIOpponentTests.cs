@@ -86,6 +86,9 @@ namespace Game.Tests
             machine.Tick();
             Assert.Same(a, machine._currentState);
             Assert.Equal((2, 1, 3, 1), (a.enters, a.exits, a.ticks, b.exits));
+            a.canTransitionItSelf = true;
+            machine.Tick();
+            Assert.Equal((3, 2), (a.enters, a.exits));
         }
 
         [Fact]
@@ -143,6 +146,20 @@ namespace Game.Tests
             Assert.True(halfway.r < 1f && halfway.r > 0.5f);
             Assert.Equal(Color.red * 0.5f, banded.mat.color);
             Assert.Equal((5f, Color.blue), (normal.GetComponentInParent<MovementBase>().Speed, normal.mat.color));
+        }
+
+        [Fact]
+        public void BecomingVisibleSpeedsTheCharacterUpForASecond()
+        {
+            var go = Go("ai", Vector3.zero, null, "Untagged", false);
+            var movement = go.AddComponent<MovementBase>();
+            movement.Speed = 4f;
+            go.AddComponent<SpeedMultiplierSetterUpToCamera>();
+            go.SetActive(true);
+            EngineHost.BecameVisible(go);
+            Assert.Equal(6f, movement.Speed);
+            EngineHost.RunFor(1.05f);
+            Assert.Equal(4f, movement.Speed);
         }
 
         [Fact]
