@@ -1,4 +1,5 @@
 using VELMELIX.Controllers.Playables;
+using UnityEngine;
 
 namespace VELMELIX.Entity.Passables
 {
@@ -6,7 +7,7 @@ namespace VELMELIX.Entity.Passables
     {
         StageData StageData { get; }
         PlayerStageType Type { get; }
-        float Availability(UnityEngine.Color c);
+        float Availability(Color c);
         T[] GetComponentsInChildren<T>();
     }
 }

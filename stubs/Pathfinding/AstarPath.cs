@@ -1,4 +1,4 @@
-// Stand-in for A* Pathfinding Project: paths queued with StartPath are computed on the next frame (straight, as no graph blocks them) and handed to their callbacks.
+// Stand-in for A* Pathfinding Project: paths queued with StartPath are computed on the next frame (straight, as no graph blocks them; random paths go their length in a random or aimed direction) and handed to their callbacks.
 using System.Collections.Generic;
 using Pathfinding;
 using UnityEngine;
