@@ -1,4 +1,5 @@
 using VELMELIX.Controllers.Playables;
+using UnityEngine;
 
 namespace VELMELIX.Entity.Passables
 {
@@ -6,5 +7,7 @@ namespace VELMELIX.Entity.Passables
     {
         StageData StageData { get; }
         PlayerStageType Type { get; }
+        float Availability(Color c);
+        T[] GetComponentsInChildren<T>();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for A* Pathfinding Project: paths queued with StartPath are computed on the next frame (straight, as no graph blocks them) and handed to their callbacks.
+// Stand-in for A* Pathfinding Project: paths queued with StartPath are computed on the next frame (straight, as no graph blocks them; random paths go their length in a random or aimed direction) and handed to their callbacks.
 using System.Collections.Generic;
 using Pathfinding;
 using UnityEngine;
@@ -69,6 +69,23 @@ namespace Pathfinding
                 path.Add(new GraphNode { position = point });
                 vectorPath.Add(point);
             }
+        }
+    }
+
+    public class RandomPath : ABPath
+    {
+        public int searchLength;
+        public Vector3 aim;
+        public float aimStrength;
+
+        public static RandomPath Construct(Vector3 start, int length, OnPathDelegate callback = null) =>
+            new RandomPath { startPoint = start, searchLength = length, callback = callback };
+
+        internal override void Calculate()
+        {
+            Vector3 dir = aimStrength > 0f ? aim - startPoint : Quaternion.Euler(0f, Random.Range(0f, 360f), 0f) * Vector3.forward;
+            endPoint = startPoint + dir.normalized * (searchLength / 1000f);
+            base.Calculate();
         }
     }
 

@@ -1,3 +1,6 @@
+using System.Linq;
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Passables;
 
 namespace VELMELIX.Entity.AITargets
@@ -6,6 +9,9 @@ namespace VELMELIX.Entity.AITargets
     {
         protected void Awake()
         {
+            type = Type.Passable;
+            targets = GetComponentsInChildren<ICollectiblePlacer>().Select(p => p.transform)
+                .Append(GetComponentInChildren<CollectiblePositionHolder>().transform).ToArray();
         }
     }
 }

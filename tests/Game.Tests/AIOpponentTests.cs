@@ -1,0 +1,183 @@
+using Pathfinding;
+using UnityEngine;
+using VELMELIX;
+using VELMELIX.Actions.Movement;
+using VELMELIX.Controllers.Playables;
+using VELMELIX.Entity.AITargets;
+using VELMELIX.Entity.Collectibles;
+using VELMELIX.Entity.Collectibles.Collectors;
+using VELMELIX.Entity.Collectibles.Placers;
+using VELMELIX.Entity.Passables;
+using VELMELIX.PathFinding;
+using VELMELIX.States;
+using VELMELIX.Utility;
+using Xunit;
+using static Game.Tests.BlockScene;
+
+namespace Game.Tests
+{
+    public class AIOpponentTests : EngineTest
+    {
+        private class Probe : IState
+        {
+            public int enters, exits, ticks;
+            public bool canTransitionItSelf { get; set; }
+            public void Tick() => ticks++;
+            public void OnEnter() => enters++;
+            public void OnExit() => exits++;
+        }
+
+        private class ProbeA : Probe { }
+
+        private class ProbeB : Probe { }
+
+        private class Lift : MonoBehaviour, IPathModifier
+        {
+            public void PreProcess(Path path) { }
+            public void Apply(Path path)
+            {
+                for (int i = 0; i < path.vectorPath.Count; i++) path.vectorPath[i] += Vector3.up;
+            }
+        }
+
+        public AIOpponentTests()
+        {
+            Go("managers", Vector3.zero).AddComponent<SetTargetStatus>().gameObject.AddComponent<AnimationController>();
+        }
+
+        private static CharacterCollectibleHandler Ai(Color color, Transform parent = null, FinderType type = FinderType.Normal)
+        {
+            var go = Character(Atlas(color), Vector3.zero, true);
+            go.transform.SetParent(parent);
+            Go("mesh", Vector3.zero, go.transform).AddComponent<MeshRenderer>().material.color = color;
+            go.GetComponentInChildren<MeshRenderer>().gameObject.AddComponent<MaterialController>().mat = go.GetComponentInChildren<MeshRenderer>().material;
+            go.AddComponent<AStarPathCreator>();
+            go.AddComponent<AStarPathRequester>();
+            EngineHost.SetField(go.AddComponent<TargetFinder>(), "type", type);
+            EngineHost.SetField(go.AddComponent<AIBehaviourHandler>(), "stackSize", 2);
+            return go.GetComponent<CharacterCollectibleHandler>();
+        }
+
+        private static AITarget Target(Color color, float x, float z)
+        {
+            var block = Block(Atlas(color));
+            block.transform.position = new Vector3(x, 0f, z);
+            return block.gameObject.AddComponent<CollectibleAITarget>();
+        }
+
+        [Fact]
+        public void StateMachineRunsTheFirstHoldingTransitionThenTicksTheCurrentState()
+        {
+            var a = new ProbeA();
+            var b = new ProbeB();
+            bool toB = false, toA = false;
+            var machine = new StateMachine();
+            machine.AddTransition(a, b, () => toB);
+            machine.AddAnyTransition(a, () => toA);
+            machine.SetState(a);
+            machine.Tick();
+            Assert.Equal((1, 0, 1), (a.enters, a.exits, a.ticks));
+            toB = true;
+            machine.Tick();
+            Assert.Same(b, machine._currentState);
+            Assert.Equal((1, 1, 1, 1, 0, 1), (a.enters, a.exits, a.ticks, b.enters, b.exits, b.ticks));
+            toA = true;
+            machine.Tick();
+            machine.Tick();
+            Assert.Same(a, machine._currentState);
+            Assert.Equal((2, 1, 3, 1), (a.enters, a.exits, a.ticks, b.exits));
+            a.canTransitionItSelf = true;
+            machine.Tick();
+            Assert.Equal((3, 2), (a.enters, a.exits));
+        }
+
+        [Fact]
+        public void PathCreatorHandsPathsToTheCallbackAfterTheModifiers()
+        {
+            var go = Go("seeker", Vector3.zero, null, "Untagged", false);
+            go.AddComponent<Lift>();
+            var creator = go.AddComponent<AStarPathCreator>();
+            go.SetActive(true);
+            Path ab = null, random = null;
+            creator.CreateABPath(Vector3.zero, new Vector3(3f, 0f, 0f), p => ab = p);
+            creator.CreateRandomPath(new Vector3(1f, 0f, 1f), 2000, p => random = p);
+            EngineHost.Step();
+            Assert.Equal(new Vector3(3f, 1f, 0f), ab.vectorPath[^1]);
+            Assert.Equal(new Vector3(1f, 1f, 1f), random.vectorPath[0]);
+            Assert.Equal(2f, Vector3.Distance(random.vectorPath[0], random.vectorPath[^1]), 3);
+        }
+
+        [Fact]
+        public void AICollectsItsColourPlacesOnTheBridgeItsColourLeadsAndGoesBackWhenEmpty()
+        {
+            var far = Bridge(new Vector3(-6f, 0f, 8f), null, 3);
+            var best = Bridge(new Vector3(6f, 0f, 8f), null, 3);
+            far.gameObject.AddComponent<PassableAITarget>();
+            best.gameObject.AddComponent<PassableAITarget>();
+            Target(Color.blue, 0f, -2f);
+            var r1 = Target(Color.red, 3f, 0f);
+            Target(Color.red, 6f, 0f);
+            var r3 = Target(Color.red, -6f, 0f);
+            var ai = Ai(Color.red);
+            EngineHost.Step();
+            best.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.red);
+            Assert.True(r1.IsRunning);
+            EngineHost.RunFor(1.5f);
+            Assert.Equal(2, ai.CollectedCount);
+            EngineHost.RunFor(2.5f);
+            Assert.Equal((3f, 0f), (best.Availability(Color.red), far.Availability(Color.red)));
+            Assert.True(r3.IsRunning);
+            EngineHost.RunFor(3.5f);
+            Assert.Same(r3.GetComponent<Collectible>(), Assert.Single(ai.Collectibles));
+        }
+
+        [Fact]
+        public void PlayerStageChangeSlowsAndDarkensOnlyRubberBandedAIs()
+        {
+            var root = Go("ais", Vector3.zero).transform;
+            var banded = Ai(Color.red, root, FinderType.RubberBanding).GetComponentInChildren<MaterialController>();
+            var normal = Ai(Color.blue, root).GetComponentInChildren<MaterialController>();
+            root.gameObject.AddComponent<AIHackHandler>();
+            Raise(typeof(PlayerPassableHandler), "OnPlayerStageChange", 1);
+            EngineHost.RunFor(0.15f);
+            var halfway = banded.mat.color;
+            EngineHost.RunFor(0.3f);
+            Assert.InRange(banded.GetComponentInParent<MovementBase>().Speed, 4.3f, 4.6f);
+            Assert.True(halfway.r < 1f && halfway.r > 0.5f);
+            Assert.Equal(Color.red * 0.5f, banded.mat.color);
+            Assert.Equal((5f, Color.blue), (normal.GetComponentInParent<MovementBase>().Speed, normal.mat.color));
+        }
+
+        [Fact]
+        public void BecomingVisibleSpeedsTheCharacterUpForASecond()
+        {
+            var go = Go("ai", Vector3.zero, null, "Untagged", false);
+            var movement = go.AddComponent<MovementBase>();
+            movement.Speed = 4f;
+            go.AddComponent<SpeedMultiplierSetterUpToCamera>();
+            go.SetActive(true);
+            EngineHost.BecameVisible(go);
+            Assert.Equal(6f, movement.Speed);
+            EngineHost.RunFor(1.05f);
+            Assert.Equal(4f, movement.Speed);
+        }
+
+        [Fact]
+        public void TargetFinderSendsTheTriggerTargetToThePathRequesterAndWarnsOnOneWithoutTransform()
+        {
+            var block = Target(Color.blue, 0.8f, 0f);
+            var finder = Ai(Color.red).GetComponent<TargetFinder>();
+            finder.GetComponent<AIBehaviourHandler>().enabled = false;
+            EngineHost.RunFor(1f);
+            Assert.Same(block, finder._target);
+            Assert.Equal(block.transform.position, finder.transform.position);
+            var gone = Target(Color.blue, 5f, 0f);
+            Object.Destroy(gone.gameObject);
+            EngineHost.Step();
+            finder.SetTarget(gone, TargetFinder.Status.Collecting);
+            EngineHost.RunFor(1f);
+            Assert.Contains(EngineHost.Log, l => l.Contains("Target has no transform"));
+            Assert.Equal(block.transform.position, finder.transform.position);
+        }
+    }
+}
