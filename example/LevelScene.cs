@@ -33,6 +33,7 @@ namespace Example
     internal static class LevelScene
     {
         public static GameObject Player;
+        public static GameObject[] Racers;
         public static UIEnd EndScreen;
         public static UIStart StartScreen;
         public static PassableBridge Bridge;
@@ -98,6 +99,7 @@ namespace Example
             block.AddComponent<MeshRenderer>();
             Set(block.AddComponent<Collectible>(), ("collectibleCount", 2));
             block.AddComponent<AICollectibleMover>();
+            block.AddComponent<VELMELIX.Entity.AITargets.CollectibleAITarget>();
             var spawner = Go("Spawner", Vector3.zero, level.transform, false);
             var holders = Go("Holders", Vector3.zero, spawner.transform).transform;
             for (var i = 0; i < 2; i++) Go("Holder", new Vector3(0f, 0.5f, 2f + 4f * i), holders, true, typeof(CollectiblePositionHolder));
@@ -105,13 +107,39 @@ namespace Example
             spawner.SetActive(true);
 
             Bridge = BuildBridge(new Vector3(0f, 0.5f, 14f), level.transform);
-            var end = Go("Level end", new Vector3(0f, 0.5f, 24f), level.transform, false, typeof(BoxCollider));
+            var end = Go("Level end", new Vector3(0f, 0.5f, 18f), level.transform, false, typeof(BoxCollider));
             end.GetComponent<BoxCollider>().isTrigger = true;
             end.GetComponent<BoxCollider>().size = new Vector3(12f, 2f, 1f);
             Set(end.AddComponent<EndCube>(), ("atlasHolderSO", ColorHolder.PlayerMaterials[3]));
             end.SetActive(true);
 
             Player = BuildPlayer(level.transform, red);
+            Racers = new[] { Player, BuildAI(level.transform, "Blue", 1, -3f), BuildAI(level.transform, "Green", 2, 3f) };
+            foreach (var racer in Racers)
+            {
+                var tag = Go("Name tag", racer.transform.position + Vector3.up * 2f, racer.transform, false);
+                Go("Nick", tag.transform.position, tag.transform, true, typeof(TextMeshProUGUI));
+                tag.AddComponent<PlayerCanvasHandler>().isPlayer = racer == Player;
+                tag.SetActive(true);
+            }
+        }
+
+        private static GameObject BuildAI(Transform level, string name, int colour, float x)
+        {
+            var rig = Go(name + " rig", new Vector3(x, 0.5f, 0f), level, false, typeof(Rigidbody), typeof(AILevelEndBehaviour));
+            var body = Go(name, rig.transform.position, rig.transform, false, typeof(CharacterController));
+            EngineHost.SetField(body.AddComponent<VELMELIX.Entity.Environment.ColorSelector>(), "atlas", ColorHolder.PlayerMaterials[colour]);
+            var bonuses = Enumerable.Range(0, 6).Select(_ => Set(Go("Bonus", Vector3.zero, rig.transform, true, typeof(BonusItem)).GetComponent<BonusItem>(), ("sost", colour))).ToList();
+            EngineHost.SetField(body.AddComponent<AICharacterCollectibleHandler>(), "bonuses", bonuses);
+            foreach (var type in new[] { typeof(PlayerCollectibleHolder), typeof(WhileLerpCollectiblesLastChildEnd), typeof(AIPassableHandler),
+                         typeof(CharacterControllerMovementBase), typeof(VELMELIX.PathFinding.AStarPathCreator), typeof(AStarPathRequester), typeof(ActionSchduler), typeof(ActionController) })
+                body.AddComponent(type);
+            EngineHost.SetField(body.GetComponent<AIPassableHandler>(), "targetTransform", rig.transform);
+            body.GetComponent<CharacterControllerMovementBase>().Speed = 3f;
+            Set(body.AddComponent<AIBehaviourHandler>(), ("stackSize", 4));
+            body.SetActive(true);
+            rig.SetActive(true);
+            return body;
         }
 
         private static void BuildUI()
@@ -152,7 +180,7 @@ namespace Example
             go.GetComponent<BoxCollider>().isTrigger = true;
             go.GetComponent<BoxCollider>().size = new Vector3(10f, 2f, 1f);
             var bridge = go.AddComponent<PassableBridge>();
-            Go("Next area", pos + Vector3.forward * 5f, go.transform, true, typeof(CollectiblePositionHolder));
+            Go("Next area", pos + Vector3.forward * 6f, go.transform, true, typeof(CollectiblePositionHolder));
             Set(bridge, ("mainCollider", Go("Mesh", pos, go.transform, true, typeof(BoxCollider)).GetComponent<BoxCollider>()), ("passRefference", go.transform),
                 ("inRef", Go("In", pos + Vector3.back * 4f, go.transform).transform), ("lights", new UnityEngine.VFX.VisualEffect[0]));
             for (var i = 0; i < 2; i++)
@@ -165,6 +193,7 @@ namespace Example
                     ("renderer", stair.AddComponent<MeshRenderer>()));
                 stair.SetActive(true);
             }
+            go.AddComponent<VELMELIX.Entity.AITargets.PassableAITarget>();
             go.SetActive(true);
             return bridge;
         }

@@ -17,6 +17,7 @@ namespace Example
     {
         private const float FrameTime = 1f / 60;
         private static bool? result;
+        private static bool retreating;
 
         private static void Main()
         {
@@ -48,9 +49,12 @@ namespace Example
             {
                 var blocks = UnityEngine.Object.FindObjectsOfType<Collectible>()
                     .Where(b => !b.IsCollected && b.MaterialsMainColor == handler.color).ToArray();
+                var bridge = LevelScene.Bridge.transform.position;
+                if (pos.z > bridge.z - 1f && LevelScene.Bridge.Availability(handler.color) <= 0) retreating = true;
+                if (pos.z < bridge.z - 4.5f) retreating = false;
                 target = handler._characterCollectibles.Count < 4 && blocks.Length > 0
                     ? blocks.OrderBy(b => Vector3.Distance(b.transform.position, pos)).First().transform.position
-                    : LevelScene.Bridge.transform.position + Vector3.forward;
+                    : bridge + (retreating ? Vector3.back * 5f : Vector3.forward);
             }
             Hold("left", target.x < pos.x - 0.2f);
             Hold("right", target.x > pos.x + 0.2f);
