@@ -1,38 +1,4 @@
-using System.Collections.Generic;
-using UnityEngine;
-
-public class LossObjectHandler : EndingObjectHandler
+public class LossObjectHandler : WinObjectHandler
 {
-    [SerializeField] private GameObject noThanksButton;
-    [SerializeField] private GameObject rvReadyObj;
-    [SerializeField] private GameObject loadingObj;
-
-    protected override void StartLevelCoroutine()
-    {
-        int cash = fromReward ? CoinAnimation.LevelCash * 3 : CoinAnimation.LevelCash;
-        ca3D.SetCoinAnimation(cash, false);
-        FindObjectOfType<CoinManager>().AddCoin(cash);
-        StartCoroutine(LoadNewLevel());
-    }
-
-    public override void SetTexts(bool succesfull, Dictionary<int, string> standings, int playerIndex)
-    {
-        gameObject.SetActive(!succesfull);
-        if (!gameObject.activeSelf)
-        {
-            return;
-        }
-
-        this.succesfull = succesfull;
-        FillStandings(standings, playerIndex);
-        UpdateCash();
-        ToggleRVButton(IronSourceMediation.IsRewardAvailable());
-        StartCoroutine(OpenNoThanks(noThanksButton));
-    }
-
-    protected override void ToggleRVButton(bool available)
-    {
-        rvReadyObj.SetActive(available);
-        loadingObj.SetActive(!available);
-    }
+    protected override bool ShowsFor(bool succesfull) => !succesfull;
 }

@@ -17,7 +17,7 @@ public class WinObjectHandler : EndingObjectHandler
 
     public override void SetTexts(bool succesfull, Dictionary<int, string> standings, int playerIndex)
     {
-        gameObject.SetActive(succesfull);
+        gameObject.SetActive(ShowsFor(succesfull));
         if (!gameObject.activeSelf)
         {
             return;
@@ -29,6 +29,8 @@ public class WinObjectHandler : EndingObjectHandler
         ToggleRVButton(IronSourceMediation.IsRewardAvailable());
         StartCoroutine(OpenNoThanks(noThanksButton));
     }
+
+    protected virtual bool ShowsFor(bool succesfull) => succesfull;
 
     protected override void ToggleRVButton(bool available)
     {
