@@ -56,6 +56,7 @@ namespace Game.Tests
                 (carried[0].CollectedCount, carried[1].CollectedCount, bridges[0].Availability(Color.red), bridges[1].Availability(Color.blue));
             Walk(24);
             Assert.Equal((1, 1, 1f, 1f), Placed());
+            Assert.Equal(1, carried[0].extraCollectibleCount);
             Assert.Equal(Color.red, bridges[0].GetComponentInChildren<CollectiblePlacer>().GetComponent<Renderer>().material.color);
             Walk(12);
             Assert.Equal((0, 0, 2f, 2f), Placed());

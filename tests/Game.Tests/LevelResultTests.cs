@@ -36,9 +36,15 @@ namespace Game.Tests
 
         private static T Field<T>(object c, string name) => (T)c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
 
-        private static UIEnd EndScene(bool win)
+        private static UIEnd EndScene(bool win, System.Action scene = null)
         {
-            Make<WinLoseController>();
+            EngineHost.RegisterScene(0, "Level", () =>
+            {
+                Make<WinLoseController>();
+                scene?.Invoke();
+            });
+            SceneManager.LoadScene(0);
+            EngineHost.Step();
             Make<CoinManager>();
             var go = new GameObject("end");
             go.SetActive(false);
@@ -99,10 +105,9 @@ namespace Game.Tests
                 EngineHost.SetField(c, "green", green);
                 return c;
             }).ToArray();
-            var dots = Images<LevelGroupNumber>(5);
-            var bars = Images<LevelProgressBar>(4);
-            Make<LevelImageHandler>(null, ("levelGroupNumbers", dots), ("levelProgressBars", bars));
-            var end = EndScene(false);
+            LevelGroupNumber[] dots = null;
+            LevelProgressBar[] bars = null;
+            var end = EndScene(false, () => Make<LevelImageHandler>(null, ("levelGroupNumbers", dots = Images<LevelGroupNumber>(5)), ("levelProgressBars", bars = Images<LevelProgressBar>(4))));
             bool[] Green(Component[] c) => c.Select(i => i.GetComponent<Image>().sprite == green).ToArray();
             Assert.Equal(new[] { true, true, false, false, false }, Green(dots));
             Assert.Equal(new[] { true, false, false, false }, Green(bars));
