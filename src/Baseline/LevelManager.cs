@@ -17,5 +17,5 @@ public class LevelManager : MonoBehaviour
 
     public bool IsInfinite() => infinite;
 
-    public void LoadLevel(int level, bool restart) => LevelLoader.LoadLevel(level);
+    public void LoadLevel(int level, bool restart) => LevelLoader.LoadLevel(SaveSystem.Level = level);
 }

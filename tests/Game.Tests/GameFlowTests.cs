@@ -2,6 +2,7 @@ using System.Linq;
 using SupersonicWisdomSDK;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using VELMELIX.Core;
 using VELMELIX.Entity;
 using VELMELIX.Save;
@@ -67,26 +68,43 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NameTagsDrawDifferentNamesThenTheGivenOneAndFaceTheCamera()
+        public void LevelKeysLoadAndSaveTheNextOrPreviousLevel()
+        {
+            for (int i = 2; i < 7; i++) EngineHost.RegisterScene(i, "Level" + i, () => { Make<UIManager>(); Make<LevelManager>(); });
+            SaveSystem.Level = 3;
+            LevelLoader.LoadLevel(3);
+            EngineHost.Step();
+            foreach (var (key, level) in new[] { ("space", 4), ("space", 5), ("left shift", 4) })
+            {
+                EngineHost.PressKey(key);
+                EngineHost.Run(2);
+                Assert.Equal((level, "Level" + level), (SaveSystem.Level, SceneManager.GetActiveScene().name));
+            }
+        }
+
+        [Fact]
+        public void NameTagsDrawDifferentNamesThenKeepTheirTextAndFaceTheCamera()
         {
             var cam = new GameObject("cam", typeof(Camera)) { tag = "MainCamera" };
             cam.transform.position = new Vector3(0, 0, 10);
-            var tags = Enumerable.Range(0, 16).Select(i =>
+            var tags = Enumerable.Range(0, 17).Select(i =>
             {
                 var racer = new GameObject("racer", typeof(PlayerMaterialController), typeof(MeshRenderer));
                 racer.GetComponent<Renderer>().material.color = Color.red;
                 var tag = new GameObject("tag");
                 tag.transform.SetParent(racer.transform);
                 new GameObject("nick", typeof(TextMeshProUGUI)).transform.SetParent(tag.transform);
-                return tag.AddComponent<PlayerCanvasHandler>();
+                tag.GetComponentInChildren<TextMeshProUGUI>().text = "Racer";
+                var handler = tag.AddComponent<PlayerCanvasHandler>();
+                handler.isPlayer = i == 0;
+                return handler;
             }).ToList();
-            tags.ForEach(t => t.SetPlayerName("Racer"));
             EngineHost.RunFor(0.2f);
-            var drawn = tags.Select(t => t.Nick).Where(n => n != "Racer").ToList();
-            Assert.Equal(drawn.Count, drawn.Distinct().Count());
-            Assert.Equal("Racer", tags[15].Nick);
+            var drawn = tags.Skip(1).Take(15).Select(t => t.Nick).ToList();
+            Assert.Equal(15, drawn.Append("Racer").Distinct().Count() - 1);
+            Assert.Equal(("Racer", "Racer"), (tags[0].Nick, tags[16].Nick));
             Assert.Equal(Vector3.forward, tags[0].transform.forward);
-            Assert.Equal(Color.red, tags[0].GetComponentInChildren<TextMeshProUGUI>().color);
+            Assert.Equal(Color.red, tags[1].GetComponentInChildren<TextMeshProUGUI>().color);
         }
     }
 }

@@ -30,6 +30,7 @@ namespace VELMELIX.UI
 
         private void Start()
         {
+            if (!isPlayer) SetPlayerName(playerNick.text);
             camera = StageAssigner.CameraHolder.transform;
             PlayerMaterialController playerMaterialController = transform.parent.GetComponent<PlayerMaterialController>();
             Sequence seq = DOTween.Sequence()
