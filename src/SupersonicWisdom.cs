@@ -760,7 +760,7 @@ namespace SupersonicWisdomSDK
         
         private bool IsInitialGdprConsentRequired()
         {
-            return false;
+            return UserState.consentNeeded;
         }
         
         public static bool IsAdvertisingTrackingEnabled()

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using VELMELIX.Save;
 using Xunit;
+using static Game.Tests.BlockScene;
 
 namespace Game.Tests
 {
@@ -36,15 +37,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CollectedBlocksAreCountedAndSentAtTheLevelEnd()
+        public void BlocksThePlayerCollectsAndPlacesAreSentAtTheLevelEnd()
         {
             MakeLevel();
-            PlayerGAHandler.IncreaseCollectCount();
-            PlayerGAHandler.IncreaseCollectCount();
-            PlayerGAHandler.IncreaseCollectCount();
+            var red = Atlas(Color.red);
+            Character(red, Vector3.zero);
+            for (var i = 0; i < 3; i++) Block(red);
+            EngineHost.Run(10);
+            Bridge(new Vector3(0f, 0f, 5f));
+            EngineHost.HoldKey("up", true);
+            EngineHost.Run(40);
             PlayerGAHandler.LevelFinished(true);
-            Assert.Equal(3f, Sent("PlayerCollectedBlockCount"));
-            Assert.Equal(0f, Sent("TimeSpentOnStage:1"));
+            Assert.Equal((3f, 2f, 0f), (Sent("PlayerCollectedBlockCount"), Sent("PlayerPlacedBlockCount"), Sent("TimeSpentOnStage:1")));
         }
     }
 }

@@ -18,6 +18,16 @@ namespace Game.Tests
         private static bool Tracked(string evt, string custom1, string custom2) =>
             EngineHost.Log.Any(l => l.Contains($"Event {evt}, custom1: {custom1}, custom2: {custom2},"));
 
+        private static void CallsBack()
+        {
+            int called = 0;
+            SupersonicWisdom.NotifyLevelCompleted(3, () => called++);
+            SupersonicWisdom.NotifyLevelFailed(3, () => called++);
+            SupersonicWisdom.OpenPrivacy(() => called++);
+            EngineHost.RunFor(1f);
+            Assert.Equal(3, called);
+        }
+
         [Fact]
         public void StartsOfflineThenTellsLoadedAndReadyListeners()
         {
@@ -137,6 +147,7 @@ namespace Game.Tests
             Assert.True(SupersonicWisdom.IsAnalyticsTrackingEnabled());
             Assert.False(SupersonicWisdom.IsMarketingTrackingEnabled());
             Assert.False(SupersonicWisdom.IsSellingDisabled());
+            CallsBack();
         }
 
         [Fact]
@@ -146,6 +157,7 @@ namespace Game.Tests
             StartSdk();
             Assert.True(SupersonicWisdom.IsSellingDisabled());
             Assert.True(SupersonicWisdom.IsAdvertisingTrackingEnabled());
+            CallsBack();
         }
     }
 }

@@ -32,6 +32,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
             }
 
             if (notr) return;
+            PlayerGAHandler.IncreaseCollectCount();
             collectible.CollectBehaviour();
         }
 
@@ -40,6 +41,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         {
             currentCollectible.Drop();
             currentCollectible.transform.parent = null;
+            PlayerGAHandler.IncreasePlaceCount();
         }
     }
 }
