@@ -10,6 +10,7 @@ public class ShopTabHolder : MonoBehaviour
     private void Awake()
     {
         contoled = this;
+        foreach (var skin in skinList) skin.SkinDropProgress.x = PlayerPrefs.GetFloat(skin.SkinName, skin.SkinDropProgress.x);
     }
 
     public int GetTabCount() => skinList.Count;

@@ -146,6 +146,12 @@ public class UISkinProgress : MonoBehaviour
         }
     }
 
+    public void ClaimSkin()
+    {
+        UnlockManager.instance.ClaimSkin(skin);
+        PlayerPrefs.SetInt("SkinIndex" + currentSkinIndex, 1);
+    }
+
     private void AssignProgress()
     {
         currentSkinIndex = (currentIndexOnList % ShopTabHolder.contoled.GetTabCount());

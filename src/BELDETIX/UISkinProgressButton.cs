@@ -15,6 +15,11 @@ public class UISkinProgressButton : MonoBehaviour
 
     public void OnButtonPressed()
     {
+        if (isClaim)
+        {
+            GetComponentInParent<UISkinProgress>().ClaimSkin();
+            return;
+        }
         SkinRVAdsManager.contoled.ShowSkinRvAd();
     }
 }

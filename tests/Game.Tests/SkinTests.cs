@@ -13,7 +13,10 @@ namespace Game.Tests
 {
     public class SkinTests : EngineTest
     {
+        private readonly MaterialCollectionSkinController hub;
         private int[] handled;
+
+        public SkinTests() => hub = Make<MaterialCollectionSkinController>(null, ("skins", Resources.LoadAll<SkinObject>("Blobs")));
 
         private void OnSaveDataHandled(int skin, int collectable) => handled = new[] { skin, collectable };
 
@@ -73,31 +76,67 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LevelAddsProgressToTheShownSkinAndFullProgressMakesItClaimable()
+        public void PlayerShowsTheSavedThenTheChosenSkinAndSkinImagesFollowTheirSkin()
         {
-            Make<AdManager>();
-            Make<SkinRVAdsManager>();
-            var skin = Resources.LoadAll<SkinObject>("Blobs")[0];
-            Make<ShopTabHolder>(null, ("skinList", new[] { skin }.ToList()));
-            var button = Make<UISkinProgressButton>();
-            var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
-                ("rewardText", Make<TextMeshProUGUI>()), ("skinProgressButton", button));
-            EngineHost.Step();
+            var shown = Player();
+            SaveLoad.savedGame.lastUsedSkinIndex = 2;
+            Shop();
+            Assert.Equal(2, shown());
 
-            progress.ProgressSkin();
-            Assert.Contains((int)Math.Round(skin.SkinDropProgress.x * 100), new[] { 5, 10, 15, 20 });
-            Assert.Equal(skin.SkinDropProgress.x, PlayerPrefs.GetFloat("Blob"));
-            Assert.False(button.isClaim);
-
-            skin.SkinDropProgress = new Vector2(.25f, .28f);
-            progress.ProgressSkin();
-            Assert.True(button.isClaim);
-            Assert.Equal(.28f, PlayerPrefs.GetFloat("Blob"));
-            Assert.Equal(1, PlayerPrefs.GetInt("IndexOnList"));
+            var skin = hub.GetSkinObject(SkinType.Premium);
+            var icon = new GameObject("icon", typeof(Image));
+            icon.AddComponent<UISkinSetter>();
+            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
+            skin.SkinSprite = new Sprite();
+            GameObject.Find("SkinSelector").transform.GetChild(1).GetComponent<SkinSelector>().OnCardSelect();
+            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
+            Assert.Equal(1, shown());
         }
 
         [Fact]
-        public void PlayerShowsTheSavedSkinAndSkinImagesFollowTheirSkin()
+        public void SkinProgressSurvivesARestartAndAFullSkinIsClaimedIntoUseOnce()
+        {
+            var shown = Player();
+            Make<AdManager>();
+            Make<SkinRVAdsManager>();
+            UISkinProgressButton button = null;
+            TextMeshProUGUI reward = null;
+            UISkinProgress Screen()
+            {
+                var shop = Shop();
+                Make<ShopTabHolder>(null, ("skinList", new[] { 3, 2, 1, 0 }.Select(shop.GetLockedSkin).ToList()));
+                button = Make<UISkinProgressButton>();
+                var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
+                    ("rewardText", reward = Make<TextMeshProUGUI>()), ("skinProgressButton", button));
+                button.transform.SetParent(progress.transform);
+                EngineHost.Step();
+                return progress;
+            }
+
+            Screen().ProgressSkin();
+            var saved = PlayerPrefs.GetFloat("King");
+            Assert.Contains((int)Math.Round(saved * 100), new[] { 5, 10, 15, 20 });
+            Assert.False(button.isClaim);
+
+            var progress = Screen();
+            var king = ShopTabHolder.contoled.skinList[0];
+            Assert.Equal(saved, king.SkinDropProgress.x);
+            king.SkinDropProgress = new Vector2(.25f, .28f);
+            progress.ProgressSkin();
+            Assert.True(button.isClaim);
+            Assert.Equal(.28f, PlayerPrefs.GetFloat("King"));
+
+            button.OnButtonPressed();
+            Assert.True(king.unlocked);
+            Assert.Equal(InUse.InUse, king.state);
+            Assert.Equal(3, SaveLoad.savedGame.lastUsedSkinIndex);
+            Assert.Equal(3, shown());
+            Assert.Equal(1, PlayerPrefs.GetInt("SkinIndex0"));
+            Screen();
+            Assert.Equal("Collect\nRobot", reward.text);
+        }
+
+        private static Func<int> Player()
         {
             var player = new GameObject("player");
             var gfx = new GameObject("gfx").AddComponent<CharacterGFX>();
@@ -105,18 +144,7 @@ namespace Game.Tests
             for (int i = 0; i < 4; i++) new GameObject("skin" + i).transform.SetParent(gfx.transform);
             EngineHost.SetField(gfx, "parent", gfx.transform);
             player.AddComponent<PlayerCharacterGFXSetter>();
-            SaveLoad.savedGame.lastUsedSkinIndex = 2;
-            var shop = Shop();
-            Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(0, 4).Select(i => gfx.transform.GetChild(i).gameObject.activeSelf));
-
-            var skin = shop.GetLockedSkin(1);
-            Make<MaterialCollectionSkinController>(null, ("skins", new[] { skin }));
-            var icon = new GameObject("icon", typeof(Image));
-            icon.AddComponent<UISkinSetter>();
-            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
-            skin.SkinSprite = new Sprite();
-            GameObject.Find("SkinSelector").transform.GetChild(1).GetComponent<SkinSelector>().OnCardSelect();
-            Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
+            return () => Enumerable.Range(0, 4).Single(i => gfx.transform.GetChild(i).gameObject.activeSelf);
         }
     }
 }

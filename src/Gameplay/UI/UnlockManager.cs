@@ -319,6 +319,12 @@ public class UnlockManager : MonoBehaviour
         selectedSkinRV = true;
     }
 
+    public void ClaimSkin(SkinObject skin)
+    {
+        skin.unlocked = true;
+        skinMain.transform.GetChild(GetCharacterSkinIndex(skin)).GetComponent<SkinSelector>().OnCardSelect();
+    }
+
     public Sprite ReturnImage(bool left)
     {
         return left ? leftImages[unlockLevelIndex] : rightImages[unlockLevelIndex];

@@ -17,11 +17,13 @@ namespace VELMELIX.Entity.CharacterGfxes
         {
             Gfxes = GetComponentsInChildren<CharacterGFX>(true);
             UnlockManager.OnSaveDataHandled += UnlockManagerOnOnSaveDataHandled;
+            UI.MaterialCollectionSkinController.Instance.GetSkinObject(UnlockManager.lastType).OnSkinChange += SkinObjectOnOnSkinChange;
         }
 
         private void OnDestroy()
         {
             UnlockManager.OnSaveDataHandled -= UnlockManagerOnOnSaveDataHandled;
+            UI.MaterialCollectionSkinController.Instance.GetSkinObject(UnlockManager.lastType).OnSkinChange -= SkinObjectOnOnSkinChange;
         }
 
         private void OnDisable()
