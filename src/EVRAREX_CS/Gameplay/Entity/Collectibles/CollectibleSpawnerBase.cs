@@ -120,6 +120,7 @@ namespace VELMELIX.Entity.Collectibles
             go.name = index.ToString();
 
             var c = go.GetComponent<Collectible>();
+            c.OnDestroyed += OnCollectibleDestroy;
             c.ChangeMaterial(m[c.CollectibleCount]);
             _collectibles.Add(c, m[c.CollectibleCount - 1]);
         }
