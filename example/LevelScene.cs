@@ -73,9 +73,6 @@ namespace Example
             Go("Managers", Vector3.zero, null, true, typeof(ColorHolder), typeof(PoolEntity), typeof(GameManager), typeof(LevelManager),
                 typeof(MainMenu), typeof(CoinManager), typeof(WinLoseController), typeof(GameAnalyticsManager));
             var red = ColorHolder.PlayerMaterials[0];
-            CharacterValueManager.CollectibleManagerSo = ScriptableObject.CreateInstance<CollectibleManagerSO>();
-            CharacterValueManager.CollectibleManagerSo.PlayerValue = new[] { red };
-            CharacterValueManager.CollectibleSkinCount = 1;
             BuildUI();
 
             var level = Go("Level", Vector3.zero, null, true, typeof(LevelMotionEngine)).GetComponent<LevelMotionEngine>();

@@ -80,15 +80,15 @@ namespace UnityEngine
         {
             var dir = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if (!Directory.Exists(dir)) return new T[0];
-            return Directory.GetFiles(dir, "*.json").OrderBy(f => f).Select(f => Load<T>(f)).ToArray();
+            return Directory.GetFiles(dir, "*.json").OrderBy(f => f).Select(f => (T)Load(typeof(T), f)).ToArray();
         }
 
         public static Object Load(string path) =>
             EngineHost.objects.FirstOrDefault(g => g.isAsset && g.name == Path.GetFileName(path));
 
-        private static T Load<T>(string file) where T : Object
+        private static Object Load(Type type, string file)
         {
-            var asset = (T)Activator.CreateInstance(typeof(T), true);
+            var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = Path.GetFileNameWithoutExtension(file);
             JsonConvert.PopulateObject(File.ReadAllText(file), asset, new JsonSerializerSettings { ContractResolver = new FieldResolver(), Converters = { new AssetConverter() } });
             return asset;
@@ -117,6 +117,8 @@ namespace UnityEngine
                 if (reader.TokenType == JsonToken.Null) return null;
                 var name = JToken.Load(reader).ToString();
                 if (objectType == typeof(GameObject)) return EngineHost.Prefab(name);
+                var file = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
+                if (File.Exists(file)) return Load(objectType, file);
                 var asset = (Object)Activator.CreateInstance(objectType, true);
                 asset.name = name;
                 return asset;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using SupersonicWisdomSDK;
 using UnityEngine;
 using VELMELIX.Core;
 using VELMELIX.DataHolders;
@@ -32,12 +33,11 @@ namespace Game.Tests
         [Fact]
         public void PlayableLaysOutThePlayersBlocksAtEachHolderAndAnAIsBonusBlocks()
         {
-            var red = Atlas(Color.red, 2f, 3f);
-            CharacterValueManager.CollectibleManagerSo = ScriptableObject.CreateInstance<CollectibleManagerSO>();
-            CharacterValueManager.CollectibleManagerSo.PlayerValue = new[] { red };
-            CharacterValueManager.CollectibleSkinCount = 1;
+            Make<SupersonicWisdom>();
             Make<ColorHolder>();
             Make<PoolEntity>();
+            Make<GameManager>();
+            var red = ColorHolder.PlayerMaterials[0];
             var area = Area(new Vector3(2f, 0.5f, 3f), Vector3.one, new GridSpawnPositionBounds(), 3);
             var bonus = Go("bonus", Vector3.zero).AddComponent<BonusItem>();
             EngineHost.SetField(bonus, "sost", 1);
@@ -52,15 +52,18 @@ namespace Game.Tests
             spawner.AddComponent<MainCollectibleSpawner>().prefab = prefab.gameObject;
             spawner.SetActive(true);
 
-            Raise(typeof(GameManager), "Playable");
+            EngineHost.Run(3);
             var blocks = holders.GetComponentsInChildren<Collectible>();
-            Assert.Equal(4, blocks.Count(b => b.GetComponent<Renderer>().material == red[2] && b.transform.position == area.Position));
-            Assert.Equal(ColorHolder.PlayerMaterials[1].Color, Assert.Single(blocks, b => b.MaterialsMainColor != Color.red).MaterialsMainColor);
+            var field = new Bounds(new Vector3(0f, 0.5f, 5f), new Vector3(8f, 0f, 8f));
+            Assert.Equal(4, blocks.Count(b => b.MaterialsMainColor == red.Color && field.Contains(b.transform.position)));
+            Assert.Equal(ColorHolder.PlayerMaterials[1].Color, Assert.Single(blocks, b => b.MaterialsMainColor != red.Color).MaterialsMainColor);
+            area.transform.position = blocks[0].transform.position;
             Raise(typeof(CharacterPassableHandler), "OnCharacterStageChange", Atlas(Color.blue, 5f, 5f), area, true, new List<ICollectible>(), 1);
             EngineHost.Step();
             blocks = holders.GetComponentsInChildren<Collectible>();
-            Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == Color.red));
+            Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == red.Color));
             Assert.Single(blocks, b => b.MaterialsMainColor == Color.blue && b.transform.position == new Vector3(5f, 0.5f, 5f));
+            Assert.Equal(blocks.Length, CollectibleSpawnerBase.BallCount);
         }
 
         [Fact]
