@@ -26,6 +26,14 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
         {
             base.Awake();
         }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            _colorSelector.OnColorSet -= ColorSelectorOnOnColorSet;
+            CharacterCollectibleHandler = GetComponentInChildren<ICharacterCollectibleHandler>();
+            (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector.OnColorSet += ColorSelectorOnOnColorSet;
+        }
         
         protected override void OnTriggerEndPassable(bool standings)
         {

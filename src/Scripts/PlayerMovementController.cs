@@ -1,10 +1,11 @@
 using System;
 using VELMELIX.Actions.Movement;
+using VELMELIX.Entity.Control;
 using UnityEngine;
 
 namespace VELMELIX.Entity
 {
-    public class PlayerMovementController : MonoBehaviour, IInputReceiver
+    public class PlayerMovementController : MonoBehaviour, IInputReceiver, IInputManager
     {
         public static PlayerMovementController Instance { get; private set; }
 
@@ -34,6 +35,8 @@ namespace VELMELIX.Entity
             transform.forward = new Vector3(input.x, 0f, input.y);
             _movementBase.MovePlayer(input.normalized, false);
         }
+
+        public void SetEnabled(bool enabled) => this.enabled = enabled;
 
         private static float Axis(string positive, string negative) => (Input.GetKey(positive) ? 1f : 0f) - (Input.GetKey(negative) ? 1f : 0f);
     }

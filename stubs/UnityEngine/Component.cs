@@ -91,7 +91,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)method.Invoke(this, value == null ? Array.Empty<object>() : new[] { value }));
+            return method.Invoke(this, value == null ? Array.Empty<object>() : new[] { value }) is IEnumerator routine ? StartCoroutine(routine) : null;
         }
 
         public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);

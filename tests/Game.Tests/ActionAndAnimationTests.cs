@@ -43,20 +43,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheGameEndStopsTheActionsOfEveryCharacter()
-        {
-            var (first, firstScheduler, firstMovement) = Character();
-            var (second, _, secondMovement) = Character();
-            EngineHost.Step();
-            first.StartAction(ActionType.Movement);
-            second.StartAction(ActionType.Movement);
-            EventDelegator.InvokeEvent(GameFlow.GameEnd);
-            Assert.False(firstMovement.enabled);
-            Assert.False(secondMovement.enabled);
-            Assert.Null(firstScheduler.CurrentAction);
-        }
-
-        [Fact]
         public void AnAnimationSetsItsTriggerAndShowsItsObjectsInsteadOfThePreviousOnes()
         {
             var type = typeof(AnimationController).GetNestedType("AnimationInfoHolder", BindingFlags.NonPublic);

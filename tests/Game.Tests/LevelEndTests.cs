@@ -3,10 +3,13 @@ using GameCore;
 using SuperPupSystems.Helper;
 using UnityEngine;
 using VELMELIX;
+using VELMELIX.Actions.Movement;
+using VELMELIX.Controllers.Playables;
 using VELMELIX.Core;
 using VELMELIX.Actions.Events.Environment.LevelEnd;
 using VELMELIX.Data;
 using VELMELIX.Data.ThirdParty.GameAnalytics;
+using VELMELIX.Entity;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Destroyers;
 using VELMELIX.Entity.Environment;
@@ -15,6 +18,7 @@ using VELMELIX.Entity.Gravitational;
 using VELMELIX.GoldenRush;
 using VELMELIX.Sound;
 using VELMELIX.UI.Stage.Visuals.UIAnim;
+using VELMELIX.UI.New;
 using VELMELIX.Utility;
 using TMPro;
 using Xunit;
@@ -119,10 +123,18 @@ namespace Game.Tests
             var paid = 0;
             Action<int, float> onReward = (amount, time) => paid = amount;
             PlayerLevelEndBehaviour.OnRewardMany += onReward;
+            var ends = 0;
+            Action onGameEnd = () => ends++;
+            EventDelegator.RegisterEvent(GameFlow.GameEnd, onGameEnd);
+            var racer = new GameObject("racer", typeof(MovementBase), typeof(ActionSchduler), typeof(ActionController));
+            EngineHost.Step();
+            racer.GetComponent<ActionController>().StartAction(ActionType.Movement);
             body.GetComponent<PlayerController>().jumpHeight = 9;
             Trigger(rig.transform.position = new Vector3(0, 0, 10), Atlas(Color.red));
             EngineHost.RunFor(0.5f);
             PlayerLevelEndBehaviour.OnRewardMany -= onReward;
+            EventDelegator.UnRegisterEvent(GameFlow.GameEnd, onGameEnd);
+            Assert.True(ends == 1 && !racer.GetComponent<MovementBase>().enabled);
             Assert.Equal(new Vector3(0, 5, 100), body.transform.position);
             Assert.True(!body.activeSelf && body.GetComponent<PlayerController>().jumpHeight == 0);
             Assert.True(endCanvas.activeSelf && !gameCanvas.activeSelf);
@@ -148,23 +160,65 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AIReachingTheEndCountsTheStageAndReportsItsColours()
+        public void ReviveScreenNoGoesOnAndRvWinsWithTheDoubledRewardOnlyAfterACompletedVideo()
+        {
+            Player();
+            Make<LevelManager>();
+            body.GetComponent<CharacterCollectibleHandler>().HandleCollect(null, default, 3);
+            UnityAdsManager.SetAdAvailable(true);
+            Trigger(Vector3.zero).tag = "DeadPlayer";
+            EngineHost.Run(2);
+            var worked = "";
+            var paid = 0;
+            Action<bool, Action> onWorked = (rv, _) => worked += rv;
+            Action<int, float> onReward = (amount, time) => paid = amount;
+            PlayerLevelEndBehaviour.OnRvWorked += onWorked;
+            PlayerLevelEndBehaviour.OnRewardMany += onReward;
+            var rv = Make<ReviveRVButton>();
+            Make<ReviveNoButton>().OnClick();
+            rv.OnClick();
+            Assert.False(endCanvas.activeSelf);
+            IronSourceMediation.SetRewardAvailable(true);
+            rv.OnClick();
+            PlayerLevelEndBehaviour.OnRvWorked -= onWorked;
+            PlayerLevelEndBehaviour.OnRewardMany -= onReward;
+            Assert.Equal("FalseTrue", worked);
+            Assert.True(endCanvas.activeSelf && endModel.lastTrigger == "special");
+            Assert.Equal(160, paid);
+            Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void AIReachingAStandingsStageKicksOutEndsAndRecoloursOnlyItself()
         {
             VELMELIXUserData.CurrentStage = 0;
             Make<GameAnalyticsManager>();
             var ai = Child(Level(), "ai").gameObject;
+            var input = body.AddComponent<PlayerMovementController>();
+            input.enabled = false;
             ai.AddComponent<Rigidbody>();
             ai.AddComponent<BoxCollider>();
+            var aiColour = Child(ai.transform).gameObject.AddComponent<ColorSelector>();
+            aiColour.gameObject.AddComponent<AICharacterCollectibleHandler>();
             ai.AddComponent<AILevelEndBehaviour>();
             var reported = (Color.clear, Color.clear);
+            var kickOuts = 0;
             Action<Color, Color> onFall = (c, m) => reported = (c, m);
+            Action onKickOut = () => kickOuts++;
             AILevelEndBehaviour.OnDestroyFromFall += onFall;
+            AILevelEndBehaviour.OnPlayerKickOut += onKickOut;
             var atlas = Atlas(Color.red);
-            Trigger(Vector3.zero, atlas);
+            var end = Trigger(Vector3.zero, atlas);
+            end.transform.SetParent(Child(null));
+            EngineHost.SetField(end.AddComponent<StandingStage>(), "standingText", Make<TextMeshProUGUI>());
             EngineHost.RunFor(0.5f);
             AILevelEndBehaviour.OnDestroyFromFall -= onFall;
+            AILevelEndBehaviour.OnPlayerKickOut -= onKickOut;
             Assert.Equal(2, VELMELIXUserData.CurrentStage);
             Assert.Equal((Color.red, atlas.Mat.color), reported);
+            Assert.True(kickOuts == 1 && input.enabled);
+            Assert.Same(atlas, aiColour.CurrentColor);
+            Assert.Equal(Color.blue, body.GetComponent<ColorSelector>().CurrentColor.Color);
         }
 
         [Fact]

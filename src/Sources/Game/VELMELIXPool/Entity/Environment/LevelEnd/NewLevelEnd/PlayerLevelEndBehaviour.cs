@@ -78,6 +78,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         {
             ActionController.StopAllActions();
             OnEndGame?.Invoke();
+            EventDelegator.InvokeEvent(GameFlow.GameEnd);
             _spawnPoint.RevertClouds();
             
             _mover.PlayerMover.ResetDefaults();
@@ -132,6 +133,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
                     return;
                 }
                 OnEndGame?.Invoke();
+                EventDelegator.InvokeEvent(GameFlow.GameEnd);
                 UnityAdsManager.Instance.Show(tr =>
                 {
                     print("1111111111");

@@ -1,9 +1,15 @@
 using System;
+using UnityEngine;
 
 namespace VELMELIX.UI.New
 {
-    public static class ReviveNoButton
+    public class ReviveNoButton : MonoBehaviour
     {
         public static event Action OnRvDecline;
+
+        public void OnClick()
+        {
+            OnRvDecline?.Invoke();
+        }
     }
 }

@@ -1,9 +1,15 @@
 using System;
+using UnityEngine;
 
 namespace VELMELIX.UI.New
 {
-    public static class ReviveRVButton
+    public class ReviveRVButton : MonoBehaviour
     {
         public static event Action OnRvAccept;
+
+        public void OnClick()
+        {
+            IronSourceMediation.Instance.ShowRewardedAd(() => OnRvAccept?.Invoke());
+        }
     }
 }

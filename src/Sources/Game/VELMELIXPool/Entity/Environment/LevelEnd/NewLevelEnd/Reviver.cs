@@ -1,9 +1,15 @@
 using System;
+using UnityEngine;
 
 namespace VELMELIX.UI.New
 {
-    public static class Reviver
+    public class Reviver : MonoBehaviour
     {
         public static event Action<bool> OnRevive;
+
+        public void OnClick()
+        {
+            OnRevive?.Invoke(true);
+        }
     }
 }
