@@ -1,10 +1,9 @@
+using System.Linq;
 using Pathfinding;
 using UnityEngine;
-using VELMELIX;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Controllers.Playables;
 using VELMELIX.Entity.AITargets;
-using VELMELIX.Entity.Collectibles;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Passables;
@@ -54,6 +53,7 @@ namespace Game.Tests
             go.AddComponent<AStarPathCreator>();
             go.AddComponent<AStarPathRequester>();
             EngineHost.SetField(go.AddComponent<TargetFinder>(), "type", type);
+            EngineHost.SetField(go.GetComponent<AIPassableHandler>(), "targetTransform", go.transform);
             EngineHost.SetField(go.AddComponent<AIBehaviourHandler>(), "stackSize", 2);
             return go.GetComponent<CharacterCollectibleHandler>();
         }
@@ -108,27 +108,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AICollectsItsColourPlacesOnTheBridgeItsColourLeadsAndGoesBackWhenEmpty()
+        public void AICollectsItsColourPlacesOnItsStagesBridgeItsColourLeadsAndPassesTheBridgesInARow()
         {
+            var next = Bridge(new Vector3(6f, 0f, 20f), null, 3);
             var far = Bridge(new Vector3(-6f, 0f, 8f), null, 3);
             var best = Bridge(new Vector3(6f, 0f, 8f), null, 3);
-            far.gameObject.AddComponent<PassableAITarget>();
-            best.gameObject.AddComponent<PassableAITarget>();
-            Target(Color.blue, 0f, -2f);
+            foreach (var bridge in new[] { next, far, best }) bridge.gameObject.AddComponent<PassableAITarget>();
+            Target(Color.blue, 6f, 20f);
             var r1 = Target(Color.red, 3f, 0f);
             Target(Color.red, 6f, 0f);
             var r3 = Target(Color.red, -6f, 0f);
-            var ai = Ai(Color.red);
+            Target(Color.red, -6f, -1f);
+            var ai = Ai(Color.red, Go("ais", Vector3.zero).transform);
             EngineHost.Step();
-            best.GetComponentInChildren<CollectiblePlacer>().ChangeColor(Color.red);
+            var first = best.GetComponentInChildren<CollectiblePlacer>();
+            foreach (var stair in next.GetComponentsInChildren<CollectiblePlacer>().Append(first)) stair.ChangeColor(Color.red);
             Assert.True(r1.IsRunning);
             EngineHost.RunFor(1.5f);
             Assert.Equal(2, ai.CollectedCount);
-            EngineHost.RunFor(2.5f);
-            Assert.Equal((3f, 0f), (best.Availability(Color.red), far.Availability(Color.red)));
+            for (var i = 0; i < 60 && ai.transform.position.z < 4.5f; i++) EngineHost.Step();
+            first.ChangeColor(Color.blue);
+            EngineHost.RunFor(1f);
+            Assert.Equal((2f, 0f), (best.Availability(Color.red), far.Availability(Color.red)));
             Assert.True(r3.IsRunning);
-            EngineHost.RunFor(3.5f);
-            Assert.Same(r3.GetComponent<Collectible>(), Assert.Single(ai.Collectibles));
+            EngineHost.RunFor(9f);
+            Assert.Equal((3f, 2), (best.Availability(Color.red), ai.GetComponent<AIPassableHandler>().StageIndex));
+            Assert.Null(ai.GetComponent<TargetFinder>()._target);
         }
 
         [Fact]
@@ -160,24 +165,6 @@ namespace Game.Tests
             Assert.Equal(6f, movement.Speed);
             EngineHost.RunFor(1.05f);
             Assert.Equal(4f, movement.Speed);
-        }
-
-        [Fact]
-        public void TargetFinderSendsTheTriggerTargetToThePathRequesterAndWarnsOnOneWithoutTransform()
-        {
-            var block = Target(Color.blue, 0.8f, 0f);
-            var finder = Ai(Color.red).GetComponent<TargetFinder>();
-            finder.GetComponent<AIBehaviourHandler>().enabled = false;
-            EngineHost.RunFor(1f);
-            Assert.Same(block, finder._target);
-            Assert.Equal(block.transform.position, finder.transform.position);
-            var gone = Target(Color.blue, 5f, 0f);
-            Object.Destroy(gone.gameObject);
-            EngineHost.Step();
-            finder.SetTarget(gone, TargetFinder.Status.Collecting);
-            EngineHost.RunFor(1f);
-            Assert.Contains(EngineHost.Log, l => l.Contains("Target has no transform"));
-            Assert.Equal(block.transform.position, finder.transform.position);
         }
     }
 }

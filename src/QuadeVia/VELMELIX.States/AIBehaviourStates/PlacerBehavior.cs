@@ -104,8 +104,10 @@ namespace VELMELIX.States.AIBehaviourStates {
         }
         private void GetPassables() {
             var position = collectibleHandler.GetCharacterScriptRef().transform.position;
-            _passableInformations = UnityEngine.Object.FindObjectsOfType<PassableBase>()
+            var ahead = UnityEngine.Object.FindObjectsOfType<PassableBase>()
                 .Where(p => Vector3.Dot(p.transform.position - position, p.transform.forward) < 0f).ToArray();
+            _passableInformations = ahead.Where(p => !ahead.Any(q =>
+                Vector3.Dot(p.GetComponentInChildren<CollectiblePlacer>().transform.position - q.transform.position, q.transform.forward) < 0f)).ToArray();
         }
 
         private enum LastPlayerInteraction {

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace VELMELIX.Entity.AITargets
 {
-    public abstract class AITarget : MonoBehaviour, IAITarget, ITargetProvider
+    public abstract class AITarget : MonoBehaviour, IAITarget
     {
         [SerializeField] protected Transform[] targets;
 
@@ -37,7 +37,5 @@ namespace VELMELIX.Entity.AITargets
         public void LocalIncreaseRun() => LocalRunningToTargetCount++;
 
         public void LocalDecreaseRun() => LocalRunningToTargetCount--;
-
-        public IAITarget Target => this;
     }
 }

@@ -45,7 +45,7 @@ namespace VELMELIX.Entity.Collectibles.Collectors
          [SerializeField] private System.Collections.Generic.List<BonusItem> bonuses = new System.Collections.Generic.List<BonusItem>();
 
          protected System.Collections.Generic.Stack<CollectiblePlacer> Stairs => new System.Collections.Generic.Stack<CollectiblePlacer>(FindObjectsOfType<CollectiblePlacer>()
-             .Where(p => p.Color != color && CollectedCount > 0)
+             .Where(p => p.Color != color && CollectedCount > 0 && Vector3.Dot(p.GetComponent<Collider>().bounds.ClosestPoint(transform.position) - transform.position, transform.forward) > 0f)
              .OrderByDescending(p => Vector3.Distance(p.transform.position, transform.position)).DefaultIfEmpty());
 
          public System.Collections.Generic.List<BonusItem> Bonuses => bonuses;
