@@ -13,7 +13,6 @@ namespace Game.Tests
     {
         public CoinTests()
         {
-            CoinAnimation.LevelCash = 0;
             IronSourceMediation.SetRewardAvailable(false);
         }
 
@@ -62,24 +61,6 @@ namespace Game.Tests
             EngineHost.RunFor(1f);
             Assert.Equal(0, container.transform.childCount);
             Assert.Equal("8", shown.text);
-        }
-
-        [Fact]
-        public void CoinAnimationCountsItsTextUpAsTheCoinsArriveAndTheLastBringsItToTheEnd()
-        {
-            CoinAnimation.LevelCash = 10;
-            var anim = Make<CoinAnimation>(null, ("target", new GameObject("cash").transform), ("coinImagePrefab", EngineHost.Prefab("coin").AddComponent<UICoinImage>()),
-                ("animatedCoinAmount", 4), ("timePerCoin", 0.1f));
-            var text = new GameObject("text").AddComponent<TextMeshProUGUI>();
-            text.text = "5";
-            anim.PlayAnimationWithParam(text, false);
-            var seen = new List<string> { text.text };
-            for (int i = 0; i < 60; i++)
-            {
-                EngineHost.Step();
-                if (seen[^1] != text.text) seen.Add(text.text);
-            }
-            Assert.Equal(new[] { "5", "8", "11", "14", "15" }, seen);
         }
 
         private static (BonusLevelEnd, CoinManager) Bonus(CoinAnimation3D animation = null)

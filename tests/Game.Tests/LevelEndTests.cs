@@ -53,7 +53,7 @@ namespace Game.Tests
             return t;
         }
 
-        private static AtlasHolderSO Atlas(Color c)
+        internal static AtlasHolderSO Atlas(Color c)
         {
             var atlas = ScriptableObject.CreateInstance<AtlasHolderSO>();
             EngineHost.SetField(atlas, "color", c);
@@ -61,7 +61,7 @@ namespace Game.Tests
             return atlas;
         }
 
-        private static GameObject Trigger(Vector3 at, AtlasHolderSO endAtlas = null)
+        internal static GameObject Trigger(Vector3 at, AtlasHolderSO endAtlas = null)
         {
             var go = new GameObject("trigger");
             go.AddComponent<BoxCollider>().isTrigger = true;
@@ -89,7 +89,7 @@ namespace Game.Tests
             return level.transform;
         }
 
-        private GameObject Player()
+        internal GameObject Player()
         {
             var rig = Child(Level(), "rig").gameObject;
             rig.SetActive(false);
@@ -104,7 +104,6 @@ namespace Game.Tests
             foreach (var (field, value) in new (string, object)[] { ("player", body.transform), ("playerT", rig.transform), ("animator", endModel), ("_spawnPoint", spawn), ("level", level),
                          ("crowdManager", Make<CrowdManager>()), ("currencyProcessor", Make<CurrencyProcessor>()), ("ps", new GameObject().AddComponent<ParticleSystem>()) })
                 EngineHost.SetField(end, field, value);
-            Make<CoinManager>();
             rig.SetActive(true);
             return rig;
         }

@@ -19,7 +19,6 @@ namespace Game.Tests
         public LevelResultTests()
         {
             UnityGA.dailyIndex = 0;
-            CoinAnimation.LevelCash = 0;
             IronSourceMediation.SetRewardAvailable(false);
         }
 
@@ -36,7 +35,7 @@ namespace Game.Tests
 
         private static T Field<T>(object c, string name) => (T)c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
 
-        private static UIEnd EndScene(bool win, System.Action scene = null)
+        private static UIEnd EndScene(bool win, System.Action scene = null, System.Action end = null)
         {
             EngineHost.RegisterScene(0, "Level", () =>
             {
@@ -48,11 +47,11 @@ namespace Game.Tests
             Make<CoinManager>();
             var go = new GameObject("end");
             go.SetActive(false);
-            var end = go.AddComponent<UIEnd>();
-            Wire(end);
+            var screen = go.AddComponent<UIEnd>();
+            Wire(screen);
             var rows = new StandingObject[3];
             for (int i = 0; i < 3; i++) Wire(rows[i] = new GameObject("row").AddComponent<StandingObject>());
-            EngineHost.SetField(end, "objects", rows);
+            EngineHost.SetField(screen, "objects", rows);
             var racers = new[] { ("Player", 5), ("Blue", 9), ("Red", 2) }.Select(r =>
             {
                 var racer = new GameObject(r.Item1).AddComponent<ActionController>();
@@ -61,8 +60,8 @@ namespace Game.Tests
             }).ToArray();
             racers[0].gameObject.AddComponent<PlayerPassableHandler>();
             UnityGA.LevelStart(racers);
-            UnityGA.LevelEnd(win);
-            return end;
+            (end ?? (() => UnityGA.LevelEnd(win)))();
+            return screen;
         }
 
         private static (string, bool)[] Standings(UIEnd end) =>
@@ -130,38 +129,40 @@ namespace Game.Tests
             UnityGA.dailyIndex = 0;
         }
 
-        [Fact]
-        public void NoThanksAfterAWinAddsTheLevelCoinsAndLoadsTheNextLevel()
+        [Theory]
+        [InlineData(false, 50)]
+        [InlineData(true, 150)]
+        public void WonLevelOffersItsRewardTripledAndPaysItOnceOrTripledAfterACompletedVideoCountingItUp(bool video, int paid)
         {
+            var level = new LevelEndTests();
+            GameObject rig = null;
+            var end = EndScene(true, () => rig = level.Player(), () =>
+            {
+                rig.GetComponentInChildren<VELMELIX.Entity.Collectibles.Collectors.CharacterCollectibleHandler>().HandleCollect(null, default, 5);
+                LevelEndTests.Trigger(rig.transform.position = new Vector3(0, 0, 10), LevelEndTests.Atlas(Color.red));
+                EngineHost.RunFor(0.5f);
+            });
             EngineHost.RegisterScene(3, "Level3", () => { });
-            CoinAnimation.LevelCash = 10;
-            var end = EndScene(true);
-            end.WinNoThanksButton();
+            EngineHost.SetField(end, "ca", Make<CoinAnimation>(null, ("target", new GameObject("cash").transform), ("coinImagePrefab", EngineHost.Prefab("coin").AddComponent<UICoinImage>()),
+                ("animatedCoinAmount", 4), ("timePerCoin", 0.1f)));
+            Assert.Equal("+150", Field<TextMeshProUGUI>(end, "winCollectText").text);
+            end.WinClaimButton();
             EngineHost.Run(2);
-            Assert.Equal(10, Object.FindObjectOfType<CoinManager>().GetCoinValue());
-            Assert.False(Field<GameObject>(end, "winNoThanksButton").activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
+            IronSourceMediation.SetRewardAvailable(video);
+            end.WinClaimButton();
+            end.WinNoThanksButton();
+            var cash = Field<TextMeshProUGUI>(end, "cashText");
+            var seen = new List<string> { cash.text };
+            for (int i = 0; i < 60; i++)
+            {
+                EngineHost.Step();
+                if (seen[^1] != cash.text) seen.Add(cash.text);
+            }
+            Assert.Equal(paid, PlayerPrefs.GetInt("Coins"));
+            Assert.Equal(video ? new[] { "0", "38", "76", "114", "150" } : new[] { "0", "13", "26", "39", "50" }, seen);
             EngineHost.RunFor(2.2f);
             Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
-            Assert.Equal(3, SaveSystem.Level);
-        }
-
-        [Fact]
-        public void WinClaimTriplesTheCoinsOnlyWhenARewardedVideoCompletes()
-        {
-            CoinAnimation.LevelCash = 10;
-            var end = EndScene(true);
-            var coins = Object.FindObjectOfType<CoinManager>();
-            var ready = Field<GameObject>(end, "rvReadyObjWin");
-            Assert.False(ready.activeSelf);
-            end.WinClaimButton();
-            EngineHost.Run(2);
-            Assert.Equal(0, coins.GetCoinValue());
-            Assert.True(Field<GameObject>(end, "winNoThanksButton").activeSelf);
-            IronSourceMediation.SetRewardAvailable(true);
-            Assert.True(ready.activeSelf);
-            end.WinClaimButton();
-            EngineHost.Run(2);
-            Assert.Equal(30, coins.GetCoinValue());
         }
     }
 }

@@ -5,9 +5,23 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 {
     public class CurrencyProcessor : MonoBehaviour
     {
+        private void OnEnable()
+        {
+            PlayerLevelEndBehaviour.OnRewardMany += OnRewardMany;
+        }
+
+        private void OnDisable()
+        {
+            PlayerLevelEndBehaviour.OnRewardMany -= OnRewardMany;
+        }
+
+        private void OnRewardMany(int amount, float time)
+        {
+            CoinAnimation.LevelCash = amount;
+        }
+
         public void Execute(RvRequest request)
         {
-            FindObjectOfType<CoinManager>().AddCoin(request.Amount);
         }
 
         public void Execute(SaveCurrency request)
