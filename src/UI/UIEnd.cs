@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using VELMELIX.Entity.Ads;
 using VELMELIX.Controllers.Playables;
 using VELMELIX.Core;
+using VELMELIX.Save;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -201,7 +202,14 @@ namespace VELMELIX.UI
 		private IEnumerator WaitForSwitchPanel()
 		{
 			yield return new WaitForSeconds(2f);
-			LoadLevel();
+			if (succesfull && SaveSystem.LastKeyTookLevelIndex == SaveSystem.Level)
+			{
+				UIManager.instance.EndToChestCanvas();
+				yield return null;
+				FindObjectOfType<ChestManager>().AddExtraKeys();
+			}
+			else
+				LoadLevel();
 		}
 		public void LoadLevel()
 		{

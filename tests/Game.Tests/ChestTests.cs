@@ -16,109 +16,100 @@ namespace Game.Tests
         private Button adButton, continueButton, noThanks;
         private Image[] keyRow;
 
-        private ChestManager Room()
+        private ChestManager Room(Transform canvas)
         {
             adButton = new GameObject("ad", typeof(Button), typeof(UIChestAdButton)).GetComponent<Button>();
             continueButton = Make<Button>();
             new GameObject("label", typeof(TextMeshProUGUI)).transform.SetParent(continueButton.transform);
             noThanks = Make<Button>();
+            var holder = Make<UINoThanksHolder>(null, ("noThanksButton", noThanks), ("showAutomatic", true));
             var room = Make<ChestManager>("room", ("maxKeyCount", 3), ("adButton", adButton.GetComponent<UIChestAdButton>()),
-                ("noThanksHolder", Make<UINoThanksHolder>(null, ("noThanksButton", noThanks))), ("continueButton", continueButton));
+                ("noThanksHolder", holder), ("continueButton", continueButton));
             room.OnKeyAmountChanged += keys.Add;
             var row = Make<UIChestKeyLayout>(null, ("chestManager", room), ("filledKey", filled));
             keyRow = Enumerable.Range(0, 3).Select(i => new GameObject("key", typeof(Image)).GetComponent<Image>()).ToArray();
-            foreach (var key in keyRow) key.transform.SetParent(row.transform);
-            EngineHost.Step();
+            foreach (var t in new Component[] { room, row, holder }.Concat(keyRow)) t.transform.SetParent(t is Image ? row.transform : canvas);
             return room;
         }
 
-        [Fact]
-        public void EachKeyFillsTheRowAndTheLastBringsBackTheAdButtonAndContinue()
+        private static (UIChest, Animator, TextMeshProUGUI, GameObject) Chest(ChestManager room)
         {
-            var room = Room();
-            var finished = 0;
-            room.OnKeysFinished += () => finished++;
-            noThanks.onClick.Invoke();
-            Assert.False(adButton.gameObject.activeSelf);
-            Assert.Contains("FirebaseAnalytics.LogEvent(NoThanksGiveUp, Ad_type=Chest)", EngineHost.Log);
-
-            room.NextState();
-            room.NextState();
-            Assert.Equal(new[] { true, true, false }, keyRow.Select(k => k.sprite == filled));
-            Assert.Equal(0, finished);
-            Assert.False(room.CanOpen());
-
-            room.NextState();
-            EngineHost.Step();
-            Assert.Equal(new[] { 1, 2, 3 }, keys);
-            Assert.Equal(1, finished);
-            Assert.True(room.CanOpen());
-            Assert.True(adButton.gameObject.activeSelf);
-            Assert.True(continueButton.interactable);
+            var popup = Make<UIChestRewardPopup>(null, ("collectableImage", Make<Image>()), ("rewardHolder", new GameObject("holder").transform));
+            var text = Make<TextMeshProUGUI>();
+            var reward = Make<UIChestReward>(null, ("coinIcon", Make<Image>()), ("coinAmountText", text), ("collectibleIcon", Make<Image>()),
+                ("chestRewardPopup", popup), ("chestManager", room));
+            reward.gameObject.SetActive(false);
+            popup.gameObject.SetActive(false);
+            var animator = Make<Animator>();
+            return (Make<UIChest>(null, ("animator", animator), ("chestManager", room), ("chestReward", reward)), animator, text, popup.gameObject);
         }
 
         [Fact]
-        public void ExtraKeysNeedACompletedRewardedVideo()
+        public void AWonLevelWithAllItsKeysTakenLeadsToTheRoomWhereEachChestUsesAKeyPaysOnceAndNoThanksGoesOn()
         {
             IronSourceMediation.SetRewardAvailable(false);
-            Room();
+            ChestManager room = null;
+            var end = LevelResultTests.EndScene(true, () =>
+            {
+                Keys(0f, 0f, 0f);
+                new GameObject("player", typeof(CharacterController)) { tag = "Player" };
+                var canvas = new GameObject("chests");
+                Make<UIManager>(null, ("chestCanvas", canvas));
+                room = Room(canvas.transform);
+                canvas.SetActive(false);
+            });
+            EngineHost.RegisterScene(3, "Level3", () => { });
+            end.WinNoThanksButton();
+            EngineHost.RunFor(2.1f);
+            Assert.Equal(new[] { 3 }, keys);
+            Assert.All(keyRow, k => Assert.Same(filled, k.sprite));
+            Assert.False(continueButton.interactable);
+            var coins = PlayerPrefs.GetInt("Coins");
+
+            var chests = Enumerable.Range(0, 6).Select(_ => Chest(room)).ToArray();
+            chests[0].Item1.OnButtonPressed();
+            for (int i = 0; i < 4; i++)
+            {
+                chests[i].Item1.OnButtonPressed();
+                EngineHost.RunFor(0.4f);
+            }
+            Assert.Equal(new[] { "+50", "+100", "+25", "" }, chests.Take(4).Select(c => c.Item3.text));
+            Assert.Null(chests[3].Item2.lastTrigger);
+            Assert.Equal(new[] { 3, 2, 1, 0 }, keys);
+            Assert.All(keyRow, k => Assert.Null(k.sprite));
+            EngineHost.RunFor(1.5f);
+            Assert.Equal(coins + 175, PlayerPrefs.GetInt("Coins"));
+            Assert.False(chests[0].Item4.activeSelf);
+            Assert.True(adButton.gameObject.activeSelf && continueButton.interactable && noThanks.gameObject.activeInHierarchy);
+
             var ads = adButton.gameObject.AddComponent<ChestAdManager>();
             ads.ShowExtraKeyAdd();
-            Assert.Empty(keys);
-            Assert.False(adButton.interactable);
-
+            Assert.True(keys.Count == 4 && !adButton.interactable);
             IronSourceMediation.SetRewardAvailable(true);
             EngineHost.Step();
             Assert.True(adButton.interactable);
             ads.ShowExtraKeyAdd();
-            Assert.Equal(new[] { 3 }, keys);
-            Assert.All(keyRow, k => Assert.Same(filled, k.sprite));
-        }
-
-        [Fact]
-        public void ChestOpensOnceAndShowsTheNextRewardOfTheListInTurn()
-        {
-            var room = Room();
-            (UIChest, Animator, TextMeshProUGUI, GameObject) Chest()
+            for (int i = 3; i < 6; i++)
             {
-                var popup = Make<UIChestRewardPopup>(null, ("collectableImage", Make<Image>()), ("rewardHolder", new GameObject("holder").transform));
-                var text = Make<TextMeshProUGUI>();
-                var reward = Make<UIChestReward>(null, ("coinIcon", Make<Image>()), ("coinAmountText", text), ("collectibleIcon", Make<Image>()),
-                    ("chestRewardPopup", popup), ("chestManager", room));
-                reward.gameObject.SetActive(false);
-                popup.gameObject.SetActive(false);
-                var animator = Make<Animator>();
-                return (Make<UIChest>(null, ("animator", animator), ("chestManager", room), ("chestReward", reward)), animator, text, popup.gameObject);
+                chests[i].Item1.OnButtonPressed();
+                EngineHost.RunFor(0.4f);
             }
-
-            var (first, animator, text, popup) = Chest();
-            first.OnButtonPressed();
-            first.OnButtonPressed();
-            Assert.Equal("Shake", animator.lastTrigger);
-            EngineHost.RunFor(0.4f);
-            Assert.Equal("Open", animator.lastTrigger);
-            Assert.Equal("+50", text.text);
             EngineHost.RunFor(1.5f);
-            Assert.True(popup.activeSelf);
-            for (int i = 0; i < 3; i++) room.NextState();
-            EngineHost.RunFor(1.1f);
-            Assert.False(popup.activeSelf);
+            Assert.Equal(new[] { 3, 2, 1, 0, 3, 2, 1, 0 }, keys);
+            Assert.Equal(coins + 500, PlayerPrefs.GetInt("Coins"));
+            Assert.Equal(6, EngineHost.Log.Count(l => l.Contains("LogEvent(ChestOpened")));
 
-            (first, _, text, _) = Chest();
-            first.OnButtonPressed();
-            EngineHost.RunFor(0.4f);
-            Assert.Equal("+100", text.text);
-            Assert.Equal(new[] { "FirebaseAnalytics.LogEvent(ChestOpened, ChestType=Coin, ChestCount=1)", "FirebaseAnalytics.LogEvent(ChestOpened, ChestType=Coin, ChestCount=2)" },
-                EngineHost.Log.Where(l => l.Contains("ChestOpened")));
+            noThanks.onClick.Invoke();
+            EngineHost.Step();
+            Assert.Contains("FirebaseAnalytics.LogEvent(NoThanksGiveUp, Ad_type=Chest)", EngineHost.Log);
+            Assert.Equal(3, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         }
 
-        [Fact]
-        public void PlayerTakesEachLevelKeyOnceAndTheLastKeyBringsAChest()
+        private static ChestUnlocker[] Keys(params float[] xs)
         {
             var handler = new GameObject("keys");
             handler.SetActive(false);
-            var took = 0;
-            var unlockers = new[] { 0f, 5f }.Select(x =>
+            var unlockers = xs.Select(x =>
             {
                 var key = new GameObject("key", typeof(BoxCollider), typeof(ParticleSystem));
                 key.GetComponent<BoxCollider>().isTrigger = true;
@@ -126,11 +117,20 @@ namespace Game.Tests
                 key.transform.position = new Vector3(x, 0, 0);
                 var unlocker = key.AddComponent<ChestUnlocker>();
                 EngineHost.SetField(unlocker, "stars", key.GetComponent<ParticleSystem>());
-                unlocker.OnKeyTook += () => took++;
                 return unlocker;
             }).ToArray();
             EngineHost.SetField(handler.AddComponent<KeyHandler>(), "chestPrefab", EngineHost.Prefab("Chest"));
             handler.SetActive(true);
+            return unlockers;
+        }
+
+        [Fact]
+        public void PlayerTakesEachLevelKeyOnceAndTheLastKeyBringsAChest()
+        {
+            var took = 0;
+            var unlockers = Keys(0f, 5f);
+            foreach (var unlocker in unlockers) unlocker.OnKeyTook += () => took++;
+            var handler = unlockers[0].transform.parent;
             new GameObject("ai", typeof(CharacterController));
             var player = new GameObject("player", typeof(CharacterController)) { tag = "Player" };
             player.transform.position = new Vector3(0, 0, 20);
@@ -143,13 +143,14 @@ namespace Game.Tests
             EngineHost.RunFor(1f);
             Assert.Equal(1, took);
             Assert.True(unlockers[0].GetComponent<ParticleSystem>().isPlaying);
-            Assert.Null(handler.transform.Find("Chest(Clone)"));
-            Assert.Equal(SaveSystem.Level, SaveSystem.LastKeyTookLevelIndex);
+            Assert.Null(handler.Find("Chest(Clone)"));
+            Assert.NotEqual(SaveSystem.Level, SaveSystem.LastKeyTookLevelIndex);
 
             player.transform.position = new Vector3(5, 0, 0);
             EngineHost.Step();
             Assert.Equal(2, took);
-            Assert.NotNull(handler.transform.Find("Chest(Clone)"));
+            Assert.NotNull(handler.Find("Chest(Clone)"));
+            Assert.Equal(SaveSystem.Level, SaveSystem.LastKeyTookLevelIndex);
         }
     }
 }

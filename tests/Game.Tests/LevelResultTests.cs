@@ -35,7 +35,7 @@ namespace Game.Tests
 
         private static T Field<T>(object c, string name) => (T)c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
 
-        private static UIEnd EndScene(bool win, System.Action scene = null, System.Action end = null)
+        internal static UIEnd EndScene(bool win, System.Action scene = null, System.Action end = null)
         {
             EngineHost.RegisterScene(0, "Level", () =>
             {

@@ -25,13 +25,13 @@ public class KeyHandler : MonoBehaviour
         if (keyCount == unlockers.Length)
         {
             Instantiate(chestPrefab, transform);
+            Save.SaveSystem.LastKeyTookLevelIndex = Save.SaveSystem.Level;
         }
     }
 
     private void OnKeyTook()
     {
         keyCount++;
-        Save.SaveSystem.LastKeyTookLevelIndex = Save.SaveSystem.Level;
         UnlockRandomIfNeeded();
     }
 }

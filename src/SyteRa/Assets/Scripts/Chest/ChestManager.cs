@@ -5,6 +5,7 @@ using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
+using VELMELIX.Core;
 
 public class ChestManager : MonoBehaviour
 {
@@ -31,6 +32,7 @@ public class ChestManager : MonoBehaviour
     private void Start()
     {
         ToggleRVButton(true);
+        continueButton.onClick.AddListener(GameManager.LoadNextScene);
     }
 
     List<Reward> rewards;
@@ -86,11 +88,12 @@ public class ChestManager : MonoBehaviour
         yield return new WaitForEndOfFrame();
         adButton.gameObject.SetActive(true);
         continueButton.interactable = true;
+        noThanksHolder.gameObject.SetActive(true);
     }
 
     public bool CanOpen()
     {
-        return currentKeyCount == maxKeyCount;
+        return currentKeyCount > 0;
     }
 
     public void AddExtraKeys()
@@ -101,9 +104,9 @@ public class ChestManager : MonoBehaviour
     
     public void NextState()
     {
-        currentKeyCount++;
+        currentKeyCount--;
         
-        if (currentKeyCount == maxKeyCount)
+        if (currentKeyCount == 0)
         {
             OnKeyAmountChanged.Invoke(currentKeyCount);
             KeysFinished();
@@ -120,5 +123,6 @@ public class ChestManager : MonoBehaviour
         
         adButton.gameObject.SetActive(false);
         continueButton.interactable = true;
+        continueButton.onClick.Invoke();
     }
 }

@@ -12,7 +12,7 @@ public class UIChest : MonoBehaviour
     
     public void OnButtonPressed()
     {
-        if(isOpen) return;
+        if(isOpen || !chestManager.CanOpen()) return;
         isOpen = true;
 
         var reward = chestManager.ChestOpened();
@@ -26,5 +26,6 @@ public class UIChest : MonoBehaviour
         animator.SetTrigger("Open");
         chestReward.gameObject.SetActive(true);
         chestReward.SetReward(reward);
+        chestManager.NextState();
     }
 }

@@ -36,6 +36,7 @@ public class UIChestReward : MonoBehaviour
 
     private void OnKeysFinished()
     {
+        chestManager.OnKeysFinished -= OnKeysFinished;
         StartCoroutine(WaitForGetCoins());
     }
     
@@ -43,6 +44,7 @@ public class UIChestReward : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         chestRewardPopup.gameObject.SetActive(false);
+        FindObjectOfType<CoinManager>().AddCoin(coinAmount);
     }
 
     public void SetReward(Reward reward)
