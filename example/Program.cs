@@ -35,6 +35,9 @@ namespace Example
                 if (frame % 60 == 0) Report(frame / 60);
             }
             EngineHost.Run(60, FrameTime);
+            if (result == true) LevelScene.EndScreen.WinNoThanksButton();
+            else LevelScene.EndScreen.LoseNoThanksButton();
+            EngineHost.Run(60, FrameTime);
             PrintResult();
         }
 
@@ -80,7 +83,7 @@ namespace Example
             for (var i = 0; i < rows.Length; i++)
                 if (rows[i].gameObject.activeSelf)
                     Console.WriteLine($"  {i + 1}. {Text(rows[i], "nameText")}{(Field<GameObject>(rows[i], "playerMark").activeSelf ? "  <- you" : "")}");
-            Console.WriteLine($"Coins: {Text(end, "cashText")}");
+            Console.WriteLine($"Coins: {CurrencyController.Currency}");
         }
 
         private static T Field<T>(object target, string name) =>
