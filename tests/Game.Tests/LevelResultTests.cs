@@ -54,7 +54,7 @@ namespace Game.Tests
             EngineHost.SetField(screen, "objects", rows);
             var racers = new[] { ("Player", 5), ("Blue", 9), ("Red", 2) }.Select(r =>
             {
-                var racer = new GameObject(r.Item1).AddComponent<ActionController>();
+                var racer = new GameObject(r.Item1, typeof(VELMELIX.Core.ActionSchduler)).AddComponent<ActionController>();
                 racer.transform.position = new Vector3(0, 0, r.Item2);
                 return racer;
             }).ToArray();
