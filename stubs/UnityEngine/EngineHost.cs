@@ -35,6 +35,7 @@ namespace UnityEngine
             Log.Clear();
             PlayerPrefs.DeleteAll();
             Physics.Reset();
+            Resources.Reset();
             SceneManager.Reset();
             Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = levelLoadTime = 0f;
             Time.timeScale = 1f;

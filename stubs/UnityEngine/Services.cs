@@ -76,6 +76,10 @@ namespace UnityEngine
 
     public static class Resources
     {
+        private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        internal static void Reset() => loaded.Clear();
+
         public static T[] LoadAll<T>(string path) where T : Object
         {
             var dir = Path.Combine(AppContext.BaseDirectory, "Resources", path);
@@ -88,9 +92,11 @@ namespace UnityEngine
 
         private static Object Load(Type type, string file)
         {
-            var asset = (Object)Activator.CreateInstance(type, true);
-            asset.name = Path.GetFileNameWithoutExtension(file);
-            JsonConvert.PopulateObject(File.ReadAllText(file), asset, new JsonSerializerSettings { ContractResolver = new FieldResolver(), Converters = { new AssetConverter() } });
+            if (loaded.TryGetValue(file, out var known)) return known;
+            var name = Path.GetFileNameWithoutExtension(file);
+            var asset = loaded[file] = type == typeof(GameObject) ? EngineHost.Prefab(name) : (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            if (File.Exists(file)) JsonConvert.PopulateObject(File.ReadAllText(file), asset, new JsonSerializerSettings { ContractResolver = new FieldResolver(), Converters = { new AssetConverter() } });
             return asset;
         }
 
@@ -115,13 +121,7 @@ namespace UnityEngine
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 if (reader.TokenType == JsonToken.Null) return null;
-                var name = JToken.Load(reader).ToString();
-                if (objectType == typeof(GameObject)) return EngineHost.Prefab(name);
-                var file = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
-                if (File.Exists(file)) return Load(objectType, file);
-                var asset = (Object)Activator.CreateInstance(objectType, true);
-                asset.name = name;
-                return asset;
+                return Load(objectType, Path.Combine(AppContext.BaseDirectory, "Resources", JToken.Load(reader) + ".json"));
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteValue(((Object)value).name);

@@ -104,7 +104,7 @@ namespace Game.Tests
             UISkinProgress Screen()
             {
                 var shop = Shop();
-                Make<ShopTabHolder>(null, ("skinList", new[] { 3, 2, 1, 0 }.Select(shop.GetLockedSkin).ToList()));
+                Make<ShopTabHolder>(null, ("skinList", Resources.LoadAll<SkinObject>("Blobs").OrderBy(skin => skin.unlockLevel).ToList()));
                 button = Make<UISkinProgressButton>();
                 var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
                     ("rewardText", reward = Make<TextMeshProUGUI>()), ("skinProgressButton", button));
