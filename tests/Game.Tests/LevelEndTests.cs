@@ -5,6 +5,7 @@ using UnityEngine;
 using VELMELIX;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Controllers.Playables;
+using VELMELIX.Controllers.UI;
 using VELMELIX.Core;
 using VELMELIX.Actions.Events.Environment.LevelEnd;
 using VELMELIX.Data;
@@ -104,6 +105,7 @@ namespace Game.Tests
             spawn.transform.position = new Vector3(0, 5, 100);
             var level = Make<LevelSettings>();
             level.objective = 5;
+            level.bonusReward = 30;
             endModel = Make<Animator>();
             foreach (var (field, value) in new (string, object)[] { ("player", body.transform), ("playerT", rig.transform), ("animator", endModel), ("_spawnPoint", spawn), ("level", level),
                          ("crowdManager", Make<CrowdManager>()), ("currencyProcessor", Make<CurrencyProcessor>()), ("ps", new GameObject().AddComponent<ParticleSystem>()) })
@@ -158,32 +160,37 @@ namespace Game.Tests
             Assert.Equal(ad, reviveCanvas.activeSelf);
         }
 
-        [Fact]
-        public void ReviveScreenNoGoesOnAndRvWinsWithTheDoubledRewardOnlyAfterACompletedVideo()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ReviveScreenNoLosesAndRestartsTheLevelAndRvWinsItWithTheDoubledRewardOnlyAfterACompletedVideo(bool rv)
         {
-            Player();
-            Make<LevelManager>();
-            body.GetComponent<CharacterCollectibleHandler>().HandleCollect(null, default, 3);
-            UnityAdsManager.SetAdAvailable(true);
-            Trigger(Vector3.zero).tag = "DeadPlayer";
-            EngineHost.Run(2);
-            var worked = "";
-            var paid = 0;
-            Action<bool, Action> onWorked = (rv, _) => worked += rv;
-            Action<int, float> onReward = (amount, time) => paid = amount;
-            PlayerLevelEndBehaviour.OnRvWorked += onWorked;
-            PlayerLevelEndBehaviour.OnRewardMany += onReward;
-            var rv = Make<ReviveRVButton>();
-            Make<ReviveNoButton>().OnClick();
-            rv.OnClick();
+            var (loads, finished) = (0, "");
+            Action<bool> onFinish = won => finished += won;
+            WinLoseController.OnLevelFinish += onFinish;
+            var end = LevelResultTests.EndScene(true, () => { loads++; Player(); Make<LevelManager>(); Make<MainMenu>(); }, () =>
+            {
+                body.GetComponent<CharacterCollectibleHandler>().HandleCollect(null, default, 3);
+                UnityAdsManager.SetAdAvailable(true);
+                Trigger(Vector3.zero).tag = "DeadPlayer";
+                EngineHost.Run(2);
+            });
+            EngineHost.RegisterScene(3, "Level3", () => loads += 10);
+            EngineHost.Log.Clear();
+            IronSourceMediation.SetRewardAvailable(false);
+            var button = Make<ReviveRVButton>();
+            button.OnClick();
             Assert.False(endCanvas.activeSelf);
             IronSourceMediation.SetRewardAvailable(true);
-            rv.OnClick();
-            PlayerLevelEndBehaviour.OnRvWorked -= onWorked;
-            PlayerLevelEndBehaviour.OnRewardMany -= onReward;
-            Assert.Equal("FalseTrue", worked);
-            Assert.True(endCanvas.activeSelf && endModel.lastTrigger == "special");
-            Assert.Equal(160, paid);
+            if (rv) button.OnClick();
+            else Make<ReviveNoButton>().OnClick();
+            EngineHost.RunFor(1f);
+            end.WinNoThanksButton();
+            EngineHost.RunFor(3f);
+            WinLoseController.OnLevelFinish -= onFinish;
+            Assert.Equal(rv.ToString(), finished);
+            Assert.Equal(rv ? 11 : 2, loads);
+            Assert.Equal(rv ? 160 : 0, PlayerPrefs.GetInt("Coins"));
             Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
         }
 

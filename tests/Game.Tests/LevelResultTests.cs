@@ -130,22 +130,25 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(false, 50)]
-        [InlineData(true, 150)]
-        public void WonLevelOffersItsRewardTripledAndPaysItOnceOrTripledAfterACompletedVideoCountingItUp(bool video, int paid)
+        [InlineData(false, false, 60)]
+        [InlineData(true, false, 60)]
+        [InlineData(false, true, 80)]
+        public void WonLevelOffersLeftoverOrStandingsBonusWithTheRewardTripledAndPaysItOnceOrTripledAfterACompletedVideoCountingItUp(bool video, bool standings, int offered)
         {
+            var paid = video ? offered * 3 : offered;
             var level = new LevelEndTests();
             GameObject rig = null;
             var end = EndScene(true, () => rig = level.Player(), () =>
             {
                 rig.GetComponentInChildren<VELMELIX.Entity.Collectibles.Collectors.CharacterCollectibleHandler>().HandleCollect(null, default, 5);
-                LevelEndTests.Trigger(rig.transform.position = new Vector3(0, 0, 10), LevelEndTests.Atlas(Color.red));
+                var trigger = LevelEndTests.Trigger(rig.transform.position = new Vector3(0, 0, 10), LevelEndTests.Atlas(Color.red));
+                if (standings) trigger.AddComponent<VELMELIX.Entity.Environment.LevelEnd.StandingStage>();
                 EngineHost.RunFor(0.5f);
             });
             EngineHost.RegisterScene(3, "Level3", () => { });
             EngineHost.SetField(end, "ca", Make<CoinAnimation>(null, ("target", new GameObject("cash").transform), ("coinImagePrefab", EngineHost.Prefab("coin").AddComponent<UICoinImage>()),
                 ("animatedCoinAmount", 4), ("timePerCoin", 0.1f)));
-            Assert.Equal("+150", Field<TextMeshProUGUI>(end, "winCollectText").text);
+            Assert.Equal($"+{offered * 3}", Field<TextMeshProUGUI>(end, "winCollectText").text);
             end.WinClaimButton();
             EngineHost.Run(2);
             Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
@@ -160,7 +163,7 @@ namespace Game.Tests
                 if (seen[^1] != cash.text) seen.Add(cash.text);
             }
             Assert.Equal(paid, PlayerPrefs.GetInt("Coins"));
-            Assert.Equal(video ? new[] { "0", "38", "76", "114", "150" } : new[] { "0", "13", "26", "39", "50" }, seen);
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => (i * paid / 4).ToString()), seen);
             EngineHost.RunFor(2.2f);
             Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         }

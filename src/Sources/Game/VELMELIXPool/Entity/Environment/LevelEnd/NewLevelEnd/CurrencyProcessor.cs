@@ -5,6 +5,8 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 {
     public class CurrencyProcessor : MonoBehaviour
     {
+        private int levelCash, lastRequest;
+
         private void OnEnable()
         {
             PlayerLevelEndBehaviour.OnRewardMany += OnRewardMany;
@@ -17,12 +19,15 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         private void OnRewardMany(int amount, float time)
         {
-            CoinAnimation.LevelCash = amount;
+            if (amount != lastRequest) Pay(amount);
         }
 
         public void Execute(RvRequest request)
         {
+            Pay(lastRequest = request.Amount);
         }
+
+        private void Pay(int amount) => CoinAnimation.LevelCash = levelCash += amount;
 
         public void Execute(SaveCurrency request)
         {

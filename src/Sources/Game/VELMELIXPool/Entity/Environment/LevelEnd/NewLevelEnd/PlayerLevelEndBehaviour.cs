@@ -48,6 +48,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             PlayerCharacterDestroyer.OnPlayerEliminated += OnFall;
             ReviveNoButton.OnRvDecline += OnRvDecline;
             ReviveRVButton.OnRvAccept += OnRvAccept;
+            OnRvWorked += OnRvResult;
             
             Reviver.OnRevive += ReviveCanvasOnOnReviveChoice;
         }
@@ -59,6 +60,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             PlayerCharacterDestroyer.OnPlayerEliminated -= OnFall;
             ReviveNoButton.OnRvDecline -= OnRvDecline;
             ReviveRVButton.OnRvAccept -= OnRvAccept;
+            OnRvWorked -= OnRvResult;
 
             Reviver.OnRevive -= ReviveCanvasOnOnReviveChoice;
         }
@@ -217,6 +219,13 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         {
             Rv = false;
             OnRvWorked?.Invoke(false, () => OnReviveScreen?.Invoke(false));
+        }
+
+        private void OnRvResult(bool revived, Action then)
+        {
+            if (revived) UnityGA.LevelEnd(true);
+            else OnFall();
+            then?.Invoke();
         }
 
         public int GetBallCount() => Rv? _collectibleHandler.extraCollectibleCount : Math.Min(_collectibleHandler.extraCollectibleCount,(int)level.objective);
