@@ -103,7 +103,7 @@ namespace Game.Tests
             TextMeshProUGUI reward = null;
             UISkinProgress Screen()
             {
-                var shop = Shop();
+                Shop();
                 Make<ShopTabHolder>(null, ("skinList", Resources.LoadAll<SkinObject>("Blobs").OrderBy(skin => skin.unlockLevel).ToList()));
                 button = Make<UISkinProgressButton>();
                 var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
