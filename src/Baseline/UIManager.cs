@@ -150,7 +150,10 @@ public class UIManager : MonoBehaviour
         if (screen == Screen.Revive)
             GameToReviveCanvas();
         else
+        {
+            reviveCanvas.SetActive(false);
             GameToEndCanvas();
+        }
     }
 
     public void UIGroup(Screen screen) => ShowUI(screen);

@@ -185,6 +185,7 @@ namespace Game.Tests
             if (rv) button.OnClick();
             else Make<ReviveNoButton>().OnClick();
             EngineHost.RunFor(1f);
+            Assert.False(reviveCanvas.activeSelf);
             end.WinNoThanksButton();
             EngineHost.RunFor(3f);
             WinLoseController.OnLevelFinish -= onFinish;
