@@ -1032,7 +1032,7 @@ namespace SupersonicWisdomSDK
 
             foreach (string file in existingFiles)
             {
-                if (!usedFiles.Contains(file))
+                if (!usedFiles.Contains(file) && file.EndsWith(CrossPromoFileExtension))
                 {
                     try
                     {
@@ -1072,6 +1072,7 @@ namespace SupersonicWisdomSDK
 
             foreach (SwCrossPromoAsset asset in _crossPromoDetails.assets)
             {
+                asset.cachePath = GetCrossPromoAssetCachePath(asset);
                 string format = asset.format;
                 if (String.IsNullOrEmpty(format))
                 {
@@ -1128,7 +1129,7 @@ namespace SupersonicWisdomSDK
 
             if (formatState.Queue.Count == 0)
             {
-                SwCrossPromoAsset lastAsset = null;
+                SwCrossPromoAsset lastAsset = formatState.CurrentAsset;
                 while (formatState.Queue.Count == 0)
                 {
                     lastAsset = GetCrossPromoAsset(formatState, lastAsset);
@@ -1147,6 +1148,7 @@ namespace SupersonicWisdomSDK
             }
 
             SwCrossPromoAsset result = formatState.Queue.Dequeue();
+            formatState.CurrentAsset = result;
             return result;
         }
 
@@ -1155,7 +1157,7 @@ namespace SupersonicWisdomSDK
             int currentIndex = formatState.Assets.IndexOf(currentAsset);
             if (currentIndex == -1)
             {
-                return formatState.Assets.Count > 0 ? formatState.Assets[0] : null;
+                return formatState.Assets.FirstOrDefault(asset => File.Exists(asset.cachePath) && !IsSkippedAsset(asset.md5));
             }
 
             int nextIndex = currentIndex;
@@ -3430,6 +3432,7 @@ namespace SupersonicWisdomSDK
             internal bool DidStartDownload;
             internal string Format;
             internal Queue<SwCrossPromoAsset> Queue;
+            internal SwCrossPromoAsset CurrentAsset;
         }
 
         [Serializable]

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using SupersonicWisdomSDK;
 using UnityEngine;
 using Xunit;
@@ -17,6 +20,12 @@ namespace Game.Tests
 
         private static bool Tracked(string evt, string custom1, string custom2) =>
             EngineHost.Log.Any(l => l.Contains($"Event {evt}, custom1: {custom1}, custom2: {custom2},"));
+
+        private static object Call(object target, string method, params object[] args) =>
+            typeof(SupersonicWisdom).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(target, args);
+
+        private static string CrossPromoFile(string name) =>
+            Path.Combine(Directory.CreateDirectory(Path.Combine(UnityEngine.Device.Application.persistentDataPath, "cross_promo")).FullName, name);
 
         private static void CallsBack()
         {
@@ -158,6 +167,54 @@ namespace Game.Tests
             Assert.True(SupersonicWisdom.IsSellingDisabled());
             Assert.True(SupersonicWisdom.IsAdvertisingTrackingEnabled());
             CallsBack();
+        }
+
+        [Fact]
+        public void CacheCleanupDeletesUnusedVideosButKeepsSkipMarkersAndDownloadsInProgress()
+        {
+            string md5 = new string('e', 32), stale = CrossPromoFile(new string('f', 32) + ".mp4");
+            var kept = new[] { CrossPromoFile(md5 + "._skipped"), CrossPromoFile(md5 + ".mp4.download") };
+            foreach (var file in kept.Append(stale)) File.WriteAllText(file, "");
+            try
+            {
+                StartSdk();
+                Assert.Equal(kept, Directory.GetFiles(Path.GetDirectoryName(stale)).OrderBy(f => f));
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(stale), true);
+            }
+        }
+
+        [Fact]
+        public void NextCrossPromoAssetRotatesOverTheCachedAssetsThatWereNotSkipped()
+        {
+            var sdk = StartSdk();
+            var assetType = typeof(SupersonicWisdom).GetNestedType("SwCrossPromoAsset", BindingFlags.NonPublic);
+            var details = Activator.CreateInstance(typeof(SupersonicWisdom).GetNestedType("SwCrossPromoDetails", BindingFlags.NonPublic));
+            var assets = Array.CreateInstance(assetType, 4);
+            string[] md5s = { "c", "a", "d", "b" };
+            for (int i = 0; i < 4; i++)
+            {
+                md5s[i] = new string(md5s[i][0], 32);
+                assets.SetValue(Activator.CreateInstance(assetType), i);
+                EngineHost.SetField(assets.GetValue(i), "md5", md5s[i]);
+                if (i > 0) File.WriteAllText(CrossPromoFile(md5s[i] + ".mp4"), "");
+            }
+            File.WriteAllText(CrossPromoFile(md5s[2] + "._skipped"), "skipped");
+            EngineHost.SetField(details, "assets", assets);
+            EngineHost.SetField(details, "enabled", true);
+            EngineHost.SetField(sdk, "_crossPromoDetails", details);
+            try
+            {
+                Call(sdk, "InitCrossPromo");
+                var next = Enumerable.Range(0, 3).Select(_ => Call(null, "GetNextCrossPromoAsset", "")).Select(a => assetType.GetField("md5").GetValue(a));
+                Assert.Equal(new[] { md5s[1], md5s[3], md5s[1] }, next);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(CrossPromoFile("")), true);
+            }
         }
     }
 }
