@@ -1562,7 +1562,7 @@ namespace SupersonicWisdomSDK
 
             Log.Notice($"Adjust Facebook GDPR Tracking Internal. Tracking Enabled = {_facebookTrackingEnabled}");
 
-            if (_facebookTrackingEnabled.GetValueOrDefault(true))
+            if (!_facebookTrackingEnabled.GetValueOrDefault(true))
             {
                 FB.Mobile.SetDataProcessingOptions(forceChange ? new[] {FB_LIMIT_DATA_USAGE} : new string[] {});
 

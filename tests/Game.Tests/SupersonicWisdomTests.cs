@@ -216,5 +216,17 @@ namespace Game.Tests
                 Directory.Delete(Path.GetDirectoryName(CrossPromoFile("")), true);
             }
         }
+
+        [Theory]
+        [InlineData("analytics", "LDU")]
+        [InlineData("advertising", "")]
+        public void FirstGdprSaveLimitsFacebookDataUseOnlyWithoutAdvertisingConsent(string option, string limits)
+        {
+            PlayerPrefs.SetString("SupersonicWisdomConsent", $"{{\"region\":\"gdpr\",\"options\":[\"{option}\"]}}");
+            var sdk = StartSdk();
+            EngineHost.RunFor(1.1f);
+            Call(sdk, "SaveGdprPreferences", new object[] { null });
+            Assert.Contains($"FB.Mobile.SetDataProcessingOptions({limits})", EngineHost.Log);
+        }
     }
 }
