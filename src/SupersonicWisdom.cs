@@ -2640,8 +2640,8 @@ namespace SupersonicWisdomSDK
             {
                 cross_promo_content_id = id,
                 cross_promo_campaign_id = campaign,
-                is_cached = "true",
-                event_name = "Load",
+                is_cached = crossPromoEvent.is_cached,
+                event_name = crossPromoEvent.event_name,
                 error = error,
                 event_type = CrossPromoEventType,
                 auto_handling_version = "1",
