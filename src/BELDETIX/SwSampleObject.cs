@@ -31,6 +31,33 @@ public class SwSampleObject : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        SupersonicWisdom.OnReadyEvent -= OnSupersonicReadyEvent;
+        SupersonicWisdom.OnLoadedEvent -= OnSupersonicLoadedEvent;
+        IronSourceEvents.onBannerAdLeftApplicationEvent -= BannerAdLeftApplicationEvent;
+        IronSourceEvents.onBannerAdScreenDismissedEvent -= BannerAdScreenDismissedEvent;
+        IronSourceEvents.onBannerAdScreenPresentedEvent -= BannerAdScreenPresentedEvent;
+        IronSourceEvents.onBannerAdClickedEvent -= BannerAdClickedEvent;
+        IronSourceEvents.onBannerAdLoadFailedEvent -= BannerAdLoadFailedEvent;
+        IronSourceEvents.onBannerAdLoadedEvent -= BannerAdLoadedEvent;
+        IronSourceEvents.onInterstitialAdReadyEvent -= InterstitialAdReadyEvent;
+        IronSourceEvents.onInterstitialAdLoadFailedEvent -= InterstitialAdLoadFailedEvent;
+        IronSourceEvents.onInterstitialAdShowSucceededEvent -= InterstitialAdShowSucceededEvent;
+        IronSourceEvents.onInterstitialAdShowFailedEvent -= InterstitialAdShowFailedEvent;
+        IronSourceEvents.onInterstitialAdClickedEvent -= InterstitialAdClickedEvent;
+        IronSourceEvents.onInterstitialAdOpenedEvent -= InterstitialAdOpenedEvent;
+        IronSourceEvents.onInterstitialAdClosedEvent -= InterstitialAdClosedEvent;
+        IronSourceEvents.onRewardedVideoAdShowFailedEvent -= RewardedVideoAdShowFailedEvent;
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
+        IronSourceEvents.onRewardedVideoAdEndedEvent -= RewardedVideoAdEndedEvent;
+        IronSourceEvents.onRewardedVideoAdStartedEvent -= RewardedVideoAdStartedEvent;
+        IronSourceEvents.onRewardedVideoAvailabilityChangedEvent -= RewardedVideoAvailabilityChangedEvent;
+        IronSourceEvents.onRewardedVideoAdClosedEvent -= RewardedVideoAdClosedEvent;
+        IronSourceEvents.onRewardedVideoAdClickedEvent -= RewardedVideoAdClickedEvent;
+        IronSourceEvents.onRewardedVideoAdOpenedEvent -= RewardedVideoAdOpenedEvent;
+    }
+
     void Start()
     {
         IronSource.Agent.init(AppLovinSimple.sdkKey);
