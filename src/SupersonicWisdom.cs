@@ -1268,7 +1268,7 @@ namespace SupersonicWisdomSDK
 
             string cacheUrl = GetCrossPromoAssetCacheUrl(asset);
 
-            UnityWebRequest www = UnityWebRequest.Get(cacheUrl);
+            using UnityWebRequest www = UnityWebRequest.Get(cacheUrl);
             www.downloadHandler = new DownloadHandlerFile(cachePath + UnityIPHCrossPromoFileNameSuffix, false);
 
             yield return www.SendWebRequest();
@@ -1744,7 +1744,7 @@ namespace SupersonicWisdomSDK
 
             long timestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds();
 
-            int secondsPastSinceLastInterstitial = (int) (timestamp - _lastInterstitialSecondsTimestamp) / MillisInSeconds;
+            int secondsPastSinceLastInterstitial = (int) ((timestamp - _lastInterstitialSecondsTimestamp) / MillisInSeconds);
 
             int minimumInterval = InterstitialMinimumInterval;
 
@@ -2091,7 +2091,7 @@ namespace SupersonicWisdomSDK
             }
             else
             {
-                UnityWebRequest webRequest = CreatePostRequest(GetHttpsUrl(SwConfig.ConfigUrl), json);
+                using UnityWebRequest webRequest = CreatePostRequest(GetHttpsUrl(SwConfig.ConfigUrl), json);
                 yield return webRequest.SendWebRequest();
                 nextSwRemoteConfigError = VerifyRemoteConfigRequest(webRequest);
                 PlayerPrefs.SetString("lastConfigURL", SwConfig.ConfigUrl);
@@ -2589,7 +2589,7 @@ namespace SupersonicWisdomSDK
             }
             else
             {
-                TrackEvent(SwDesignEvent.ConsequentConvDetail.Value(), custom2, custom1);
+                TrackEvent(SwDesignEvent.ConsequentConvDetail.Value(), custom1, custom2);
             }
         }
 
@@ -2664,7 +2664,7 @@ namespace SupersonicWisdomSDK
                 yield break;
             }
 
-            UnityWebRequest request = UnityWebRequest.Put(url, JsonUtility.ToJson(data));
+            using UnityWebRequest request = UnityWebRequest.Put(url, JsonUtility.ToJson(data));
             request.method = "POST";
             request.timeout = timeout;
             request.SetRequestHeader("Content-Type", "application/json");
@@ -2833,7 +2833,7 @@ namespace SupersonicWisdomSDK
 
         private static IEnumerator SendUrlCoroutine(string url)
         {
-            UnityWebRequest request = UnityWebRequest.Get(url);
+            using UnityWebRequest request = UnityWebRequest.Get(url);
             yield return request.SendWebRequest();
         }
 
@@ -3013,7 +3013,7 @@ namespace SupersonicWisdomSDK
 
             yield return LoadAndWaitForAllWebViews();
             
-            MarkExecutedTask("Setup Web Views");
+            MarkExecutedTask("Downloading web-views");
 
             Log.Notice("Finished setupWebViews");
 

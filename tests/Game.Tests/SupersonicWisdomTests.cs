@@ -142,7 +142,7 @@ namespace Game.Tests
             SupersonicWisdom.TrackGameAdEvent(SwAdEvent.Show, SwAdType.RewardedVideo, "ironsource");
             SupersonicWisdom.TrackEvent("");
             Assert.True(Tracked("shop", "coins", "50"));
-            Assert.True(Tracked("DesignConsequentConvDetail", "red", "skin"));
+            Assert.True(Tracked("DesignConsequentConvDetail", "skin", "red"));
             Assert.True(Tracked("AdShow", "AdRewardedVideo", "ironsource"));
             Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Event , "));
         }
