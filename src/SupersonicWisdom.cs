@@ -1171,7 +1171,7 @@ namespace SupersonicWisdomSDK
 
                 if (nextIndex == currentIndex)
                 {
-                    return null;
+                    return File.Exists(currentAsset.cachePath) && !IsSkippedAsset(currentAsset.md5) ? currentAsset : null;
                 }
 
                 SwCrossPromoAsset nextAsset = formatState.Assets[nextIndex];

@@ -210,6 +210,8 @@ namespace Game.Tests
                 Call(sdk, "InitCrossPromo");
                 var next = Enumerable.Range(0, 3).Select(_ => Call(null, "GetNextCrossPromoAsset", "")).Select(a => assetType.GetField("md5").GetValue(a));
                 Assert.Equal(new[] { md5s[1], md5s[3], md5s[1] }, next);
+                File.WriteAllText(CrossPromoFile(md5s[3] + "._skipped"), "skipped");
+                Assert.Equal(new[] { md5s[1], md5s[1] }, next.Take(2));
             }
             finally
             {
