@@ -1032,7 +1032,7 @@ namespace SupersonicWisdomSDK
 
             foreach (string file in existingFiles)
             {
-                if (!usedFiles.Contains(file))
+                if (!usedFiles.Contains(file) && file.EndsWith(CrossPromoFileExtension))
                 {
                     try
                     {
@@ -1072,6 +1072,7 @@ namespace SupersonicWisdomSDK
 
             foreach (SwCrossPromoAsset asset in _crossPromoDetails.assets)
             {
+                asset.cachePath = GetCrossPromoAssetCachePath(asset);
                 string format = asset.format;
                 if (String.IsNullOrEmpty(format))
                 {
@@ -1128,7 +1129,7 @@ namespace SupersonicWisdomSDK
 
             if (formatState.Queue.Count == 0)
             {
-                SwCrossPromoAsset lastAsset = null;
+                SwCrossPromoAsset lastAsset = formatState.CurrentAsset;
                 while (formatState.Queue.Count == 0)
                 {
                     lastAsset = GetCrossPromoAsset(formatState, lastAsset);
@@ -1147,6 +1148,7 @@ namespace SupersonicWisdomSDK
             }
 
             SwCrossPromoAsset result = formatState.Queue.Dequeue();
+            formatState.CurrentAsset = result;
             return result;
         }
 
@@ -1155,7 +1157,7 @@ namespace SupersonicWisdomSDK
             int currentIndex = formatState.Assets.IndexOf(currentAsset);
             if (currentIndex == -1)
             {
-                return formatState.Assets.Count > 0 ? formatState.Assets[0] : null;
+                return formatState.Assets.FirstOrDefault(asset => File.Exists(asset.cachePath) && !IsSkippedAsset(asset.md5));
             }
 
             int nextIndex = currentIndex;
@@ -1169,7 +1171,7 @@ namespace SupersonicWisdomSDK
 
                 if (nextIndex == currentIndex)
                 {
-                    return null;
+                    return File.Exists(currentAsset.cachePath) && !IsSkippedAsset(currentAsset.md5) ? currentAsset : null;
                 }
 
                 SwCrossPromoAsset nextAsset = formatState.Assets[nextIndex];
@@ -1266,7 +1268,7 @@ namespace SupersonicWisdomSDK
 
             string cacheUrl = GetCrossPromoAssetCacheUrl(asset);
 
-            UnityWebRequest www = UnityWebRequest.Get(cacheUrl);
+            using UnityWebRequest www = UnityWebRequest.Get(cacheUrl);
             www.downloadHandler = new DownloadHandlerFile(cachePath + UnityIPHCrossPromoFileNameSuffix, false);
 
             yield return www.SendWebRequest();
@@ -1560,7 +1562,7 @@ namespace SupersonicWisdomSDK
 
             Log.Notice($"Adjust Facebook GDPR Tracking Internal. Tracking Enabled = {_facebookTrackingEnabled}");
 
-            if (_facebookTrackingEnabled.GetValueOrDefault(true))
+            if (!_facebookTrackingEnabled.GetValueOrDefault(true))
             {
                 FB.Mobile.SetDataProcessingOptions(forceChange ? new[] {FB_LIMIT_DATA_USAGE} : new string[] {});
 
@@ -1742,7 +1744,7 @@ namespace SupersonicWisdomSDK
 
             long timestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds();
 
-            int secondsPastSinceLastInterstitial = (int) (timestamp - _lastInterstitialSecondsTimestamp) / MillisInSeconds;
+            int secondsPastSinceLastInterstitial = (int) ((timestamp - _lastInterstitialSecondsTimestamp) / MillisInSeconds);
 
             int minimumInterval = InterstitialMinimumInterval;
 
@@ -2089,7 +2091,7 @@ namespace SupersonicWisdomSDK
             }
             else
             {
-                UnityWebRequest webRequest = CreatePostRequest(GetHttpsUrl(SwConfig.ConfigUrl), json);
+                using UnityWebRequest webRequest = CreatePostRequest(GetHttpsUrl(SwConfig.ConfigUrl), json);
                 yield return webRequest.SendWebRequest();
                 nextSwRemoteConfigError = VerifyRemoteConfigRequest(webRequest);
                 PlayerPrefs.SetString("lastConfigURL", SwConfig.ConfigUrl);
@@ -2587,7 +2589,7 @@ namespace SupersonicWisdomSDK
             }
             else
             {
-                TrackEvent(SwDesignEvent.ConsequentConvDetail.Value(), custom2, custom1);
+                TrackEvent(SwDesignEvent.ConsequentConvDetail.Value(), custom1, custom2);
             }
         }
 
@@ -2638,8 +2640,8 @@ namespace SupersonicWisdomSDK
             {
                 cross_promo_content_id = id,
                 cross_promo_campaign_id = campaign,
-                is_cached = "true",
-                event_name = "Load",
+                is_cached = crossPromoEvent.is_cached,
+                event_name = crossPromoEvent.event_name,
                 error = error,
                 event_type = CrossPromoEventType,
                 auto_handling_version = "1",
@@ -2662,7 +2664,7 @@ namespace SupersonicWisdomSDK
                 yield break;
             }
 
-            UnityWebRequest request = UnityWebRequest.Put(url, JsonUtility.ToJson(data));
+            using UnityWebRequest request = UnityWebRequest.Put(url, JsonUtility.ToJson(data));
             request.method = "POST";
             request.timeout = timeout;
             request.SetRequestHeader("Content-Type", "application/json");
@@ -2831,7 +2833,7 @@ namespace SupersonicWisdomSDK
 
         private static IEnumerator SendUrlCoroutine(string url)
         {
-            UnityWebRequest request = UnityWebRequest.Get(url);
+            using UnityWebRequest request = UnityWebRequest.Get(url);
             yield return request.SendWebRequest();
         }
 
@@ -3011,7 +3013,7 @@ namespace SupersonicWisdomSDK
 
             yield return LoadAndWaitForAllWebViews();
             
-            MarkExecutedTask("Setup Web Views");
+            MarkExecutedTask("Downloading web-views");
 
             Log.Notice("Finished setupWebViews");
 
@@ -3430,6 +3432,7 @@ namespace SupersonicWisdomSDK
             internal bool DidStartDownload;
             internal string Format;
             internal Queue<SwCrossPromoAsset> Queue;
+            internal SwCrossPromoAsset CurrentAsset;
         }
 
         [Serializable]
