@@ -45,6 +45,8 @@ namespace UnityEngine
     public static class JsonUtility
     {
         public static string ToJson(object obj) => JsonConvert.SerializeObject(obj);
+
+        public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json);
     }
 }
 

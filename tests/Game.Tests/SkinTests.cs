@@ -42,7 +42,7 @@ namespace Game.Tests
             var shop = Shop();
             Assert.Equal(new[] { 4, 3, 3 }, new[] { SaveLoad.LoadSkins().Length, SaveLoad.LoadCollectables().Length, SaveLoad.LoadColors().Length });
             Assert.Equal("Blob", shop.GetSkinObject(1).SkinName);
-            Assert.Equal(new[] { InUse.InUse, InUse.InUse, InUse.InUse }, new[] { shop.GetSkinObject(1).state, shop.GetCollectableObject(2).state, SaveLoad.LoadColors()[0].state });
+            Assert.Equal(new[] { InUse.InUse, InUse.InUse, InUse.InUse }, new[] { shop.GetSkinObject(1).state, shop.GetCollectableObject(2).state, Resources.LoadAll<ColorChange>("Colors").Last().state });
             Assert.Equal(new[] { 0, 0 }, handled);
         }
 
@@ -60,6 +60,21 @@ namespace Game.Tests
             Assert.Equal("Robot", again.GetSkinObject(1).SkinName);
             Assert.Equal(InUse.InUse, again.GetSkinObject(1).state);
             Assert.Equal(new[] { 2, 0 }, handled);
+        }
+
+        [Fact]
+        public void ClaimedSkinIsStillUnlockedAfterARestart()
+        {
+            var shop = Shop();
+            shop.ClaimSkin(shop.GetLockedSkin(2));
+            var saved = PlayerPrefs.GetString("Blobs");
+            Assert.Contains("Robot", saved);
+            EngineHost.Reset();
+            PlayerPrefs.SetString("Blobs", saved);
+            Make<MaterialCollectionSkinController>(null, ("skins", Resources.LoadAll<SkinObject>("Blobs")));
+            var again = Shop();
+            Assert.NotSame(shop.GetLockedSkin(2), again.GetLockedSkin(2));
+            Assert.Equal(new[] { true, false, true, false }, Enumerable.Range(0, 4).Select(i => again.GetLockedSkin(i).unlocked));
         }
 
         [Fact]

@@ -128,13 +128,13 @@ public class UnlockManager : MonoBehaviour
         {
             for (int i = 0; i < skins.Length; i++)
             {
-                for (int j = 0; j < defaultState.Length; j++)
+                for (int j = 0; j < savedArray.Length; j++)
                 {
-                    if (skins[i].unlocked != savedArray[i].unlocked)
+                    if (skins[i].unlocked != savedArray[j].unlocked)
                     {
                         if (skins[i].SkinName == savedArray[j].SkinName)
                         {
-                            savedArray[i] = skins[i];
+                            skins[i].unlocked = savedArray[j].unlocked;
                             SaveLoad.SaveSkins(savedArray);
                         }
                     }
@@ -160,13 +160,13 @@ public class UnlockManager : MonoBehaviour
         {
             for (int i = 0; i < collectables.Length; i++)
             {
-                for (int j = 0; j < defaultState.Length; j++)
+                for (int j = 0; j < savedArray.Length; j++)
                 {
-                    if (collectables[i].unlocked != savedArray[i].unlocked)
+                    if (collectables[i].unlocked != savedArray[j].unlocked)
                     {
                         if (collectables[i].ReturnName() == savedArray[j].ReturnName())
                         {
-                            savedArray[i] = collectables[i];
+                            collectables[i].unlocked = savedArray[j].unlocked;
                             SaveLoad.SaveCollectables(savedArray);
                         }
                     }
@@ -191,13 +191,13 @@ public class UnlockManager : MonoBehaviour
         {
             for (int i = 0; i < colors.Length; i++)
             {
-                for (int j = 0; j < defaultState.Length; j++)
+                for (int j = 0; j < savedArray.Length; j++)
                 {
-                    if (colors[i].unlocked != savedArray[i].unlocked)
+                    if (colors[i].unlocked != savedArray[j].unlocked)
                     {
                         if (colors[i].ReturnName() == savedArray[j].ReturnName())
                         {
-                            savedArray[i] = colors[i];
+                            colors[i].unlocked = savedArray[j].unlocked;
                             SaveLoad.SaveColors(savedArray);
                         }
                     }
@@ -322,6 +322,7 @@ public class UnlockManager : MonoBehaviour
     public void ClaimSkin(SkinObject skin)
     {
         skin.unlocked = true;
+        SaveSkinData();
         skinMain.transform.GetChild(GetCharacterSkinIndex(skin)).GetComponent<SkinSelector>().OnCardSelect();
     }
 
