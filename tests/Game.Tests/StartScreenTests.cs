@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using VELMELIX.Actions.Movement;
@@ -35,11 +36,15 @@ namespace Game.Tests
         private bool Loading => !looks.Take(4).Any(l => l.activeSelf) && looks.Skip(4).All(l => l.activeSelf);
 
         [Fact]
-        public void ShowsTheLevelAndTheBoostButtonFollowsRewardedVideo()
+        public void ShowsTheLevelAndTheHiddenCounterAndTheBoostButtonFollowsRewardedVideo()
         {
             SaveSystem.Level = 5;
+            var counter = new GameObject("counter", typeof(UICounter));
+            new GameObject("count", typeof(TextMeshProUGUI)).transform.SetParent(counter.transform);
+            counter.SetActive(false);
             StartScreen();
             Assert.Equal("LEVEL 5", GameObject.Find("level").GetComponent<TextMeshProUGUI>().text);
+            Assert.True(counter.activeSelf);
             Assert.True(Loading);
             IronSourceMediation.SetRewardAvailable(true);
             Assert.True(Ready);
@@ -58,6 +63,31 @@ namespace Game.Tests
             UIStart.OnBoost -= count;
             Assert.Equal(1, boosts);
             Assert.All(racers, r => Assert.Equal(8f, r.Speed));
+        }
+
+        [Fact]
+        public void FastStartPlaysTheReadyVideoThenBoosts()
+        {
+            Make<MusicPlayer>();
+            var screen = StartScreen();
+            IronSourceMediation.SetRewardAvailable(true);
+            typeof(UIStart).GetMethod("FastStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
+            Assert.True(Loading);
+            Assert.All(racers, r => Assert.Equal(8f, r.Speed));
+        }
+
+        [Fact]
+        public void AdEventsReachTheScreenOnlyWhileItIsEnabledAndOnce()
+        {
+            var screen = StartScreen();
+            screen.enabled = false;
+            IronSourceEvents.Raise("RewardedVideoOnReadyEvent");
+            Assert.True(Loading);
+            screen.enabled = true;
+            EngineHost.Log.Clear();
+            IronSourceEvents.Raise("RewardedVideoOnReadyEvent");
+            Assert.True(Ready);
+            Assert.Single(EngineHost.Log, l => l.Contains("READY IS ACTIVE"));
         }
 
         [Fact]

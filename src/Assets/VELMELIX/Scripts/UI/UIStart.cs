@@ -23,6 +23,8 @@ namespace VELMELIX.UI
         [SerializeField] private GameObject loadingObjType22;
 
         private bool canStart;
+        private Action onRewardedVideoReady;
+        private Action<IronSourceError> onRewardedVideoShowFail;
 
         public static event Action OnBoost;
 
@@ -34,8 +36,8 @@ namespace VELMELIX.UI
             }
             else
             {
-                IronSourceEvents.Instance.RewardedVideoOnReadyEvent += () => ToggleRVButton(true);
-                IronSourceEvents.Instance.RewardedVideoOnShowFailEvent += msg =>
+                IronSourceEvents.Instance.RewardedVideoOnReadyEvent += onRewardedVideoReady = () => ToggleRVButton(true);
+                IronSourceEvents.Instance.RewardedVideoOnShowFailEvent += onRewardedVideoShowFail = msg =>
                 {
                     if (((LevelController.Level - 1) % 3 == 0) && !PlayerPrefs.HasKey("3RvFail"))
                     {
@@ -58,12 +60,14 @@ namespace VELMELIX.UI
         private void OnDisable()
         {
             IronSourceEvents.Instance.RewardedVideoOnAvailabilityChangedEvent -= ToggleRVButton;
+            IronSourceEvents.Instance.RewardedVideoOnReadyEvent -= onRewardedVideoReady;
+            IronSourceEvents.Instance.RewardedVideoOnShowFailEvent -= onRewardedVideoShowFail;
         }
 
         private void ToggleRVButton(bool available)
         {
             Debug.Log($"READY IS ACTIVE {!available}");
-            canStart = !available;
+            canStart = available;
             rvReadyObj.SetActive(available);
             rvReadyObjType1.SetActive(available);
             rvReadyObjType21.SetActive(available);
@@ -100,7 +104,7 @@ namespace VELMELIX.UI
 
         public void ActivateCounter()
         {
-            var uiCounter = FindObjectOfType<UICounter>();
+            var uiCounter = FindObjectOfType<UICounter>(true);
             if (uiCounter)
                 uiCounter.gameObject.SetActive(true);
         }
