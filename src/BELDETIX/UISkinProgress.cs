@@ -77,13 +77,13 @@ public class UISkinProgress : MonoBehaviour
         {
             yield return new WaitForSecondsRealtime(.0375f);
             progressText.text =
-                "" + (int)Mathf.Lerp(skinProgression, newProgress, textChangeTime / i);
+                "" + (int)Mathf.Lerp(skinProgression, newProgress, i);
             textChangeTime += .0375f;
             skinProgressButton.isAdd20 = false;
         }
         yield return new WaitForSecondsRealtime(.375f);
-        progressText.text = "" + progressPerLevel;
-        skinProgression = 0;
+        progressText.text = "" + newProgress;
+        skinProgression = newProgress;
         realImage.fillAmount = skin.SkinDropProgress.x;
         skinProgressButton.isAdd20 = true;
         skinProgressButton.isClaim = false;
@@ -114,9 +114,9 @@ public class UISkinProgress : MonoBehaviour
             silhoutte.enabled = false;
             skinProgressButton.isClaim = true;
             PlayerPrefs.SetInt("IndexOnList", currentIndexOnList + 1);
+            nextConditionCheck = false;
         }
         PlayerPrefs.SetFloat(skin.SkinName, skin.SkinDropProgress.x);
-        nextConditionCheck = false;
         MMVibrationManager.Haptic(HapticTypes.LightImpact);
     }
 
@@ -128,14 +128,15 @@ public class UISkinProgress : MonoBehaviour
         }
         else
         {
-            currentSkinIndex = skinIndex;
+            currentSkinIndex = (currentIndexOnList + 1) % ShopTabHolder.contoled.GetTabCount();
             currentIndexOnList += 1;
             while (PlayerPrefs.GetInt("SkinIndex" + currentSkinIndex.ToString(), 0) == 1)
             {
                 currentSkinIndex++;
                 currentSkinIndex += ShopTabHolder.contoled.GetTabCount();
-                currentSkinIndex = 1 + (currentSkinIndex %
+                currentSkinIndex = (currentSkinIndex %
                 ShopTabHolder.contoled.GetTabCount());
+                currentIndexOnList++;
             }
             PlayerPrefs.SetInt("IndexOnList", currentIndexOnList + 1);
 

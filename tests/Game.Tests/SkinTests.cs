@@ -108,32 +108,40 @@ namespace Game.Tests
             Assert.Equal(1, shown());
         }
 
-        [Fact]
-        public void SkinProgressSurvivesARestartAndAFullSkinIsClaimedIntoUseOnce()
+        private UISkinProgressButton button;
+        private TextMeshProUGUI reward, progressText;
+
+        private UISkinProgress SkinProgress()
         {
-            var shown = Player();
+            Shop();
+            Make<ShopTabHolder>(null, ("skinList", Resources.LoadAll<SkinObject>("Blobs").OrderBy(skin => skin.unlockLevel).ToList()));
+            button = Make<UISkinProgressButton>();
+            var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", progressText = Make<TextMeshProUGUI>()),
+                ("rewardText", reward = Make<TextMeshProUGUI>()), ("skinProgressButton", button), ("skinCanvas", Make<Canvas>()));
+            button.transform.SetParent(progress.transform);
+            EngineHost.Step();
+            return progress;
+        }
+
+        private void SkinProgressManagers()
+        {
             Make<AdManager>();
             Make<SkinRVAdsManager>();
-            UISkinProgressButton button = null;
-            TextMeshProUGUI reward = null;
-            UISkinProgress Screen()
-            {
-                Shop();
-                Make<ShopTabHolder>(null, ("skinList", Resources.LoadAll<SkinObject>("Blobs").OrderBy(skin => skin.unlockLevel).ToList()));
-                button = Make<UISkinProgressButton>();
-                var progress = Make<UISkinProgress>(null, ("silhoutte", Make<Image>()), ("realImage", Make<Image>()), ("progressText", Make<TextMeshProUGUI>()),
-                    ("rewardText", reward = Make<TextMeshProUGUI>()), ("skinProgressButton", button));
-                button.transform.SetParent(progress.transform);
-                EngineHost.Step();
-                return progress;
-            }
+            Make<SkinPanelManager>();
+        }
 
-            Screen().ProgressSkin();
+        [Fact]
+        public void SkinProgressSurvivesARestartAFullSkinIsClaimedIntoUseOnceAndTheNextSkipsClaimedOnes()
+        {
+            var shown = Player();
+            SkinProgressManagers();
+
+            SkinProgress().ProgressSkin();
             var saved = PlayerPrefs.GetFloat("King");
             Assert.Contains((int)Math.Round(saved * 100), new[] { 5, 10, 15, 20 });
             Assert.False(button.isClaim);
 
-            var progress = Screen();
+            var progress = SkinProgress();
             var king = ShopTabHolder.contoled.skinList[0];
             Assert.Equal(saved, king.SkinDropProgress.x);
             king.SkinDropProgress = new Vector2(.25f, .28f);
@@ -147,8 +155,30 @@ namespace Game.Tests
             Assert.Equal(3, SaveLoad.savedGame.lastUsedSkinIndex);
             Assert.Equal(3, shown());
             Assert.Equal(1, PlayerPrefs.GetInt("SkinIndex0"));
-            Screen();
+            progress = SkinProgress();
             Assert.Equal("Collect\nRobot", reward.text);
+
+            PlayerPrefs.SetInt("SkinIndex2", 1);
+            progress.SetNewSkinIndex();
+            Assert.Equal("Collect\nBlob", reward.text);
+        }
+
+        [Fact]
+        public void AProgressStepCountsUpToTheNewTotalAndTheNextLevelMovesOn()
+        {
+            SkinProgressManagers();
+            Make<MyFirebaseManager>();
+            var holder = new GameObject("skin progress");
+            Make<UIManager>(null, ("skinProgressCanvas", holder), ("interscFailHolder", new GameObject("fail")));
+            PlayerPrefs.SetFloat("King", .5f);
+            var progress = SkinProgress();
+            progress.ProgressSkin();
+            EngineHost.RunFor(3f);
+            Assert.Contains(int.Parse(progressText.text), new[] { 55, 60, 65, 70 });
+
+            progress.NextLevel();
+            Assert.False(holder.activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt("IndexOnList"));
         }
 
         private static Func<int> Player()
