@@ -11,15 +11,22 @@ public class UIPump : MonoBehaviour
     [SerializeField] private int vibrato;
     [SerializeField] private int elasticity;
     private Coroutine pumpCoroutine;
+    private Tween pumpTween;
     void OnEnable()
     {
         pumpCoroutine = StartCoroutine(Pump());
     }
 
+    void OnDisable()
+    {
+        StopCoroutine(pumpCoroutine);
+        pumpTween?.Kill();
+    }
+
     IEnumerator Pump()
     {
         yield return new WaitForSeconds(waitForPumpSeconds);
-        transform.DOScale(pumpScale,pumpDuration).SetLoops(-1,LoopType.Yoyo).
+        pumpTween = transform.DOScale(pumpScale,pumpDuration).SetLoops(-1,LoopType.Yoyo).
         SetUpdate(true);
     }
 

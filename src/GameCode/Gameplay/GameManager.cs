@@ -24,6 +24,11 @@ namespace VELMELIX.Core
             SupersonicWisdom.Api.AddOnLoadedListener(OnSupersonicLoadedEvent);
             SupersonicWisdom.Api.AddOnReadyListener(OnSupersonicReadyEvent);
         }
+        private void OnDestroy()
+        {
+            SupersonicWisdom.OnLoadedEvent -= OnSupersonicLoadedEvent;
+            SupersonicWisdom.OnReadyEvent -= OnSupersonicReadyEvent;
+        }
         private void OnSupersonicLoadedEvent(bool success,
             SupersonicWisdomSDK.SwRemoteConfigError error)
         {

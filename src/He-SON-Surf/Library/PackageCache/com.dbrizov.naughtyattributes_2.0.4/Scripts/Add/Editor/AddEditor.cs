@@ -40,7 +40,7 @@ public class BonusLevelEnd : MonoBehaviour
     private IEnumerator BonusNoThanksCoroutine()
     {
         yield return new WaitForSeconds(2f);
-        bonusNoThanksButton.SetActive(true);
+        bonusNoThanksButton.SetActive(!rewardGiven);
     }
 
     public void SetBonusCashText(int amount)
