@@ -3,12 +3,14 @@ using Pathfinding;
 using UnityEngine;
 using VELMELIX.Actions.Movement;
 using VELMELIX.Controllers.Playables;
+using VELMELIX.Core;
 using VELMELIX.Entity.AITargets;
 using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Entity.Collectibles.Placers;
 using VELMELIX.Entity.Passables;
 using VELMELIX.PathFinding;
 using VELMELIX.States;
+using VELMELIX.States.AIBehaviourStates;
 using VELMELIX.Utility;
 using Xunit;
 using static Game.Tests.BlockScene;
@@ -134,6 +136,31 @@ namespace Game.Tests
             EngineHost.RunFor(9f);
             Assert.Equal((3f, 2), (best.Availability(Color.red), ai.GetComponent<AIPassableHandler>().StageIndex));
             Assert.Null(ai.GetComponent<TargetFinder>()._target);
+        }
+
+        [Fact]
+        public void FinderGoesForTheNearestFreeBlockOnTheCollectibleLayerAndClaimsIt()
+        {
+            var ai = Character(Atlas(Color.red), Vector3.zero, true);
+            ai.transform.SetParent(Go("ais", Vector3.zero).transform);
+            ai.AddComponent<AStarPathCreator>();
+            ai.AddComponent<AStarPathRequester>();
+            var finder = ai.AddComponent<TargetFinder>();
+            var blocks = new[] { Target(Color.red, 0f, 2f), Target(Color.red, 0f, 3f), Target(Color.red, 0f, 4f) };
+            foreach (var b in blocks) b.gameObject.layer = LayerMask.NameToLayer("Collectible");
+            blocks[0].LocalIncreaseRun();
+            Raise(typeof(GameManager), "Playable");
+            finder.SetTarget(Go("start", Vector3.zero).AddComponent<CollectibleAITarget>(), TargetFinder.Status.Collecting);
+            EngineHost.Run(3);
+            Assert.Same(blocks[1], finder._target);
+            Assert.Equal(new[] { 1, 1, 0 }, blocks.Select(b => b.LocalRunningToTargetCount));
+        }
+
+        [Fact]
+        public void SearchBoxFindsCollidersAheadOfTheCharacter()
+        {
+            var wall = Go("wall", new Vector3(0f, 0f, 4f)).AddComponent<BoxCollider>();
+            Assert.Same(wall, Assert.Single(SearchBehaviourStateBase.GetCollidersAround(Go("ai", Vector3.zero).transform, "Default")));
         }
 
         [Fact]

@@ -35,8 +35,8 @@ namespace VELMELIX.Utility
         private int currentTargetIndex = 0;
         private const int MAXPlaceCountOnOneTime = 6;
         
-        private string collectibleLayer;
-        private string groundLayer;
+        private string collectibleLayer = "Collectible";
+        private string groundLayer = "Ground";
 
         private bool gameStarted = false;
 
@@ -173,7 +173,7 @@ namespace VELMELIX.Utility
 
             var layer = LayerMask.NameToLayer(layerName);
 
-            hits = colliders.Where(h => h.gameObject.layer == layer).ToList();
+            hits = colliders.Where(h => h.gameObject.layer == layer).OrderByDescending(h => Vector3.Distance(transform.position, h.transform.position)).ToList();
             
             int index = hits.Count-1;
             while (index >= 0)
@@ -230,7 +230,7 @@ namespace VELMELIX.Utility
                     
                 }
                 
-                break;
+                return report;
             }
 
             

@@ -5,7 +5,7 @@ namespace VELMELIX.States.AIBehaviourStates
 {
     public abstract class SearchBehaviourStateBase : IState
     {
-        private static readonly Vector3 HalfExtends;
+        private static readonly Vector3 HalfExtends = new Vector3(5f, 1000f, 5f);
         public bool canTransitionItSelf { get; set; }
 
         protected readonly Transform _transform;
