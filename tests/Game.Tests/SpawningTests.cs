@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SupersonicWisdomSDK;
 using UnityEngine;
+using VELMELIX;
 using VELMELIX.Core;
 using VELMELIX.DataHolders;
 using VELMELIX.DataHolders.Spawners;
@@ -64,6 +65,26 @@ namespace Game.Tests
             Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == red.Color));
             Assert.Single(blocks, b => b.MaterialsMainColor == Color.blue && b.transform.position == new Vector3(5f, 0.5f, 5f));
             Assert.Equal(blocks.Length, CollectibleSpawnerBase.BallCount);
+        }
+
+        [Fact]
+        public void BonusSpawnerLaysOutBlocksAtItsHoldersOnPlayable()
+        {
+            Make<SupersonicWisdom>();
+            Make<ColorHolder>();
+            Make<PoolEntity>();
+            Make<GameManager>();
+            Make<UIBonusTimer>();
+            CharacterValueManager.BonusStageList = new[] { new BonusStage { BonusCapacity = new[] { 2 } } };
+            var prefab = Block(ColorHolder.PlayerMaterials[0], Go("prefabs", Vector3.down * 50f).transform);
+            prefab.gameObject.AddComponent<AICollectibleMover>();
+            var spawner = Go("spawner", Vector3.zero, null, "Untagged", false);
+            var holders = Go("holders", Vector3.zero, spawner.transform).transform;
+            for (var z = 2; z > 0; z--) Go("holder", new Vector3(0f, 0.5f, z), holders).AddComponent<BonusCollectiblePositionHolder>();
+            spawner.AddComponent<BonusCollectibleSpawner>().prefab = prefab.gameObject;
+            spawner.SetActive(true);
+            EngineHost.Run(3);
+            Assert.Equal(4, holders.GetComponentsInChildren<Collectible>().Length);
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace VELMELIX.Entity.Collectibles
 
         protected override void SpawnOnStart()
         {
-            var holders = Holders.OrderBy(h => h.Position).ToArray();
+            var holders = Holders.OrderBy(h => h.Position.z).ToArray();
             
             for (var i = 0; i < holders.Length; i++)
             {
