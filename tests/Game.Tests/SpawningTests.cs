@@ -60,6 +60,7 @@ namespace Game.Tests
             Assert.Equal(ColorHolder.PlayerMaterials[1].Color, Assert.Single(blocks, b => b.MaterialsMainColor != red.Color).MaterialsMainColor);
             area.transform.position = blocks[0].transform.position;
             Raise(typeof(CharacterPassableHandler), "OnCharacterStageChange", Atlas(Color.blue, 5f, 5f), area, true, new List<ICollectible>(), 1);
+            Assert.Equal(5, CollectibleSpawnerBase.BallCount);
             EngineHost.Step();
             blocks = holders.GetComponentsInChildren<Collectible>();
             Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == red.Color));

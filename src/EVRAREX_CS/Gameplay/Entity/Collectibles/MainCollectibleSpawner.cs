@@ -88,7 +88,12 @@ namespace VELMELIX.Entity.Collectibles
                 .Select(kv => kv.Key)
                 .ToList();
             
-            if (list.Count > 0) Destroy(list[Random.Range(0, list.Count)].gameObject);
+            var toDestroy = list.Count > 0 ? list[Random.Range(0, list.Count)] : null;
+            if (toDestroy != null)
+            {
+                Destroy(toDestroy.gameObject);
+                _collectibles.Remove(toDestroy);
+            }
 
             if (shouldSpawn && arg2 != null)
             {
