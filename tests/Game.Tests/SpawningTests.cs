@@ -64,7 +64,7 @@ namespace Game.Tests
             EngineHost.Step();
             blocks = holders.GetComponentsInChildren<Collectible>();
             Assert.Equal(3, blocks.Count(b => b.MaterialsMainColor == red.Color));
-            Assert.Single(blocks, b => b.MaterialsMainColor == Color.blue && b.transform.position == new Vector3(5f, 0.5f, 5f));
+            Assert.Single(blocks, b => b.MaterialsMainColor == Color.blue && b.transform.position == area.transform.position);
             Assert.Equal(blocks.Length, CollectibleSpawnerBase.BallCount);
         }
 

@@ -101,6 +101,7 @@ namespace VELMELIX.Entity.Collectibles
 
         public void SpawnCollectible(Vector3 pos, AtlasHolderSO m, int index, bool holdStartPosition)
         {
+            var startPosition = pos;
             pos = new Vector3(
                 Random.Range(m.BoundLeftAndRight.x, m.BoundLeftAndRight.y),
                 pos.y,
@@ -110,7 +111,7 @@ namespace VELMELIX.Entity.Collectibles
             var go = Instantiate(prefab, pos, Quaternion.identity, collectibleHolderParent);
 
             if (holdStartPosition)
-                pos = go.transform.position;
+                pos = startPosition;
 
             var ai = go.GetComponent<AICollectibleMover>();
 
