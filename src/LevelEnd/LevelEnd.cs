@@ -37,11 +37,9 @@ namespace VELMELIX.Entity.Environment.LevelEnd {
         
         protected override void OnTriggerEndPassable(bool standings)
         {
-            VELMELIXUserData.CurrentStage++;
-            
             if (standings)
             {
-                if (VELMELIXUserData.CurrentStage == 1)
+                if (VELMELIXUserData.CurrentStage == 0)
                     ServiceLocator.Get<IInputManager>().SetEnabled(true);
 
                 OnPlayerKickOut?.Invoke();

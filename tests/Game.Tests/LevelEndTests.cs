@@ -221,7 +221,8 @@ namespace Game.Tests
             EngineHost.RunFor(0.5f);
             AILevelEndBehaviour.OnDestroyFromFall -= onFall;
             AILevelEndBehaviour.OnPlayerKickOut -= onKickOut;
-            Assert.Equal(2, VELMELIXUserData.CurrentStage);
+            Assert.Equal(1, VELMELIXUserData.CurrentStage);
+            Assert.Contains("TalvoRaAnalytics.NewProgressionEvent(Complete, 1)", EngineHost.Log);
             Assert.Equal((Color.red, atlas.Mat.color), reported);
             Assert.True(kickOuts == 1 && input.enabled);
             Assert.Same(atlas, aiColour.CurrentColor);
