@@ -91,6 +91,10 @@ namespace Game.Tests
             GameObject.Find("SkinSelector").transform.GetChild(1).GetComponent<SkinSelector>().OnCardSelect();
             Assert.Same(skin.SkinSprite, icon.GetComponent<Image>().sprite);
             Assert.Equal(1, shown());
+            var player = GameObject.Find("player");
+            player.SetActive(false);
+            player.SetActive(true);
+            Assert.NotNull(GameObject.Find("gfx"));
         }
 
         [Fact]

@@ -26,9 +26,20 @@ namespace VELMELIX.Entity.CharacterGfxes
             UI.MaterialCollectionSkinController.Instance.GetSkinObject(UnlockManager.lastType).OnSkinChange -= SkinObjectOnOnSkinChange;
         }
 
+        private GameObject _hiddenGfx;
+
+        private void OnEnable()
+        {
+            if (_hiddenGfx != null) _hiddenGfx.SetActive(true);
+            _hiddenGfx = null;
+        }
+
         private void OnDisable()
         {
-            Gfxes[Random.Range(0, Gfxes.Length)].gameObject.SetActive(false);
+            if (Gfxes.Length == 0) return;
+            var gfx = Gfxes[Random.Range(0, Gfxes.Length)].gameObject;
+            if (gfx.activeSelf) _hiddenGfx = gfx;
+            gfx.SetActive(false);
         }
 
 
