@@ -234,10 +234,11 @@ namespace Game.Tests
         {
             var holder = Trigger(Vector3.zero);
             holder.SetActive(false);
-            var stages = new[] { Child(holder.transform), Child(holder.transform) };
-            var texts = new[] { Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>() };
+            var stages = new[] { Child(holder.transform), Child(holder.transform), Child(holder.transform) };
+            var texts = new[] { Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>() };
             stages[0].position = Vector3.forward;
-            for (int i = 0; i < 2; i++)
+            stages[2].position = Vector3.back;
+            for (int i = 0; i < 3; i++)
             {
                 stages[i].gameObject.AddComponent<MeshRenderer>();
                 EngineHost.SetField(stages[i].gameObject.AddComponent<StandingStage>(), "standingText", texts[i]);
@@ -255,7 +256,7 @@ namespace Game.Tests
                 Assert.Equal(blocks ? 1 : 0, perfects);
             }
             PerfectExplodeHandler.OnEnd = null;
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 Assert.Equal(Dev.MainColors.StandingStageColors[i], stages[i].GetComponent<Renderer>().material.color);
                 Assert.Equal($"{i + 2} X", texts[i].text);

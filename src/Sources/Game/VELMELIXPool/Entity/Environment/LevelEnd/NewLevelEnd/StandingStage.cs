@@ -1,5 +1,4 @@
 using System.Linq;
-using Dinero.IAP;
 using VELMELIX.Utility;
 using TMPro;
 using UnityEngine;
@@ -18,7 +17,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
             var index = transform.parent.GetComponentsInChildren<StandingStage>().OrderByDescending(s=>s.refTransform.position.z).ToList().IndexOf(this);
             if (index == 2 && Dev.Stage.GetLevel[Dev.Ui.level%Dev.Stage.Count].stage.Count == 1)
             {
-                standingText.text =$"{(int) ProductManager.Instance.Products[6].metadata.localizedPrice + 2} X";
+                standingText.text =$"{index + 2} X";
                 return;
             }
             standingText.text = $"{index + 2} X";
