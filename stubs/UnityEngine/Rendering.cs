@@ -8,15 +8,19 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
 
-        public Material()
+        public Material(Shader shader)
         {
+            this.shader = shader;
         }
 
         public Material(Material source)
         {
             name = source.name;
+            shader = source.shader;
             _properties = new Dictionary<string, object>(source._properties);
         }
+
+        public Shader shader { get; set; }
 
         public Color color
         {
@@ -33,13 +37,18 @@ namespace UnityEngine
         public float GetFloat(string name) => _properties.TryGetValue(name, out var v) ? (float)v : 0f;
     }
 
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
     public class Sprite : Object
     {
     }
 
     public class Renderer : Component
     {
-        private Material[] _shared = { new Material() };
+        private Material[] _shared = { new Material(Shader.Find("Standard")) };
         private bool _instanced;
 
         public bool enabled { get; set; } = true;

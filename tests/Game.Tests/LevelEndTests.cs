@@ -38,7 +38,7 @@ namespace Game.Tests
         public void EndStageAreaColoursItsMaterialAndPlaysItsAnimations()
         {
             var area = new GameObject("area", typeof(MeshRenderer));
-            area.GetComponent<Renderer>().sharedMaterials = new[] { new Material(), new Material() };
+            area.GetComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
             var anim = new GameObject("anim").AddComponent<Animation>();
             anim.gameObject.SetActive(false);
             var changer = area.AddComponent<EndStageAreaChanger>();
@@ -62,7 +62,7 @@ namespace Game.Tests
         {
             var atlas = ScriptableObject.CreateInstance<AtlasHolderSO>();
             EngineHost.SetField(atlas, "color", c);
-            EngineHost.SetField(atlas, "mat", new Material { color = c * 0.5f });
+            EngineHost.SetField(atlas, "mat", new Material(Shader.Find("Standard")) { color = c * 0.5f });
             return atlas;
         }
 

@@ -12,11 +12,11 @@ namespace VELMELIX
         private Material _collectibleMat;
 
         public Color Color => color;
-        public Material Mat => mat ??= new Material { color = color };
+        public Material Mat => mat ??= new Material(Shader.Find("Standard")) { color = color };
         public Vector2 BoundLeftAndRight => boundLeftAndRight;
         public Vector2 BoundUpAndDown => boundUpAndDown;
 
-        public Material this[int index] => _collectibleMat ??= new Material { color = color };
+        public Material this[int index] => _collectibleMat ??= new Material(Mat) { color = color };
 
         public void SetMat(SkinnedMeshRenderer skinnedMesh, bool blocked)
         {
