@@ -38,7 +38,7 @@ namespace VELMELIX.Controllers.Playables
             PlayerPassableHandler.OnPlayerStageChange += PlayerPassableHandlerOnOnPlayerStageChange;
         }
 
-        private void OnDestroy()
+        private void OnDisable()
         {
             PlayerPassableHandler.OnPlayerStageChange -= PlayerPassableHandlerOnOnPlayerStageChange;
         }
@@ -89,7 +89,7 @@ namespace VELMELIX.Controllers.Playables
                 active.MovementBase.Speed += (0.3f + (active.Interactable.Speed * (LevelController.STAGE_LIST.Length - 1))) / (active.Finder._target.Passable.Height / (holder.StageData.RequiredHeight * (stageIndex - active.CharacterPassableHandler.CurrentStageData.Stage))) - Random.Range(0.001f, 0.01f) * 2;
             }
             while (
-                hackCount != diff &&
+                hackCount < diff &&
                 !active.CharacterPassableHandler.IsOnAir &&
                 this.Exists() //Scene could change
             )
@@ -99,7 +99,7 @@ namespace VELMELIX.Controllers.Playables
                 yield return new WaitForSeconds(LevelController.STAGE_DURATIONS[active.CharacterPassableHandler.CurrentStageData.Stage]);
 
                 //We append this, so player is able to 1-tap jump over obstacle.
-                if (hackCount != diff)
+                if (hackCount < diff)
                 {
                     bool skipHeat = false;
 
