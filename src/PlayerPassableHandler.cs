@@ -15,6 +15,7 @@ namespace VELMELIX.Entity.Passables
         private CharacterControllerMovementBase _movementBase;
         private IInputReceiver _inputReceiver;
         private bool _forceForward;
+        private Coroutine _goForward;
 
         protected override void Awake()
         {
@@ -30,7 +31,8 @@ namespace VELMELIX.Entity.Passables
             base.ChangeStage(passable);
             OnPlayerStageChange?.Invoke(StageIndex);
             _inputReceiver.IsFirstMove = false;
-            StartCoroutine(GoForwardUntilExitPassable());
+            if (_goForward != null) StopCoroutine(_goForward);
+            _goForward = StartCoroutine(GoForwardUntilExitPassable());
         }
 
         private IEnumerator GoForwardUntilExitPassable()
