@@ -40,9 +40,9 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected virtual void OnDisable()
         {
+            (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector.OnColorSet -= ColorSelectorOnOnColorSet;
             if (gameObject.activeInHierarchy)
             {
-                (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector.OnColorSet -= ColorSelectorOnOnColorSet;
                 LevelEndBehaviourBase._levelEnded = false;
             }
         }
