@@ -38,7 +38,7 @@ namespace Game.Tests
         public void EndStageAreaColoursItsMaterialAndPlaysItsAnimations()
         {
             var area = new GameObject("area", typeof(MeshRenderer));
-            area.GetComponent<Renderer>().sharedMaterials = new[] { new Material(), new Material() };
+            area.GetComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
             var anim = new GameObject("anim").AddComponent<Animation>();
             anim.gameObject.SetActive(false);
             var changer = area.AddComponent<EndStageAreaChanger>();
@@ -62,7 +62,7 @@ namespace Game.Tests
         {
             var atlas = ScriptableObject.CreateInstance<AtlasHolderSO>();
             EngineHost.SetField(atlas, "color", c);
-            EngineHost.SetField(atlas, "mat", new Material { color = c * 0.5f });
+            EngineHost.SetField(atlas, "mat", new Material(Shader.Find("Standard")) { color = c * 0.5f });
             return atlas;
         }
 
@@ -221,7 +221,8 @@ namespace Game.Tests
             EngineHost.RunFor(0.5f);
             AILevelEndBehaviour.OnDestroyFromFall -= onFall;
             AILevelEndBehaviour.OnPlayerKickOut -= onKickOut;
-            Assert.Equal(2, VELMELIXUserData.CurrentStage);
+            Assert.Equal(1, VELMELIXUserData.CurrentStage);
+            Assert.Contains("TalvoRaAnalytics.NewProgressionEvent(Complete, 1)", EngineHost.Log);
             Assert.Equal((Color.red, atlas.Mat.color), reported);
             Assert.True(kickOuts == 1 && input.enabled);
             Assert.Same(atlas, aiColour.CurrentColor);
@@ -233,10 +234,11 @@ namespace Game.Tests
         {
             var holder = Trigger(Vector3.zero);
             holder.SetActive(false);
-            var stages = new[] { Child(holder.transform), Child(holder.transform) };
-            var texts = new[] { Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>() };
+            var stages = new[] { Child(holder.transform), Child(holder.transform), Child(holder.transform) };
+            var texts = new[] { Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>() };
             stages[0].position = Vector3.forward;
-            for (int i = 0; i < 2; i++)
+            stages[2].position = Vector3.back;
+            for (int i = 0; i < 3; i++)
             {
                 stages[i].gameObject.AddComponent<MeshRenderer>();
                 EngineHost.SetField(stages[i].gameObject.AddComponent<StandingStage>(), "standingText", texts[i]);
@@ -254,7 +256,7 @@ namespace Game.Tests
                 Assert.Equal(blocks ? 1 : 0, perfects);
             }
             PerfectExplodeHandler.OnEnd = null;
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 Assert.Equal(Dev.MainColors.StandingStageColors[i], stages[i].GetComponent<Renderer>().material.color);
                 Assert.Equal($"{i + 2} X", texts[i].text);
