@@ -88,9 +88,9 @@ namespace VELMELIX.Entity.Collectibles
                 .Select(kv => kv.Key)
                 .ToList();
             
-            var toDestroy = list.Count > 0 ? list[Random.Range(0, list.Count)] : null;
-            if (toDestroy != null)
+            if (list.Count > 0)
             {
+                var toDestroy = list[Random.Range(0, list.Count)];
                 Destroy(toDestroy.gameObject);
                 _collectibles.Remove(toDestroy);
             }
