@@ -2467,7 +2467,7 @@ namespace SupersonicWisdomSDK
 
             SwSessionEvent swSessionEvent = shouldTrack ? SwSessionEvent.Start : SwSessionEvent.Resume;
 
-            _sessionStartTime = GetTotalSeconds(Date.Now);
+            _sessionStartTime = GetTotalSeconds(DateTime.Now);
             TrackSessionEvent(swSessionEvent);
             SetUserState();
 
@@ -2485,7 +2485,7 @@ namespace SupersonicWisdomSDK
 
             SwSessionEvent swSessionEvent = shouldTrack ? SwSessionEvent.End : SwSessionEvent.Pause;
 
-            long sessionDuration = GetTotalSeconds(Date.Now) - _sessionStartTime;
+            long sessionDuration = GetTotalSeconds(DateTime.Now) - _sessionStartTime;
             _sessionStartTime = 0;
             TrackSessionEvent(swSessionEvent, sessionDuration);
             SetUserState();
@@ -2933,7 +2933,7 @@ namespace SupersonicWisdomSDK
         {
             try
             {
-                DateTime date = Date.Now;
+                DateTime date = DateTime.Now;
                 DateTime dateTime = GetInstallDateTime();
                 return (date.Ticks - dateTime.Ticks) / TimeSpan.TicksPerMillisecond;
             }

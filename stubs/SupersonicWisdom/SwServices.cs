@@ -72,11 +72,6 @@ namespace SupersonicWisdomSDK
         public static string SystemLocale => "US";
     }
 
-    public static class Date
-    {
-        public static DateTime Now => DateTime.Now;
-    }
-
     public static class WebViewConfig
     {
         public static string GetCachedContentPath(string fileName) => Path.Combine(Application.persistentDataPath, fileName);
