@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class AnalyticsManager : MonoBehaviour
 {
-    public static AnalyticsManager contoled { get; private set; }
+    public static AnalyticsManager Instance { get; private set; }
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
     }
 
     public void LogGAEventForProgression(PT status, string level)

@@ -4,11 +4,11 @@ using UnityEngine;
 
 public class MyFirebaseManager : MonoBehaviour
 {
-    public static MyFirebaseManager contoled { get; private set; }
+    public static MyFirebaseManager Instance { get; private set; }
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
     }
 
     public void LogSkinHoldTryEvent(SHOT status)

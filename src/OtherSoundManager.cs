@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class OtherSoundManager : MonoBehaviour
 {
-    public static OtherSoundManager contoled { get; private set; }
+    public static OtherSoundManager Instance { get; private set; }
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
     }
 
     public void PlayCoinTick()

@@ -73,7 +73,7 @@ public class PlayerGAHandler : MonoBehaviour
         else
         {
             GAEventHandler.StageOnLoss(stageIndex);
-            AnalyticsManager.contoled.LogGAEventForProgression(
+            AnalyticsManager.Instance.LogGAEventForProgression(
                 TalvoRa.SDK.AnalyticsTwo.PT.Fail,
                 SceneGoManager.instance.CurrentLevelIndexMod.ToString());
         }

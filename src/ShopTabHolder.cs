@@ -3,13 +3,13 @@ using UnityEngine;
 
 public class ShopTabHolder : MonoBehaviour
 {
-    public static ShopTabHolder contoled { get; private set; }
+    public static ShopTabHolder Instance { get; private set; }
 
     public List<SkinObject> skinList = new List<SkinObject>();
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
         foreach (var skin in skinList) skin.SkinDropProgress.x = PlayerPrefs.GetFloat(skin.SkinName, skin.SkinDropProgress.x);
     }
 

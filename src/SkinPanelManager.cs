@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class SkinPanelManager : MonoBehaviour
 {
-    public static SkinPanelManager contoled { get; private set; }
+    public static SkinPanelManager Instance { get; private set; }
 
     public bool isFull;
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
     }
 }

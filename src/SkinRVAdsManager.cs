@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SkinRVAdsManager : MonoBehaviour
 {
-    public static SkinRVAdsManager contoled { get; private set; }
+    public static SkinRVAdsManager Instance { get; private set; }
 
     public event Action<bool> skinRvStatusUpdatedEvent;
 
@@ -11,7 +11,7 @@ public class SkinRVAdsManager : MonoBehaviour
 
     private void Awake()
     {
-        contoled = this;
+        Instance = this;
     }
 
     private void OnEnable()

@@ -49,7 +49,7 @@ public class UIEndLevelCoinCanvas : MonoBehaviour
             clone.target = uICoinCounter.transform;
             clone.transform.SetParent(container.transform);
             clone.transform.localScale = Vector3.one;
-            OtherSoundManager.contoled.PlayCoinTick();
+            OtherSoundManager.Instance.PlayCoinTick();
             if (i % 4 == 0)
             {
                 clone.ManualTimeInit(1f);

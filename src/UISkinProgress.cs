@@ -37,22 +37,22 @@ public class UISkinProgress : MonoBehaviour
                     0) +
                 PlayerPrefs.GetInt("AddedVisualIndexes",
                     0) - 1) %
-            ShopTabHolder.contoled.GetTabCount();
+            ShopTabHolder.Instance.GetTabCount();
         }
         AssignProgress();
     }
 
     private void OnEnable()
     {
-        SkinRVAdsManager.contoled.skinRvStatusUpdatedEvent += ToggleRVButton;
+        SkinRVAdsManager.Instance.skinRvStatusUpdatedEvent += ToggleRVButton;
         AdManager.Instance.RewardHasEarned.AddListener(ProgressSkin);
-        if (SkinRVAdsManager.contoled.IsReady)
-        ToggleRVButton(SkinRVAdsManager.contoled.IsReady);
+        if (SkinRVAdsManager.Instance.IsReady)
+        ToggleRVButton(SkinRVAdsManager.Instance.IsReady);
     }
 
     private void OnDisable()
     {
-        SkinRVAdsManager.contoled.skinRvStatusUpdatedEvent -= ToggleRVButton;
+        SkinRVAdsManager.Instance.skinRvStatusUpdatedEvent -= ToggleRVButton;
         AdManager.Instance.RewardHasEarned.RemoveListener(ProgressSkin);
     }
 
@@ -101,7 +101,7 @@ public class UISkinProgress : MonoBehaviour
             skin.SkinDropProgress.x += progressPerLevel * .01f;
             DOTween.To(() => realImage.fillAmount, x => realImage.fillAmount = x,
                 Mathf.Clamp(skin.SkinDropProgress.x, 0, skin.SkinDropProgress.y), .75f).
-                SetDelay(ShopTabHolder.contoled.GetTabCount());
+                SetDelay(ShopTabHolder.Instance.GetTabCount());
             nextConditionCheck = true;
         }
         else
@@ -122,20 +122,20 @@ public class UISkinProgress : MonoBehaviour
 
     public void SetNewSkinIndex()
     {
-        if (SkinPanelManager.contoled.isFull)
+        if (SkinPanelManager.Instance.isFull)
         {
             UIManager.instance.SkinProgressHolder.SetActive(false);
         }
         else
         {
-            currentSkinIndex = (currentIndexOnList + 1) % ShopTabHolder.contoled.GetTabCount();
+            currentSkinIndex = (currentIndexOnList + 1) % ShopTabHolder.Instance.GetTabCount();
             currentIndexOnList += 1;
             while (PlayerPrefs.GetInt("SkinIndex" + currentSkinIndex.ToString(), 0) == 1)
             {
                 currentSkinIndex++;
-                currentSkinIndex += ShopTabHolder.contoled.GetTabCount();
+                currentSkinIndex += ShopTabHolder.Instance.GetTabCount();
                 currentSkinIndex = (currentSkinIndex %
-                ShopTabHolder.contoled.GetTabCount());
+                ShopTabHolder.Instance.GetTabCount());
                 currentIndexOnList++;
             }
             PlayerPrefs.SetInt("IndexOnList", currentIndexOnList + 1);
@@ -155,18 +155,18 @@ public class UISkinProgress : MonoBehaviour
 
     private void AssignProgress()
     {
-        currentSkinIndex = (currentIndexOnList % ShopTabHolder.contoled.GetTabCount());
+        currentSkinIndex = (currentIndexOnList % ShopTabHolder.Instance.GetTabCount());
         PlayerPrefs.SetInt("LastUnclaimed", currentSkinIndex);
 
         PlayerPrefs.SetInt("IndexOnList", currentIndexOnList);
         print("current" + currentSkinIndex);
-        print("NEW" + ShopTabHolder.contoled.skinList[currentSkinIndex].SkinName);
-        silhoutte.sprite = ShopTabHolder.contoled.skinList[currentSkinIndex].SkinSprite;
+        print("NEW" + ShopTabHolder.Instance.skinList[currentSkinIndex].SkinName);
+        silhoutte.sprite = ShopTabHolder.Instance.skinList[currentSkinIndex].SkinSprite;
         silhoutte.enabled = true;
-        realImage.sprite = ShopTabHolder.contoled.skinList[currentSkinIndex].SkinSprite;
-        rewardText.text = "Collect\n" + ShopTabHolder.contoled.skinList[currentSkinIndex].SkinName;
+        realImage.sprite = ShopTabHolder.Instance.skinList[currentSkinIndex].SkinSprite;
+        rewardText.text = "Collect\n" + ShopTabHolder.Instance.skinList[currentSkinIndex].SkinName;
 
-        skin = ShopTabHolder.contoled.skinList[currentSkinIndex];
+        skin = ShopTabHolder.Instance.skinList[currentSkinIndex];
         skinProgression = (int)(skin.SkinDropProgress.x * 100);
         if (skinProgression == (skin.SkinDropProgress.y * 100))
         {
@@ -194,12 +194,12 @@ public class UISkinProgress : MonoBehaviour
             currentIndexOnList += 1;
 
             UIManager.instance.SkinProgressHolder.SetActive(false);
-            MyFirebaseManager.contoled.LogSkinHoldTryEvent(TalvoRa.SDK.AnalyticsTwo.SHOT.Stage_Successful);
+            MyFirebaseManager.Instance.LogSkinHoldTryEvent(TalvoRa.SDK.AnalyticsTwo.SHOT.Stage_Successful);
 
         }
         else
         {
-            MyFirebaseManager.contoled.LogSkinHoldTryEvent(TalvoRa.SDK.AnalyticsTwo.SHOT.Stage_Unsuccessful);
+            MyFirebaseManager.Instance.LogSkinHoldTryEvent(TalvoRa.SDK.AnalyticsTwo.SHOT.Stage_Unsuccessful);
         }
         PlayerPrefs.SetInt("IndexOnList", currentIndexOnList);
     }

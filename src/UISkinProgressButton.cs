@@ -20,6 +20,6 @@ public class UISkinProgressButton : MonoBehaviour
             GetComponentInParent<UISkinProgress>().ClaimSkin();
             return;
         }
-        SkinRVAdsManager.contoled.ShowSkinRvAd();
+        SkinRVAdsManager.Instance.ShowSkinRvAd();
     }
 }

@@ -146,7 +146,7 @@ namespace Game.Tests
             Assert.False(button.isClaim);
 
             var progress = SkinProgress();
-            var king = ShopTabHolder.contoled.skinList[0];
+            var king = ShopTabHolder.Instance.skinList[0];
             Assert.Equal(saved, king.SkinDropProgress.x);
             king.SkinDropProgress = new Vector2(.25f, .28f);
             progress.ProgressSkin();

@@ -85,6 +85,6 @@ public static class GAEventHandler
 
     private static void Send(string eventName, float value)
     {
-        AnalyticsManager.contoled.LogGAEvent(eventName, value);
+        AnalyticsManager.Instance.LogGAEvent(eventName, value);
     }
 }
