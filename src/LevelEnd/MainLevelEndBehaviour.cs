@@ -25,7 +25,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
         protected override void Awake()
         {
             base.Awake();
-            CharacterCollectibleHandler = Camera.main.GetComponentInParent<ICharacurComponentHolder>().CharacterCollectibleHandler;
+            CharacterCollectibleHandler = Camera.main.GetComponentInParent<ICharacterComponentHolder>().CharacterCollectibleHandler;
             _colorSelector = (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector;
             color = _colorSelector.CurrentColor.Color;
             mat = _colorSelector.CurrentColor.Mat;
@@ -33,7 +33,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected virtual void OnEnable()
         {
-            CharacterCollectibleHandler = Camera.main.GetComponentInParent<ICharacurComponentHolder>().CharacterCollectibleHandler;
+            CharacterCollectibleHandler = Camera.main.GetComponentInParent<ICharacterComponentHolder>().CharacterCollectibleHandler;
             _colorSelector.OnColorSet += ColorSelectorOnOnColorSet;
 
         }

@@ -3,7 +3,7 @@ using VELMELIX.Entity;
 using UnityEngine;
 namespace VELMELIX.Core
 {
-	public class CameraFollow : MonoBehaviour, ICharacurComponentHolder
+	public class CameraFollow : MonoBehaviour, ICharacterComponentHolder
 	{
 		private Transform toFollow;
 		private ICharacterCollectibleHandler handler;

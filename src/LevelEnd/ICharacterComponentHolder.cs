@@ -2,7 +2,7 @@ using VELMELIX.Entity.Collectibles.Collectors;
 
 namespace VELMELIX.Entity
 {
-    public interface ICharacurComponentHolder
+    public interface ICharacterComponentHolder
     {
         ICharacterCollectibleHandler CharacterCollectibleHandler { get; }
     }
