@@ -5,7 +5,7 @@ using VELMELIX.Entity.Collectibles.Collectors;
 using VELMELIX.Utility;
 
 namespace VELMELIX.Entity.Environment.LevelEnd {
-    public class EndCube : MonoBehaviour, IColorChanger, IEndCube, ILevelEndMZMHandler{
+    public class EndCube : MonoBehaviour, IColorChanger, IEndCube, ILevelEndAtlasHolder{
         private SkinnedMeshRenderer r;
 
         private TextMeshProUGUI[] multiplierTexts;

@@ -56,7 +56,7 @@ namespace VELMELIX.Entity.Environment.LevelEnd
 
         protected virtual void OnTriggerEnter(Collider other)
         {
-            if (other.TryGetComponent(out ILevelEndMZMHandler handler) && InLevelEnd == false)
+            if (other.TryGetComponent(out ILevelEndAtlasHolder handler) && InLevelEnd == false)
             {
                 InLevelEnd = true;
                 _colorSelector = (CharacterCollectibleHandler as ICharacterCollectibleHandlerEndGame).ColorSelector;

@@ -1,6 +1,6 @@
 namespace VELMELIX.Entity.Environment.LevelEnd
 {
-    public interface ILevelEndMZMHandler
+    public interface ILevelEndAtlasHolder
     {
         AtlasHolderSO AtlasHolderSO { get; }
     }
