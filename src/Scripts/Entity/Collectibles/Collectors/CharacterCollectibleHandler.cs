@@ -126,18 +126,18 @@ namespace VELMELIX.Entity.Collectibles.Collectors
         {
             if ((other.gameObject.layer == 15) & _collectibleHolder.CurrentForceNum != 2)
             {
-                int num = _collectibleHolder.IsBull ? 7 : 0;
-                int num2 = 0;
+                int keptCount = _collectibleHolder.IsBull ? 7 : 0;
+                int releasedCount = 0;
                 for (int i = _characterCollectibles.Count - 1; i >= 0; i--)
                 {
                     ICollectible collectible = _characterCollectibles[i];
-                    if (collectible.CollectibleType == CollectibleType.ColorBall && num2 < 7 - num)
+                    if (collectible.CollectibleType == CollectibleType.ColorBall && releasedCount < 7 - keptCount)
                     {
                         ReleaseCollectibleToPlacer(collectible);
                         RemoveCollectible(collectible);
-                        num2++;
+                        releasedCount++;
                     }
-                    else if (collectible.CollectibleType == CollectibleType.ColorBall && num2 >= 7 - num)
+                    else if (collectible.CollectibleType == CollectibleType.ColorBall && releasedCount >= 7 - keptCount)
                     {
                         break;
                     }
